@@ -1,0 +1,47 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using STSdb4.Database;
+
+namespace Daldanix.Server
+{
+    public class OfflineMessageClient
+    {
+        IStorageEngine engine = null;
+        public void SaveOfflineMsg(uint userID, Byte[] msgData)
+        {
+            if (engine == null)
+                return;
+            var table = engine.OpenXTable<long, byte[]>("OfflineMessage" + userID);
+            long time = DateTime.Now.Ticks;
+            table[time] = msgData;
+            engine.Commit();
+        }
+
+        public System.Collections.Generic.KeyValuePair<long, byte[]>[] GetOfflineMessages(uint userID)
+        {
+            if (engine == null)
+                return null;
+            var table = engine.OpenXTable<long, byte[]>("OfflineMessage" + userID);
+            KeyValuePair<long, byte[]>[] data = table.ToArray<KeyValuePair<long, byte[]>>();
+            table.Clear();
+            engine.Commit();
+            return data;
+        }
+
+        public void OpenConnection(string hostIP ="localhost" , int prot =2005)
+        {
+            if (engine == null)
+                engine = STSdb.FromNetwork(hostIP, prot);
+        }
+
+        public void CloseConnection()
+        {
+            if (engine != null)
+            {
+                engine.Commit();
+                engine.Close();
+            }
+        }
+    }
+}
