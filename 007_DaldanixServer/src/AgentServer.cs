@@ -5,9 +5,9 @@ using System.Collections.Generic;
 
 using IMLibrary.BinaryPacket;
 using IMLibrary.Server;
-using IMLibrary.WS;
-using IMLibrary.WS.Net;
-using IMLibrary.WS.Server;
+using WebSocketSharp;
+using WebSocketSharp.Net;
+using WebSocketSharp.Server;
 using IMLibrary.GZip;
 using IMLibrary.Security;
 using IMLibrary.ExZeroMQ;
@@ -124,7 +124,7 @@ namespace Daldanix.Server
             }
         }
 
-        public override void OnClose(WebSocketSession session, IMLibrary.WS.CloseEventArgs e)
+        public override void OnClose(WebSocketSession session, WebSocketSharp.CloseEventArgs e)
         {
             AgentUser user = session.Tag as AgentUser;
             if (user == null) return;
@@ -154,7 +154,7 @@ namespace Daldanix.Server
             Console.WriteLine(chat.ID + ":is Connection!");
         }
 
-        public override void OnError(WebSocketSession chat, IMLibrary.WS.ErrorEventArgs e)
+        public override void OnError(WebSocketSession chat, WebSocketSharp.ErrorEventArgs e)
         {
             Console.WriteLine("error:" + e.Message);
         }
@@ -164,7 +164,7 @@ namespace Daldanix.Server
             this.Sessions.CloseSession(ID);
         }
 
-        public override void OnMessage(WebSocketSession session, IMLibrary.WS.MessageEventArgs e)
+        public override void OnMessage(WebSocketSession session, WebSocketSharp.MessageEventArgs e)
         {
             if (e.RawData.Length < BinaryMsg.HeaderLength) return;
             BinaryMsg msg = new BinaryMsg(e.RawData);

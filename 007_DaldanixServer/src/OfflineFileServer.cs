@@ -6,9 +6,9 @@ using System.Security.Principal;
 using System.Threading;
 using IMLibrary.BinaryPacket;
 using IMLibrary.Server;
-using IMLibrary.WS;
-using IMLibrary.WS.Net;
-using IMLibrary.WS.Server;
+using WebSocketSharp;
+using WebSocketSharp.Net;
+using WebSocketSharp.Server;
 using Timer = System.Timers.Timer;
 using ElapsedEventHandler = System.Timers.ElapsedEventHandler;
 
@@ -33,7 +33,7 @@ namespace Daldanix.Server
 		public OfflineFileServer(Int32 port) : base()
         {
             this.Path = "/OfflineFiles";
-            this.WSServer = new IMLibrary.WS.Server.WebSocketServer(port);
+            this.WSServer = new WebSocketSharp.Server.WebSocketServer(port);
             this.WSServer.KeepClean = true;
             this.WSServer.AddWebSocketService(this.Path, () => { return new WebSocketSession(this); });
             this.WSServer.AuthenticationSchemes = AuthenticationSchemes.Basic;
@@ -42,7 +42,7 @@ namespace Daldanix.Server
             {
                 string name = ID.Name;
                 if (name == "Daldanix")  //中继验证帐户和密码
-                    return new NetworkCredential(name, "RELAY_PASSWORD_PLACEHOLDER");
+                    return new NetworkCredential(name, "YOUR_PASSWORD");
                 else
                     return null;
             };

@@ -2,9 +2,9 @@ using System;
 
 using IMLibrary.BinaryPacket;
 using IMLibrary.Server;
-using IMLibrary.WS;
-using IMLibrary.WS.Net;
-using IMLibrary.WS.Server;
+using WebSocketSharp;
+using WebSocketSharp.Net;
+using WebSocketSharp.Server;
 using IMLibrary.GZip;
 using IMLibrary.Security;
 using IMLibrary.Base;
@@ -24,7 +24,7 @@ namespace Daldanix.Server
             this.Path = "/RegisterUser";
         }
 
-        public override void OnClose(WebSocketSession session, IMLibrary.WS.CloseEventArgs e)
+        public override void OnClose(WebSocketSession session, WebSocketSharp.CloseEventArgs e)
         {
         }
 
@@ -33,7 +33,7 @@ namespace Daldanix.Server
             Console.WriteLine(session.ID + ":is Connection!");
         }
 
-        public override void OnError(WebSocketSession session, IMLibrary.WS.ErrorEventArgs e)
+        public override void OnError(WebSocketSession session, WebSocketSharp.ErrorEventArgs e)
         {
             Console.WriteLine("error:" + e.Message);
         }
@@ -42,7 +42,7 @@ namespace Daldanix.Server
             this.Sessions.CloseSession(ID);
         }
 
-        public override void OnMessage(WebSocketSession session, IMLibrary.WS.MessageEventArgs e)
+        public override void OnMessage(WebSocketSession session, WebSocketSharp.MessageEventArgs e)
         {
             if (e.RawData.Length < BinaryMsg.HeaderLength) return;
             BinaryMsg msg = new BinaryMsg(e.RawData);

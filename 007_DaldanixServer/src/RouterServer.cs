@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using IMLibrary.NetProtocol;
-using IMLibrary.WS;
+using WebSocketSharp;
 using IMLibrary.BinaryPacket;
 using IMLibrary.ExZeroMQ;
 using Daldanix.Enum;

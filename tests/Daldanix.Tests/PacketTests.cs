@@ -21,5 +21,25 @@ namespace Daldanix.Tests
             Assert.Equal(RemoteDesketOrder.OrderType.MouseWheel, order.orderType);
             Assert.Equal(new[] { 0x41, 800, -1, 120 }, new[] { order.KeyCode, order.X, order.Y, order.Delta });
         }
+
+        [Fact]
+        public void MessageHeaderAndFlagsSurviveToArrayAndBack()
+        {
+            var msg = new BinaryMsg(BinaryMsg.RoomMsg) { From = 100001, To = uint.MaxValue, Encrypt = true, ToRoom = true, IsSave = true };
+            msg.SetPayloadString("<P.Message Content=\"你好\" />");
+            msg.IsSave = false;
+
+            var back = new BinaryMsg(msg.ToArray());
+            Assert.Equal(BinaryMsg.RoomMsg, back.CommandType);
+            Assert.Equal(100001u, back.From);
+            Assert.Equal(uint.MaxValue, back.To);
+            Assert.Equal(new[] { true, false, false, false }, new[] { back.Encrypt, back.Compress, back.APPClient, back.IsSave });
+            Assert.Equal("<P.Message Content=\"你好\" />", back.GetPayloadString());
+            Assert.Equal(BinaryMsg.HeaderLength, back.Header.Length);
+
+            var file = new BinaryFileMsg(new BinaryFileMsg { CommandType = BinaryFileCommandType.sendFile, Length = 5000000000, LastLength = 1024, MD5 = "0123456789abcdef0123456789abcdef", Extension = ".gif" }.Header);
+            Assert.Equal(new object[] { BinaryFileCommandType.sendFile, 5000000000L, 1024L, "0123456789abcdef0123456789abcdef", ".gif" },
+                new object[] { file.CommandType, file.Length, file.LastLength, file.MD5, file.Extension });
+        }
     }
 }

@@ -1,5 +1,5 @@
 using IMLibrary.BinaryPacket;
-using IMLibrary.WS;
+using WebSocketSharp;
 using System;
 using System.IO;
 using System.Windows.Forms;
@@ -8,7 +8,7 @@ namespace Daldanix.FileTransmit
 {
     public class ImageClientV1 : FileTransmitBaseV1
     {
-        IMLibrary.WS.WebSocket wsClient = null;
+        WebSocketSharp.WebSocket wsClient = null;
         IMLibrary.NetClient.UDPClient udpClient = null;
         bool TCP = false;
         public ImageClientV1(TFileInfo tFileInfo, string serverIP, int Port, bool isSend,bool tcp)
@@ -19,7 +19,7 @@ namespace Daldanix.FileTransmit
             if (TCP){
                 if (wsClient == null)
                 {
-                    wsClient = new IMLibrary.WS.WebSocket(string.Format("ws://{0}:{1}/Images", ServerIP, ServerPort));
+                    wsClient = new WebSocketSharp.WebSocket(string.Format("ws://{0}:{1}/Images", ServerIP, ServerPort));
                     wsClient.SetCredentials("Daldanix", "YOUR_PASSWORD", true);
                     wsClient.OnOpen += WsClient_OnOpen;
                     wsClient.OnMessage += WsClient_OnMessage;

@@ -1,5 +1,5 @@
 using IMLibrary.BinaryPacket;
-using IMLibrary.WS;
+using WebSocketSharp;
 using System;
 using System.IO;
 using System.Timers;
@@ -9,7 +9,7 @@ namespace Daldanix.FileTransmit
     public class OfflineFileClientV1 : FileTransmitBaseV1
     {
         Timer timer=null;
-        IMLibrary.WS.WebSocket wsClient = null;
+        WebSocketSharp.WebSocket wsClient = null;
         bool Connectioned = false;
         public OfflineFileClientV1(TFileInfo tFileInfo, string serverIP, int port, bool isSend)
             : base(tFileInfo, serverIP, port, isSend)
@@ -31,7 +31,7 @@ namespace Daldanix.FileTransmit
 
             if (wsClient == null)
             {
-                wsClient = new IMLibrary.WS.WebSocket(string.Format("ws://{0}:{1}/OfflineFiles", serverIP, port));
+                wsClient = new WebSocketSharp.WebSocket(string.Format("ws://{0}:{1}/OfflineFiles", serverIP, port));
                 wsClient.SetCredentials("Daldanix", "YOUR_PASSWORD", true);
                 wsClient.OnOpen += WsClient_OnOpen;
                 wsClient.OnMessage += WsClient_OnMessage;
