@@ -7,7 +7,6 @@ using IMLibrary.BinaryPacket;
 using IMLibrary.ExZeroMQ;
 using Daldanix.Enum;
 using System.Timers;
-using P = Daldanix.P2P;
 using Daldanix.Server.MemoryObject;
 
 namespace Daldanix.Server

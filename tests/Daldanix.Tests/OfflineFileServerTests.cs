@@ -49,7 +49,7 @@ namespace Daldanix.Tests
                         while ((reply = ws.Receive()).CommandType == 2)
                         {
                             got.Write(reply.Payload, 0, reply.PayloadLength);
-                            ws.Send(new FilePacket { CommandType = 2 });
+                            if (got.Length < content.Length) ws.Send(new FilePacket { CommandType = 2 });
                         }
                         Assert.Equal(4, reply.CommandType);
                         Assert.Equal(content, got.ToArray());

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using IMLibrary.Controls;
 using IMLibrary.Base;
 using DaldaNix.Base;
-using P = IMLibrary.Base.ProtocolModel;
 namespace DaldaNix.Controls
 {
     public partial class InviteMsgControl : UserControl

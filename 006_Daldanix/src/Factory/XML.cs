@@ -48,7 +48,7 @@ namespace Daldanix.Factory
                     else if (prop.PropertyType == typeof(string) || prop.PropertyType == typeof(char) || prop.PropertyType == typeof(bool) || prop.PropertyType.IsEnum)
                     {
                         string value = prop.GetValue(eachObj, null).ToString();
-                        if (value != string.Empty && value != "" && value != "False")
+                        if (value != string.Empty && value != "" && (value != "False" || prop.PropertyType == typeof(string)))
                             writer.WriteAttributeString(prop.Name, value);
                     }
                     else if (prop.PropertyType == typeof(int) || prop.PropertyType == typeof(float) || prop.PropertyType == typeof(float) || prop.PropertyType == typeof(byte) || prop.PropertyType == typeof(short) || prop.PropertyType == typeof(long) || prop.PropertyType == typeof(sbyte) || prop.PropertyType == typeof(ushort) || prop.PropertyType == typeof(uint) || prop.PropertyType == typeof(ulong) || prop.PropertyType == typeof(double) || prop.PropertyType == typeof(decimal))
@@ -76,7 +76,7 @@ namespace Daldanix.Factory
                                 else if (propcol.PropertyType == typeof(string) || propcol.PropertyType == typeof(char) || propcol.PropertyType == typeof(bool) || propcol.PropertyType.IsEnum)
                                 {
                                     string value = propcol.GetValue(o, null).ToString();
-                                    if (value != string.Empty && value != "" && value != "False")
+                                    if (value != string.Empty && value != "" && (value != "False" || propcol.PropertyType == typeof(string)))
                                         writer.WriteAttributeString(propcol.Name, value);
                                 }
                                 else if (propcol.PropertyType == typeof(int) || propcol.PropertyType == typeof(float) || propcol.PropertyType == typeof(float) || propcol.PropertyType == typeof(byte) || propcol.PropertyType == typeof(short) || propcol.PropertyType == typeof(long) || propcol.PropertyType == typeof(sbyte) || propcol.PropertyType == typeof(ushort) || propcol.PropertyType == typeof(uint) || propcol.PropertyType == typeof(ulong) || propcol.PropertyType == typeof(double) || propcol.PropertyType == typeof(decimal))
@@ -137,7 +137,7 @@ namespace Daldanix.Factory
                                 else if (p.PropertyType == typeof(float))
                                     p.SetValue(eachObj, float.Parse(reader.ReadContentAsString()), null);
                                 else if (p.PropertyType.IsEnum)
-                                    p.SetValue(eachObj, Enum.Parse(p.PropertyType, reader.ReadContentAsString(), true) , null);
+                                    p.SetValue(eachObj, System.Enum.Parse(p.PropertyType, reader.ReadContentAsString(), true) , null);
                                 else if (p.PropertyType == typeof(short))
                                     p.SetValue(eachObj, short.Parse(reader.ReadContentAsString()), null);
                                 else if (p.PropertyType == typeof(long))
@@ -206,7 +206,7 @@ namespace Daldanix.Factory
                                         else if (p.PropertyType == typeof(float))
                                             p.SetValue(obj, float.Parse(reader.ReadContentAsString()), null);
                                         else if (p.PropertyType.IsEnum)
-                                            p.SetValue(obj, Enum.Parse(p.PropertyType, reader.ReadContentAsString(), true), null);
+                                            p.SetValue(obj, System.Enum.Parse(p.PropertyType, reader.ReadContentAsString(), true), null);
                                         else if (p.PropertyType == typeof(short))
                                             p.SetValue(obj, short.Parse(reader.ReadContentAsString()), null);
                                         else if (p.PropertyType == typeof(long))
