@@ -43,6 +43,7 @@ namespace Daldanix.Server
         public string RouterIP { get; private set; }
         public int RouterPort { get; private set; }
         public int AgentPort { get; set; }
+        public int OfflineMessagePort { get; set; } = 2005;
         #endregion      
 
         #region WebSocket
@@ -63,7 +64,7 @@ namespace Daldanix.Server
             {
                 MqClient = new MQClient();
                 MqClient.Receive += new MQClient.ReceiveEventHandler(MqClient_Receive);
-                MqClient.Connect(this.RouterIP, this.RouterPort, ClientType.UserAgent, this.ServerID);
+                MqClient.Connect(this.RouterIP, this.RouterPort, ClientType.Dealer, this.ServerID);
                 MqClient.StartAsyncReceive();
             }
 
@@ -86,7 +87,7 @@ namespace Daldanix.Server
             if (offlineMsgClient == null)
             {
                 offlineMsgClient = new OfflineMessageClient();
-                offlineMsgClient.OpenConnection("localhost", 2005);
+                offlineMsgClient.OpenConnection("localhost", OfflineMessagePort);
             }
         }
 

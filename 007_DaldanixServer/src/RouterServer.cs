@@ -22,6 +22,7 @@ namespace Daldanix.Server
         }
 
         public int Port { get; set; }
+        public int OfflineMessagePort { get; set; } = 2005;
 
         private void MqServer_Receive(object sender, MQEventArgs e)
         {
@@ -570,14 +571,14 @@ namespace Daldanix.Server
             Cache.LoadDBtoCache();
             if (MqServer == null)
             {
-                MqServer = new MQServer(Port, ServerType.Dealer);
+                MqServer = new MQServer(Port, ServerType.Router);
                 MqServer.Receive += MqServer_Receive;
                 MqServer.StartAsyncReceive();
             }
             if (offlineMsgClient == null)
             {
                 offlineMsgClient = new OfflineMessageClient();
-                offlineMsgClient.OpenConnection("localhost", 2005);
+                offlineMsgClient.OpenConnection("localhost", OfflineMessagePort);
             }
         }
         public void Stop()
