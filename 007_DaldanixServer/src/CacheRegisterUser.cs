@@ -1,5 +1,4 @@
 using STSdb4.Database;
-using STSdb4.General.Extensions;
 
 namespace Daldanix.Server
 {
