@@ -11,7 +11,6 @@ using WebSocketSharp.Server;
 using IMLibrary.GZip;
 using IMLibrary.Security;
 using IMLibrary.ExZeroMQ;
-using IMLibrary.Base;
 using Daldanix.Factory;
 
 using Daldanix.Enum;

@@ -7,7 +7,6 @@ using WebSocketSharp.Net;
 using WebSocketSharp.Server;
 using IMLibrary.GZip;
 using IMLibrary.Security;
-using IMLibrary.Base;
 using Daldanix.Factory;
 
 using Daldanix.Enum;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using IMLibrary.NetProtocol;
 using WebSocketSharp;
 using IMLibrary.BinaryPacket;
 using IMLibrary.ExZeroMQ;

@@ -1,5 +1,4 @@
 using System;
-using IMLibrary.Base;
 using Daldanix.Enum;
 
 namespace Daldanix.Server.BaseObject

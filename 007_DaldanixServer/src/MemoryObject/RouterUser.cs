@@ -1,5 +1,3 @@
-using IMLibrary.NetProtocol;
-using IMLibrary.Base;
 using Daldanix.Enum;
 
 namespace Daldanix.Server.MemoryObject
