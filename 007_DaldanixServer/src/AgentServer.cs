@@ -127,7 +127,7 @@ namespace Daldanix.Server
         public override void OnClose(WebSocketSession session, WebSocketSharp.CloseEventArgs e)
         {
             AgentUser user = session.Tag as AgentUser;
-            if (user == null) return;
+            if (user == null || user.SessionID != session.ID) return;//已在别处登录
             int i = DBO.SetUserOffline(user.UserID);
             SendUserStatus(user, ShowType.Offline);
             Console.WriteLine("SetUserOffline:" + i);
@@ -467,7 +467,7 @@ namespace Daldanix.Server
         public void SendMessageToSession(string sessionID, byte[] data)
         {
             if (Sessions != null && data != null && data.Length > 0)
-                Sessions.SendToAsync(data, sessionID, null);
+                Sessions.SendTo(data, sessionID);
         }
         #endregion
 

@@ -20,7 +20,7 @@ namespace Daldanix.Server
         {
             DBFile = dbFile;
             if (!File.Exists(dbFile))
-                Execute(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Daldanix.sql")));
+                Execute(File.ReadAllText(Path.Combine(Path.GetDirectoryName(typeof(DBAccess).Assembly.Location), "Daldanix.sql")));
         }
 
         public static int Execute(string sql, params object[] args)
@@ -59,7 +59,7 @@ namespace Daldanix.Server
 
         private static SqliteConnection Connect()
         {
-            var conn = new SqliteConnection("Data Source=" + DBFile);
+            var conn = new SqliteConnection("Data Source=" + Path.GetFullPath(DBFile));
             conn.Open();
             return conn;
         }

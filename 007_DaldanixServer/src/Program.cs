@@ -46,7 +46,7 @@ namespace Daldanix.Server
 
             var stop = new ManualResetEvent(false);
             Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop.Set(); };
-            new Thread(() => { Console.ReadLine(); stop.Set(); }) { IsBackground = true }.Start();
+            new Thread(() => { if (Console.ReadLine() != null) stop.Set(); }) { IsBackground = true }.Start();
             stop.WaitOne();
 
             offlineFile.Stop();

@@ -1,0 +1,142 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using Daldanix.Enum;
+using Daldanix.Server;
+using Xunit;
+
+namespace Daldanix.Tests
+{
+    public class ServerTests
+    {
+        [Fact]
+        public void RegisterTakesAnIDFromThePoolAndRefusesAnEmptyName()
+        {
+            using (var server = new TestServer())
+            using (var c = server.NewClient())
+            {
+                c.Msg.UserRegister(new P.UserRegister { UserName = "", Password = "x" });
+                Thread.Sleep(1000);
+                Assert.Equal(10000u, server.Register("alice", "secret"));
+                P.Auth auth = DBO.GetUserAuth("10000");
+                Assert.Equal(new object[] { "alice", "secret" }, new object[] { auth.UserName, auth.Password });
+                Assert.Single(DBAccess.Select<P.UserRegister>("select * from Users"));
+                Assert.Null(c.Wait("RecivedUserRegister", null, 1000));
+            }
+        }
+
+        [Fact]
+        public void RegisterWithAnEmptyPoolAddsNobody()
+        {
+            using (var server = new TestServer(seedPools: false))
+            using (var c = server.NewClient())
+            {
+                c.Msg.UserRegister(new P.UserRegister { UserName = "bob", Password = "x" });
+                Assert.Null(c.Wait("RecivedUserRegister", null, 3000));
+                Assert.Empty(DBAccess.Select<P.UserRegister>("select * from Users"));
+            }
+        }
+
+        [Fact]
+        public void LoginGetsTheDynamicPasswordAndTheListsAndAWrongPasswordFails()
+        {
+            using (var server = new TestServer())
+            {
+                uint a = server.Register("alice", "pa"), b = server.Register("bob", "pb");
+                DBAccess.Execute("insert into Groups (UserID, GroupName) values (@p0, 'friends')", a);
+                DBAccess.Execute("insert into RoomGroups (UserID, GroupName) values (@p0, 'rooms')", a);
+                DBO.AddFriend(a, b, 1, "B", -1, "");
+                DBO.CreateRoom(new P.RoomBaseInfo { RoomID = 100000, RoomName = "room", CreateUserID = a, GroupID = -1 }, null);
+
+                using (var c = server.NewClient())
+                {
+                    c.Msg.ReadyLogin(a.ToString(), "pa", ShowType.Online);
+                    var auth = (P.Auth)c.Expect("Logined").Obj;
+                    Assert.Equal(new object[] { a, "alice", null }, new object[] { auth.UserID, auth.UserName, auth.Password });
+                    Assert.False(string.IsNullOrEmpty(auth.DynPassword));
+                    Assert.Equal("friends", ((P.Group)((List<object>)c.Expect("RecivedGroups").Obj)[1]).GroupName);
+                    Assert.Equal("rooms", ((P.RoomGroup)((List<object>)c.Expect("RecivedRoomGroups").Obj)[1]).GroupName);
+                    var friend = (P.FriendBaseInfo)((List<object>)c.Expect("RecivedFriendBaseInfos").Obj)[1];
+                    Assert.Equal(new object[] { b, "bob", "B" }, new object[] { friend.UserID, friend.UserName, friend.RemarkName });
+                    Assert.Equal("room", ((P.RoomBaseInfo)((List<object>)c.Expect("RecivedRoomBaseInfos").Obj)[1]).RoomName);
+                }
+
+                using (var c = server.NewClient())
+                {
+                    c.Msg.ReadyLogin(b.ToString(), "wrong", ShowType.Online);
+                    c.Expect("LoginFailed");
+                    c.Expect("Disconnected");
+                    Assert.Null(c.Msg.MyAuth);
+                }
+            }
+        }
+
+        [Fact]
+        public void ASecondLoginElsewhereClosesTheFirst()
+        {
+            using (var server = new TestServer())
+            using (var first = server.Login("alice"))
+            using (var second = server.Login(first.ID, "alicepw"))
+            {
+                first.Expect("LoginElse");
+                first.Expect("Disconnected");
+                Assert.True(second.Msg.IsConnection);
+            }
+        }
+
+        [Fact]
+        public void StatusChangesAndDisconnectsReachOnlineFriends()
+        {
+            using (var server = new TestServer())
+            using (var a = server.Login("alice"))
+            using (var b = server.Login("bob"))
+            {
+                uint aID = a.ID;
+                DBO.AddFriend(aID, b.ID, -1, "", -1, "");
+                Cache.AddFriend(aID, b.ID);
+
+                a.Msg.SetChangeShowType(ShowType.Leave);
+                var p = (P.Presence)((List<object>)b.Expect("RecivedFriendPresences").Obj)[0];
+                Assert.Equal(new object[] { aID, ShowType.Leave }, new object[] { p.UserID, p.ShowType });
+
+                a.Msg.Disonnect();
+                p = (P.Presence)((List<object>)b.Expect("RecivedFriendPresences").Obj)[0];
+                Assert.Equal(new object[] { aID, ShowType.Offline }, new object[] { p.UserID, p.ShowType });
+                Assert.Equal(ShowType.Offline, DBO.GetFriendBaseInfos(b.ID).Single().ShowType);
+            }
+        }
+
+        [Fact]
+        public void ChatReachesAnOnlineUserStampedAndWaitsInOrderForAnOfflineOne()
+        {
+            using (var server = new TestServer())
+            {
+                uint carol = server.Register("carol", "pc"), bID;
+                using (var a = server.Login("alice"))
+                using (var b = server.Login("bob"))
+                {
+                    bID = b.ID;
+                    a.Msg.SendMessage(new P.Message { Content = "hi", From = 1, FromName = "x" }, bID);
+                    var e = b.Expect("RecivedUserMsg");
+                    var m = (P.Message)e.Obj;
+                    Assert.Equal(new object[] { a.ID, a.ID, "alice", "hi" }, new object[] { e.From, m.From, m.FromName, m.Content });
+                    Assert.False(string.IsNullOrEmpty(m.DateTime));
+
+                    b.Msg.Disonnect();
+                    Thread.Sleep(500);
+                    a.Msg.SendMessage(new P.Message { Content = "one" }, bID);
+                    a.Msg.SendMessage(new P.Message { Content = "two" }, carol);
+                    a.Msg.SendMessage(new P.Message { Content = "three" }, carol);
+                    Thread.Sleep(500);
+                }
+                using (var b = server.Login(bID, "bobpw"))
+                    Assert.Equal("one", ((P.Message)b.Expect("RecivedUserMsg").Obj).Content);
+                using (var c = server.Login(carol, "pc"))
+                {
+                    Assert.Equal("two", ((P.Message)c.Expect("RecivedUserMsg").Obj).Content);
+                    Assert.Equal("three", ((P.Message)c.Expect("RecivedUserMsg").Obj).Content);
+                }
+            }
+        }
+    }
+}
