@@ -32,7 +32,7 @@ namespace Frame.Basic.Common
                 MyMail.IsBodyHtml = false;
                 SmtpClient SmtpCli = new SmtpClient();
                 SmtpCli.DeliveryMethod = SmtpDeliveryMethod.Network;
-                SmtpCli.Host = "smtp.163.com";
+                SmtpCli.Host = string.IsNullOrEmpty(SmtpCli.Host) ? "smtp.163.com" : SmtpCli.Host;
                 SmtpCli.Credentials = new System.Net.NetworkCredential(MailFrom, MailPwd);
                 SmtpCli.Send(MyMail);
             }
