@@ -24,7 +24,7 @@ namespace Frame.Basic.Common
 
             //临时文件路径
             string _TmpDate;
-            _TmpDate=Convert.ToString(DateTime.Now);
+            _TmpDate=DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             _TmpDate = _TmpDate.Substring(0, _TmpDate.IndexOf(" "));
             string _TmpPath = System.Web.HttpContext.Current.Request.PhysicalApplicationPath + @"\Temp\[" + _TmpDate + @"]" + @".xls";
             string _RowText = "";
@@ -162,7 +162,7 @@ namespace Frame.Basic.Common
 
             //临时文件路径
             string _TmpDate;
-            _TmpDate = Convert.ToString(DateTime.Now);
+            _TmpDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             _TmpDate = _TmpDate.Substring(0, _TmpDate.IndexOf(" "));
             string _TmpPath = System.Web.HttpContext.Current.Request.PhysicalApplicationPath + @"\Temp\[" + _TmpDate + @"]" + @".xls";
             string _RowText = "";
@@ -294,7 +294,7 @@ namespace Frame.Basic.Common
         {
             //临时文件路径
             string _TmpDate;
-            _TmpDate = Convert.ToString(DateTime.Now);
+            _TmpDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             _TmpDate = _TmpDate.Substring(0, _TmpDate.IndexOf(" "));
             string _TmpPath = System.Web.HttpContext.Current.Request.PhysicalApplicationPath + @"\Temp\[" + _TmpDate + @"]" + @".xls";
             string _RowText = "";
@@ -510,7 +510,7 @@ namespace Frame.Basic.Common
             string _TmpDate;
 
             //临时文件路径
-            _TmpDate = Convert.ToString(DateTime.Now);
+            _TmpDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             _TmpDate = _TmpDate.Substring(0, _TmpDate.IndexOf(" "));
             string _TmpPath = System.Web.HttpContext.Current.Request.PhysicalApplicationPath + @"\Temp\[" + _TmpDate + @"]" + @".xls";
             string _RowText = "";
@@ -569,7 +569,7 @@ namespace Frame.Basic.Common
         {
             string _TmpDate;
             //临时文件路径
-            _TmpDate = Convert.ToString(DateTime.Now);
+            _TmpDate = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             _TmpDate = _TmpDate.Substring(0, _TmpDate.IndexOf(" "));
             string _TmpPath = System.Web.HttpContext.Current.Request.PhysicalApplicationPath + @"Temp\[" + _TmpDate + @"]" + @".xls";
             string _RowText = "";
