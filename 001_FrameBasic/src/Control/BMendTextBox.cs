@@ -173,7 +173,7 @@ namespace Frame.Basic.Control
 			#endregion
 
 			#region 其他事件
-			if(BAutoFocus)
+			if(BAutoFocus && !BAutoSelectText)
 			{
 				writer.AddAttribute("onmouseover","javascript:this.focus()");
 			}
@@ -184,7 +184,7 @@ namespace Frame.Basic.Control
 			}
 			if(BAutoSelectText)
 			{
-				writer.AddAttribute("onmouseover","javascript:this.select()");
+				writer.AddAttribute("onmouseover",BAutoFocus ? "javascript:this.focus();this.select()" : "javascript:this.select()");
 			}
 			#endregion
 
