@@ -310,6 +310,7 @@ namespace Daldanix.Server
                         break;
                     #region SendM2X
                     case CommandType.Message:
+                    case CommandType.RoomMsg:
                     case CommandType.InviteMessage:
                         ele = XML.ConvertToObject(msg.GetPayloadString()) as Element;
                         if (ele == null) return;
@@ -331,6 +332,11 @@ namespace Daldanix.Server
                     case CommandType.CreateRoom:
                     case CommandType.InviteJoinRoom:
                     case CommandType.HandleInviteJoinRoom:
+                    case CommandType.InviteAddRoom:
+                    case CommandType.DelUserFromRoom:
+                    case CommandType.SetUserAdminRole:
+                    case CommandType.SetUserVcard:
+                    case CommandType.SetRoomBaseInfo:
                         MqClient.Send(msg.ToArray());
                         break;
                     #endregion

@@ -204,6 +204,7 @@ namespace Daldanix.Server
                                 UserID = fromID
                             };
                             Cache.AddUserToRoom(roomID, ru);
+                            DBO.AddUserToRoom(roomID, fromID, im.GroupID, false, im.RemarkName);
 
                             P.RoomBaseInfo info = new P.RoomBaseInfo();
                             info.RoomID = cacheroom.RoomID;
@@ -389,7 +390,7 @@ namespace Daldanix.Server
                         if (Cache.SetRoomAdmin(msg.To, ur.UserID, ur.Admin))
                         {
                             DBO.SetRoomAdmin(msg.To, ur.UserID, ur.Admin);
-                            SendMsgToUser(0,msg.From, CommandType.SetUserAdminRole, Factory.XML.ConvertToArray(ur));
+                            SendMsgToRoom(0, msg.To, CommandType.SetUserAdminRole, Factory.XML.ConvertToArray(ur));
                         }
                         Console.WriteLine("设置成功!");
                         break;
@@ -404,7 +405,7 @@ namespace Daldanix.Server
                         if (ur.RoomID != msg.To) return;
                         if (ur.UserCard == null) ur.UserCard = "";
                         DBO.SetUserVcard(msg.To, ur.UserID, ur.UserCard);
-                        SendMsgToUser(0,msg.From, CommandType.SetUserVcard, Factory.XML.ConvertToArray(ur));
+                        SendMsgToRoom(0, msg.To, CommandType.SetUserVcard, Factory.XML.ConvertToArray(ur));
                         break;
                     }
                 case BinaryMsg.SetRoomBaseInfo:
@@ -419,7 +420,7 @@ namespace Daldanix.Server
 
                         if (ac > 2) ac = 0;
                         DBO.SetRoomBaseInfo(info.RoomID, info.RoomName, ac, info.Notice, info.Remark);
-                        SendMsgToUser(0,msg.From, CommandType.SetRoomBaseInfo, Factory.XML.ConvertToArray(info));
+                        SendMsgToRoom(0, msg.To, CommandType.SetRoomBaseInfo, Factory.XML.ConvertToArray(info));
 
                         break;
                     }

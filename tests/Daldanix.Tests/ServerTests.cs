@@ -121,6 +121,8 @@ namespace Daldanix.Tests
                     var m = (P.Message)e.Obj;
                     Assert.Equal(new object[] { a.ID, a.ID, "alice", "hi" }, new object[] { e.From, m.From, m.FromName, m.Content });
                     Assert.False(string.IsNullOrEmpty(m.DateTime));
+                    b.Msg.SendMessage(new P.Message { Content = "hello" }, a.ID);
+                    Assert.Equal("hello", ((P.Message)a.Expect("RecivedUserMsg").Obj).Content);
 
                     b.Msg.Disonnect();
                     Thread.Sleep(500);
