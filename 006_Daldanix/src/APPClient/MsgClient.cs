@@ -171,7 +171,7 @@ namespace Daldanix.APPClient
         }
 
         /// <summary>
-        /// 注册新用户，结果由 RecivedUserRegister 送回
+        /// 注册新用户，结果由 RecivedUserRegister 送回；注册服务器随后关闭连接
         /// </summary>
         public void UserRegister(P.UserRegister user)
         {
@@ -181,7 +181,6 @@ namespace Daldanix.APPClient
                 var msg = new BinaryMsg(e.RawData);
                 if (msg.Encrypt) msg.Payload = Encryption.Decrypt3DES(msg.Payload);
                 Raise(RecivedUserRegister, XML.ConvertToObject(msg.GetPayloadString()), msg);
-                socket.CloseAsync();
             };
             Task.Run(() =>
             {
