@@ -1,6 +1,7 @@
 using NetMQ;
 using NetMQ.Sockets;
 using System;
+using System.Collections.Concurrent;
 using System.Text;
 using System.Threading.Tasks;
 
@@ -83,6 +84,7 @@ namespace IMLibrary.ExZeroMQ
         private string _ip;
         private Task _task;
         private bool _isRead = true;
+        private readonly ConcurrentQueue<byte[]> _sendQueue = new ConcurrentQueue<byte[]>();
 
         /// <summary>
         /// 收到server数据
@@ -126,17 +128,19 @@ namespace IMLibrary.ExZeroMQ
         /// <param name="cSocket"></param>
         private void AsyncRead(NetMQSocket cSocket)
         {
-            // The loop checks the flag only between receives, so after Dispose clears it the
-            // thread leaves once the blocked receive throws on the closed socket; that exception
-            // is swallowed here.
+            // The socket is used by this thread only (NetMQ sockets are not thread-safe): it sends
+            // what Send queued, then waits up to 10 ms for one frame. After Dispose clears the
+            // flag the loop leaves; exceptions on the closed socket are swallowed here.
             while (_isRead)
             {
                 try
                 {
-                    // Blocks until one frame arrives; only the first frame of a message is read
-                    // per pass, and any further frames come through later passes as separate
-                    // events.
-                    var result = cSocket.ReceiveFrameBytes();
+                    byte[] data;
+                    while (_sendQueue.TryDequeue(out data)) cSocket.TrySendFrame(data);
+                    // Only the first frame of a message is read per pass, and any further frames
+                    // come through later passes as separate events.
+                    byte[] result;
+                    if (!cSocket.TryReceiveFrameBytes(TimeSpan.FromMilliseconds(10), out result)) continue;
                     // Handlers run on the background thread, not the caller's thread, and an
                     // exception thrown by a handler is swallowed by the catch below.
                     OnReceive(new MQEventArgs(result));
@@ -215,9 +219,11 @@ namespace IMLibrary.ExZeroMQ
             // socket.
             if (_isRead)
             {
-                // TrySendFrame returns false without sending when the frame cannot go out at once,
-                // and that result is dropped, so the caller gets no signal.
-                _socket.TrySendFrame(data);
+                // Once the reader runs, the frame is queued for its thread. TrySendFrame returns
+                // false without sending when the frame cannot go out at once, and that result is
+                // dropped, so the caller gets no signal.
+                if (_task != null) _sendQueue.Enqueue(data);
+                else _socket.TrySendFrame(data);
             }
         }
 

@@ -2,6 +2,8 @@ using System.Collections.Concurrent;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
 using IMLibrary.ExZeroMQ;
 using Xunit;
 
@@ -31,6 +33,24 @@ namespace Daldanix.Tests
                 Assert.Equal("ping", Encoding.UTF8.GetString(got.Data));
                 Assert.True(atClient.TryTake(out got, 10000));
                 Assert.Equal("pong", Encoding.UTF8.GetString(got.Data));
+            }
+        }
+
+        [Fact]
+        public void SendsFromManyThreadsWhileReceivingAllArrive()
+        {
+            int port = FreePort(), got = 0;
+            using (var server = new MQServer(port, ServerType.Router))
+            using (var client = new MQClient())
+            {
+                server.Receive += (s, e) => server.Send(e.ClientID, e.Data);
+                server.StartAsyncReceive();
+                client.Receive += (s, e) => Interlocked.Increment(ref got);
+                client.Connect("127.0.0.1", port, ClientType.Dealer, "Agent-1");
+                client.StartAsyncReceive();
+                Parallel.For(0, 900, new ParallelOptions { MaxDegreeOfParallelism = 4 }, i => client.Send(new byte[] { 1 }));
+                for (int i = 0; i < 100 && got < 900; i++) Thread.Sleep(100);
+                Assert.Equal(900, got);
             }
         }
 
