@@ -232,9 +232,10 @@ namespace IMLibrary.ExZeroMQ
         /// </summary>
         public void Dispose()
         {
-            // Clear the flag before closing so the reader loop stops once its pending receive
-            // fails.
+            // Clear the flag and let the reader loop leave before closing: NetMQ sockets are not
+            // thread-safe.
             _isRead = false;
+            if (_task != null) _task.Wait(1000);
             _socket.Close();
             _socket.Dispose();
         }

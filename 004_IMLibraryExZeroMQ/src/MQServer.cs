@@ -142,9 +142,12 @@ namespace IMLibrary.ExZeroMQ
                 {
                     // A Router prefixes each message with the sender's identity frame, so two
                     // frames are read as id then data; other types read one frame per event.
+                    // Waits up to 10 ms for the first frame, so Dispose finds the loop gone.
+                    byte[] first;
+                    if (!_socket.TryReceiveFrameBytes(TimeSpan.FromMilliseconds(10), out first)) continue;
                     if (_type == ServerType.Router)
                     {
-                        var id = _socket.ReceiveFrameBytes();
+                        var id = first;
                         var data = _socket.ReceiveFrameBytes();//接受客户端消息
                         // The id here equals the Dealer client's ClientID, so it can be passed
                         // back to Send(clientID, data) unchanged.
@@ -152,7 +155,7 @@ namespace IMLibrary.ExZeroMQ
                     }
                     else
                     {
-                        var data = _socket.ReceiveFrameBytes();//接受客户端消息
+                        var data = first;//接受客户端消息
                         OnReceive(new MQEventArgs(data));
                     }
                 }
@@ -200,9 +203,10 @@ namespace IMLibrary.ExZeroMQ
         /// </summary>
         public void Dispose()
         {
-            // Clear the flag before closing so the reader loop exits after its blocked receive
-            // fails.
+            // Clear the flag and let the reader loop leave before closing: NetMQ sockets are not
+            // thread-safe.
             _isRead = false;
+            if (_task != null) _task.Wait(1000);
             _socket.Close();
             _socket.Dispose();
             

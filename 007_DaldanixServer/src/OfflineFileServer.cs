@@ -112,12 +112,14 @@ namespace Daldanix.Server
                     {
                         Packet.CommandType = CommandFileDone;
                         this.Sessions.SendTo(Packet.Header, session.ID);
+                        Thread.Sleep(1000);//客户端先收完回复再关闭
                         this.Sessions.CloseSession(session.ID);
                     }
                     else if (File.Exists(cacheFile))
                     {
                         Packet.CommandType = CommandFileCache;
                         this.Sessions.SendTo(Packet.Header, session.ID);
+                        Thread.Sleep(1000);//客户端先收完回复再关闭
                         this.Sessions.CloseSession(session.ID);
                     }
                     else
@@ -167,6 +169,7 @@ namespace Daldanix.Server
                         Packet.CommandType = CommandFileDone;
                         this.Sessions.SendTo(Packet.Header, session.ID);
 
+                        Thread.Sleep(1000);//客户端先收完回复再关闭
                         this.Sessions.CloseSession(session.ID); //释放资源
                     }
                     else

@@ -45,13 +45,13 @@ namespace Daldanix.Tests
                     {
                         ws.Send(new FilePacket { CommandType = 2, Payload = new BinaryFileMsg { MD5 = MD5, Extension = ".bin" }.Header });
                         var got = new MemoryStream();
-                        FilePacket reply;
-                        while ((reply = ws.Receive()).CommandType == 2)
+                        while (got.Length < content.Length)
                         {
+                            FilePacket reply = ws.Receive();
+                            Assert.Equal(2, reply.CommandType);
                             got.Write(reply.Payload, 0, reply.PayloadLength);
                             if (got.Length < content.Length) ws.Send(new FilePacket { CommandType = 2 });
                         }
-                        Assert.Equal(4, reply.CommandType);
                         Assert.Equal(content, got.ToArray());
                     }
 

@@ -68,6 +68,7 @@ namespace Daldanix.Tests
             var c = NewClient();
             c.Msg.ReadyLogin(id.ToString(), password, Daldanix.Enum.ShowType.Online);
             c.Expect("Logined");
+            Thread.Sleep(300); // the agent reports the login to the router after its answer
             return c;
         }
 
