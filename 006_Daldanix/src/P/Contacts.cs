@@ -95,6 +95,10 @@ namespace P
         public string RemarkName { get; set; }
         public InviteResult Result { get; set; }
         public string RoomName { get; set; }
+        /// <summary>
+        /// 申请加入的群，请求者填写，管理员据此答复
+        /// </summary>
+        public uint RoomID { get; set; }
         public string AttachMsg { get; set; }
     }
 }
