@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using IMLibrary.Base;
-using IMLibrary.RemoteHelp;
 using P;
-using DaldaNix.Base;
 
 namespace DaldaNix
 {

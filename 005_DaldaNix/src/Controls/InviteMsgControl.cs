@@ -1,7 +1,5 @@
 using System.Windows.Forms;
 using IMLibrary.Controls;
-using IMLibrary.Base;
-using DaldaNix.Base;
 namespace DaldaNix.Controls
 {
     public partial class InviteMsgControl : UserControl

@@ -1,9 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Daldanix.Enum;
-using Daldanix.Client.Entity;
-using DaldaNix.Pub;
-using Daldanix.Video;
+using P;
 using IMLibrary.AV;
 
 namespace DaldaNix.Controls
