@@ -198,7 +198,7 @@ namespace DaldaNix.Controls
             {
                 string content = "";
                 content = TextSend.Text;
-                if (content.Length == 0) return;
+                if (content.Length == 0 && TextSend.GetImageInfo().Length == 0) return;
                 Message msg = this.GetSendMsg();
                 msg.DateTime = DateTime.Now.ToString();
                 msg.From = UserID;
@@ -304,7 +304,7 @@ namespace DaldaNix.Controls
                         image = TextRecord.GetImage(imgStr[1]);
                         if (image == null)
                             if (imgStr[1].Length < 32)
-                                image = Image.FromFile(Application.StartupPath + "\\face\\" + imgStr[1] + ".gif"); //系统表情
+                                image = Image.FromFile("face\\" + imgStr[1] + ".gif"); //系统表情
                             else
                             {
                                 string file = UserID + "\\ArrivalImage\\" + imgStr[1] + ".gif";
