@@ -104,8 +104,8 @@ namespace DaldaNix
             if (RegisterForm.UserID != 0)
             {
                 pLogin.setNewUserID(RegisterForm.UserID);
-                this.Show();
             }
+            this.Show();
         }
 
         private void sharpToolStrip1_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
