@@ -54,13 +54,21 @@ namespace Daldanix.Tests
             }
         }
 
+        static readonly System.Collections.Generic.HashSet<int> given = new System.Collections.Generic.HashSet<int>();
+
+        /// <summary>
+        /// A free loopback port, never the same one twice in a run.
+        /// </summary>
         internal static int FreePort()
         {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
+            while (true)
+            {
+                var l = new TcpListener(IPAddress.Loopback, 0);
+                l.Start();
+                int port = ((IPEndPoint)l.LocalEndpoint).Port;
+                l.Stop();
+                lock (given) if (given.Add(port)) return port;
+            }
         }
     }
 }
