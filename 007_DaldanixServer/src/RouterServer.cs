@@ -220,6 +220,7 @@ namespace Daldanix.Server
                             P.Message m = new P.Message();
                             m.SysMsg = true;
                             m.Content = "您已经加入群，可以和群成员聊天了！";
+                            m.RoomID = roomID;
                             SendMsgToUser(fromID, fromID, CommandType.RoomMsg, Factory.XML.ConvertToArray(m));
                         }
                         else if (cacheroom.AddCondition == AddCondition.proof)
@@ -275,6 +276,7 @@ namespace Daldanix.Server
                         P.Message m = new P.Message();
                         m.SysMsg = true;
                         m.Content = "您已经加入群，可以和群成员聊天了！";
+                        m.RoomID = roomID;
                         SendMsgToUser(fromID, toID, CommandType.RoomMsg, Factory.XML.ConvertToArray(m));
                         break;
                     }

@@ -139,6 +139,7 @@ namespace Daldanix.Tests
 
                 u.Msg.Send(CommandType.InviteJoinRoom, open, new P.InviteMsg { GroupID = -1 });
                 Assert.Equal(open, One<P.RoomBaseInfo>(u.Expect("RecivedRoomBaseInfos")).RoomID);
+                Assert.Equal(open, ((P.Message)u.Expect("RecivedRoomMsg").Obj).RoomID);
                 Assert.Contains(DBO.GetRoomUsers(open), r => r.UserID == u.ID);
 
                 u.Msg.Send(CommandType.InviteJoinRoom, closed, new P.InviteMsg { GroupID = -1 });
