@@ -34,9 +34,33 @@ namespace Daldanix.FileTransmit
         public bool IsSend { get; private set; }
 
         protected int mtu = 1024;
-        protected byte[] buffer;
         protected FileStream FS;
         protected string CacheFile;
+
+        /// <summary>
+        /// 每次收发的数据块，首次使用时按 mtu 分配
+        /// </summary>
+        protected byte[] buffer
+        {
+            get { return _buffer ?? (_buffer = new byte[mtu]); }
+            set { _buffer = value; }
+        }
+        private byte[] _buffer;
+
+        /// <summary>
+        /// 一次读写磁盘的块大小，为 mtu 的整数倍
+        /// </summary>
+        protected int maxReadWriteFileBlock = 100 * 1024;
+        protected byte[] fileBlock;
+        /// <summary>
+        /// 当前磁盘块内已收发的长度
+        /// </summary>
+        protected long CurrRecLength = 0;
+        /// <summary>
+        /// 已接收到的文件位置
+        /// </summary>
+        protected long currGetPos = 0;
+        protected bool isTransmit = false;
 
         public FileTransmitBaseV1(TFileInfo tFileInfo, string serverIP, int port, bool isSend)
         {
@@ -52,9 +76,33 @@ namespace Daldanix.FileTransmit
         public event TransmitEventHandler Transmitting;
 
         /// <summary>
-        /// 传输完成
+        /// 传输完成。连接在构造函数中就已开始，完成后才订阅的处理程序立即调用
         /// </summary>
-        public event TransmitEventHandler Transmitted;
+        public event TransmitEventHandler Transmitted
+        {
+            add
+            {
+                bool done;
+                lock (this)
+                {
+                    transmitted += value;
+                    done = isTransmitted;
+                }
+                if (done)
+                    value(this, new fileTransmitEvnetArgs(TFileInfo));
+            }
+            remove
+            {
+                lock (this)
+                    transmitted -= value;
+            }
+        }
+        private TransmitEventHandler transmitted;
+        private bool isTransmitted = false;
+
+        protected virtual void OnConnected()
+        {
+        }
 
         protected virtual void OnTransmitBefore()
         {
@@ -68,8 +116,14 @@ namespace Daldanix.FileTransmit
 
         protected void OnTransmitted()
         {
-            if (Transmitted != null)
-                Transmitted(this, new fileTransmitEvnetArgs(TFileInfo));
+            TransmitEventHandler handler;
+            lock (this)
+            {
+                isTransmitted = true;
+                handler = transmitted;
+            }
+            if (handler != null)
+                handler(this, new fileTransmitEvnetArgs(TFileInfo));
         }
 
         protected void CloseFileStream()
