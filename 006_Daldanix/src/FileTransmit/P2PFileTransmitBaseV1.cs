@@ -284,6 +284,8 @@ namespace Daldanix.FileTransmit
         private void sendFile()
         {
             EndSendFile();
+            if (FS == null)
+                return;
 
             if (buffer == null)
                 buffer = new byte[MTU];
