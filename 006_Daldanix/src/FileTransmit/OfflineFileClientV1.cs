@@ -110,7 +110,7 @@ namespace Daldanix.FileTransmit
                     break;
                 case  BinaryFileCommandType.receivedFile:
                     if (FS == null)
-                        FS = new FileStream(CacheFile, FileMode.Append, FileAccess.Write, FileShare.Read);
+                        FS = new FileStream(CacheFile, FileMode.Create, FileAccess.Write, FileShare.Read);
                     FS.Write(packet.Payload, 0, packet.PayloadLength);
                     TFileInfo.CurrLength += packet.PayloadLength;
                     wsClient.Send(packet.Header);
