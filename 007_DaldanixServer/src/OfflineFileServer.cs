@@ -76,7 +76,7 @@ namespace Daldanix.Server
             if (Info != null)
             {
                 bool IsErr = false;
-                if (Info.CurrLength < Info.FS.Length)
+                if (Info.CurrLength < Info.Length)
                     IsErr = true;
                 CloseFileStream(Info.FS);
                 if (IsErr)
