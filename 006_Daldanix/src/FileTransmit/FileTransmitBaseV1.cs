@@ -28,6 +28,12 @@ namespace Daldanix.FileTransmit
     /// </summary>
     public class FileTransmitBaseV1 : IDisposable
     {
+        static FileTransmitBaseV1()
+        {
+            // 大于一帧的消息会分片发送，每片都要等对方的延迟确认：一个数据块只发一帧
+            WebSocketSharp.WebSocket.FragmentLength = 65536;
+        }
+
         public TFileInfo TFileInfo;
         public string ServerIP { get; private set; }
         public int ServerPort { get; private set; }

@@ -8,6 +8,12 @@ namespace IMLibrary.Server
     /// </summary>
     public class WebSocketService
     {
+        static WebSocketService()
+        {
+            // 大于一帧的消息会分片发送，每片都要等对方的延迟确认：一个数据块只发一帧
+            WebSocket.FragmentLength = 65536;
+        }
+
         public string Path { get; set; }
 
         public WebSocketServer WSServer { get; set; }
