@@ -44,11 +44,21 @@ namespace Daldanix.Server
             offlineFile.Start();
             Console.WriteLine("OfflineFileServer: " + setting("OfflineFilePort"));
 
+            var image = new ImageServer(setting("ImagePort"));
+            image.Start();
+            Console.WriteLine("ImageServer: " + setting("ImagePort"));
+
+            var p2p = new P2PServer(setting("P2PPort"));
+            p2p.Start();
+            Console.WriteLine("P2PServer: " + setting("P2PPort"));
+
             var stop = new ManualResetEvent(false);
             Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop.Set(); };
             new Thread(() => { if (Console.ReadLine() != null) stop.Set(); }) { IsBackground = true }.Start();
             stop.WaitOne();
 
+            p2p.Stop();
+            image.Stop();
             offlineFile.Stop();
             register.Stop();
             agent.Stop();
