@@ -310,6 +310,7 @@ namespace Daldanix.Server
                         break;
                     #region SendM2X
                     case CommandType.Message:
+                    case CommandType.RoomMsg:
                     case CommandType.InviteMessage:
                         ele = XML.ConvertToObject(msg.GetPayloadString()) as Element;
                         if (ele == null) return;
