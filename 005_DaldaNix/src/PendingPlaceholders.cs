@@ -1,32 +1,6 @@
-// compile-only placeholders until issues 12/13 land; to be deleted
+// compile-only placeholders until issue 13 lands; to be deleted
 using System;
 using System.Windows.Forms;
-
-namespace Daldanix.FileTransmit
-{
-    public class FileTransmitV1 : UserControl
-    {
-        public FileTransmitV1(string fileName, string md5, string offlineIP, string p2pIP, int offlinePort, int p2pPort) { }
-        public FileTransmitV1(TFileInfo fileInfo, string p2pIP, int p2pPort, bool isP2P) { }
-        public FileTransmitV1(TFileInfo fileInfo, string offlineIP, int offlinePort) { }
-        public TFileInfo TFileInfo;
-        public event TransmitEventHandler TransmitCancel, ServerRegistered, Transmitted, OfflineFile, OfflineFileTransmited;
-        public void CancelTransmit() { }
-        public void RequestNATIntroduction(long serverID) { }
-    }
-
-    public class ImageClientV1 : IDisposable
-    {
-        public ImageClientV1(TFileInfo fileInfo, string serverIP, int port, bool isSend, bool tcp) { }
-        public event TransmitEventHandler Transmitted;
-        public void Dispose() { }
-    }
-}
-
-namespace IMLibrary.Net.Enum
-{
-    public enum ConnectionType { UdpDirect, UdpRelay }
-}
 
 namespace IMLibrary.AV
 {
