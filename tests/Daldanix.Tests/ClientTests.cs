@@ -163,6 +163,7 @@ namespace Daldanix.Tests
                     panel.SendMsg();
                     var got = (P.Message)friend.Expect("RecivedUserMsg").Obj;
                     Assert.Equal(new object[] { id, "0,0;" }, new object[] { got.From, got.ImageInfo });
+                    Assert.Empty(input.GetExistImageMD5s());
                 }
                 finally
                 {

@@ -38,7 +38,13 @@ namespace IMLibrary.Controls.RichTextBox
                     if (!pictures.ContainsKey(c)) text.Append(c);
                 return text.ToString();
             }
-            set { base.Text = value; }
+            set
+            {
+                // The base skips a value equal to Text, which leaves the marks out: without this
+                // Clear kept a box that held images alone.
+                if (value == Text && Text != base.Text) base.Text = null;
+                base.Text = value;
+            }
         }
 
         /// <summary>Puts the image at the caret, in place of the selection, under the key.</summary>
