@@ -30,6 +30,7 @@ namespace DaldaNix
         {
             UserID = 0;
             IsReturn = false;
+            textBoxUserName.Text = textBoxPassword.Text = textBoxPassword2.Text = string.Empty;//窗体关闭后再次打开，清空上次的输入
         }
 
         private void butRegister_Click(object sender, EventArgs e)
