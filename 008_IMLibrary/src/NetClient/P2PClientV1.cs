@@ -10,12 +10,13 @@ namespace IMLibrary.NetClient
     /// <summary>
     /// P2P 客户端：向 P2P 服务器注册得到主机ID；请求服务器介绍对方主机后先向对方打洞，
     /// 直连不通时经服务器中转。连接数据按序号逐包确认、超时重发，可靠有序。
-    /// 包的首字节为类型，服务器与客户端之间：1 注册，2 介绍，3 中转，4 注销；对端之间：5 打洞，6 打洞应答，7 数据，8 确认。
+    /// 包的首字节为类型，服务器与客户端之间：1 注册，2 介绍，3 中转，4 注销；对端之间：5 打洞，6 打洞应答，7 数据，8 确认，
+    /// 9 数据的前段（一个数据报装不下的数据分段发送，收齐后一并交出）。
     /// </summary>
     public class P2PClientV1
     {
         internal const byte Register = 1, Introduce = 2, Relay = 3, Unregister = 4;
-        const byte Punch = 5, PunchAck = 6, Data = 7, Ack = 8;
+        const byte Punch = 5, PunchAck = 6, Data = 7, Ack = 8, More = 9;
 
         /// <summary>
         /// 为 true 时不打洞，一律经服务器中转
@@ -32,6 +33,11 @@ namespace IMLibrary.NetClient
         /// </summary>
         const int ResendTime = 300;
 
+        /// <summary>
+        /// 一包最多带的数据（一个 UDP 数据报最多 65507 字节，留出包头）
+        /// </summary>
+        const int MaxPiece = 60000;
+
         readonly object sync = new object();
         readonly IPEndPoint serverEP;
         UdpClient udp = null;
@@ -45,6 +51,7 @@ namespace IMLibrary.NetClient
         byte[] inFlight = null;
         DateTime lastSend;
         uint sendSeq = 0, recvSeq = 0;
+        readonly System.IO.MemoryStream recvPieces = new System.IO.MemoryStream();
 
         public P2PClientV1(string serverIP, int port, bool isSend)
         {
@@ -81,6 +88,18 @@ namespace IMLibrary.NetClient
         public int MTU
         {
             get { return 1024; }
+        }
+
+        /// <summary>
+        /// 尚有数据未被对方确认
+        /// </summary>
+        public bool IsSending
+        {
+            get
+            {
+                lock (sync)
+                    return inFlight != null || sendQueue.Count > 0;
+            }
         }
 
         /// <summary>
@@ -135,7 +154,15 @@ namespace IMLibrary.NetClient
         {
             lock (sync)
             {
-                sendQueue.Enqueue(data);
+                // 队列中每段的首字节为包类型
+                int pos = 0;
+                do
+                {
+                    int length = Math.Min(MaxPiece, data.Length - pos);
+                    sendQueue.Enqueue(Pack(pos + length < data.Length ? More : Data, Sub(data, pos, length)));
+                    pos += length;
+                }
+                while (pos < data.Length);
                 SendNext();
             }
         }
@@ -153,7 +180,8 @@ namespace IMLibrary.NetClient
         {
             if (!connected || inFlight != null || sendQueue.Count == 0)
                 return;
-            inFlight = Pack(Data, BitConverter.GetBytes(++sendSeq), sendQueue.Dequeue());
+            byte[] piece = sendQueue.Dequeue();
+            inFlight = Pack(piece[0], BitConverter.GetBytes(++sendSeq), Sub(piece, 1));
             SendPeer(inFlight);
         }
 
@@ -277,20 +305,27 @@ namespace IMLibrary.NetClient
                     SetConnected(ConnectionType.UdpDirect);
                 }
             }
-            else if (data[0] == Data && data.Length >= 5 && (relayed || from.Equals(peerEP)))
+            else if ((data[0] == Data || data[0] == More) && data.Length >= 5 && (relayed || from.Equals(peerEP)))
             {
                 uint seq = BitConverter.ToUInt32(data, 1);
-                bool next;
+                byte[] received = null;
                 lock (sync)
                 {
                     SetConnected(relayed ? ConnectionType.UdpRelay : ConnectionType.UdpDirect);
                     SendPeer(Pack(Ack, BitConverter.GetBytes(seq)));
-                    next = seq == recvSeq + 1;
-                    if (next)
+                    if (seq == recvSeq + 1)
+                    {
                         recvSeq = seq;
+                        recvPieces.Write(data, 5, data.Length - 5);
+                        if (data[0] == Data)
+                        {
+                            received = recvPieces.ToArray();
+                            recvPieces.SetLength(0);
+                        }
+                    }
                 }
-                if (next)
-                    Raise(RecivedData, new UDPEventArgs(Sub(data, 5)));
+                if (received != null)
+                    Raise(RecivedData, new UDPEventArgs(received));
             }
             else if (data[0] == Ack && data.Length >= 5 && (relayed || from.Equals(peerEP)))
             {
@@ -361,8 +396,13 @@ namespace IMLibrary.NetClient
 
         static byte[] Sub(byte[] data, int offset)
         {
-            byte[] sub = new byte[data.Length - offset];
-            Buffer.BlockCopy(data, offset, sub, 0, sub.Length);
+            return Sub(data, offset, data.Length - offset);
+        }
+
+        static byte[] Sub(byte[] data, int offset, int length)
+        {
+            byte[] sub = new byte[length];
+            Buffer.BlockCopy(data, offset, sub, 0, length);
             return sub;
         }
     }
