@@ -95,6 +95,27 @@ namespace Daldanix.Tests
         }
 
         [Fact]
+        public void HoveringTheDeleteMarkOfASavedLoginShowsItsTip()
+        {
+            using (new TempDir())
+            using (var form = new Form())
+            {
+                ResetClient();
+                OpeRecordDB.SaveAuth(new P.LoginInfo { UserID = "10000", UserName = "alice" });
+                var login = new DaldaNix.Controls.PanelLogin();
+                form.Controls.Add(login);
+                form.Show();
+                login.LoadLoginUsers();
+                var menu = Field<ContextMenuStrip>(login, "cMenu");
+                menu.Show(login, 0, 0);
+                var item = menu.Items[0];
+                Call(login, "item_MouseMove", item, new MouseEventArgs(MouseButtons.None, 0, item.Width - 16, item.Height / 2, 0));
+                Assert.True(Field<bool>(login, "IsToopTipShow"));
+                menu.Close();
+            }
+        }
+
+        [Fact]
         public void GlobalFindsRoomMembersAndCreatorAndKeepsOneTrayEntryPerSource()
         {
             ResetClient();

@@ -268,8 +268,8 @@ namespace DaldaNix.Controls
 
                 if (IsToopTipShow == false)
                 {
-                    toolTip1.Show("删除", item.Owner, item.Owner.Bounds.Width,
-                         item.Bounds.Location.Y + r.Height);
+                    toolTip1.Show("删除", this, PointToClient(item.Owner.PointToScreen(new Point(item.Owner.Bounds.Width,
+                         item.Bounds.Location.Y + r.Height))));//Mono 的 ToolTip 要求窗口在 Form 中，菜单不是
                     IsToopTipShow = true;
                 }
             }
