@@ -204,6 +204,7 @@ namespace DaldaNix
                     MsgClient.SendMessage(msg, user.UserID);
                     if (msg is P.Message) OpeRecordDB.AddMsg((P.Message)msg, MsgType.userMsg, f.UserID, user.UserID, true);
                 };
+                f.Show();//先建窗口：Mono 的 RichTextBox 建句柄时丢掉此前设的字体与颜色
                 foreach (P.Message m in OpeRecordDB.GetUnreadMsgs(MsgType.userMsg, user.UserID)) f.AddMsg(m);
             }
             RecMsgs.RemoveAll(r => r.ID == user.UserID && r.msgType == MsgType.userMsg);
@@ -233,6 +234,7 @@ namespace DaldaNix
                     MsgClient.SendRoomMessage(msg, roomID);
                     if (msg is P.Message) OpeRecordDB.AddMsg((P.Message)msg, MsgType.roomMsg, f.UserID, roomID, true);
                 };
+                f.Show();//同上
                 foreach (P.Message m in OpeRecordDB.GetUnreadMsgs(MsgType.roomMsg, roomID)) f.AddMsg(m);
                 MsgClient.Send(Daldanix.Enum.CommandType.RoomUserList, roomID, null);
             }

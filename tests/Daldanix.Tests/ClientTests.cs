@@ -177,6 +177,8 @@ namespace Daldanix.Tests
                     Assert.Empty(Global.RecMsgs);
                     var record = Field<Control>(Field<DaldaNix.Controls.PanelMessage>(bob.formTalk, "panelMessage1"), "TextRecord");
                     Assert.Contains("hello alice", record.Text);
+                    ((RichTextBox)record).Select(0, 1);
+                    Assert.Equal(System.Drawing.Color.Blue.ToArgb(), ((RichTextBox)record).SelectionColor.ToArgb());
 
                     var panel = Field<DaldaNix.Controls.PanelMessage>(bob.formTalk, "panelMessage1");
                     var input = Field<IMLibrary.Controls.RichTextBox.MyExtRichTextBox>(panel, "TextSend");
