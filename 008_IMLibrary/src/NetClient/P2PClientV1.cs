@@ -113,7 +113,8 @@ namespace IMLibrary.NetClient
                     return;
                 IsStartServer = true;
                 udp = new UdpClient(new IPEndPoint(IPAddress.Any, 0));
-                new Thread(ReceiveLoop) { IsBackground = true }.Start(udp);
+                UdpClient u = udp;
+                UDPClient.Listen(u, () => udp == u, (data, from) => Received(data, from, false));
                 timer = new Timer(OnTimer, null, 0, 100);
             }
         }
@@ -211,38 +212,6 @@ namespace IMLibrary.NetClient
                 }
                 else if (inFlight != null && (DateTime.Now - lastSend).TotalMilliseconds >= ResendTime)
                     SendPeer(inFlight);
-            }
-        }
-
-        void ReceiveLoop(object state)
-        {
-            UdpClient u = (UdpClient)state;
-            while (true)
-            {
-                IPEndPoint from = null;
-                byte[] data;
-                try
-                {
-                    data = u.Receive(ref from);
-                }
-                catch (SocketException)
-                {
-                    if (udp != u)
-                        return;
-                    continue;
-                }
-                catch (ObjectDisposedException)
-                {
-                    return;
-                }
-                try
-                {
-                    Received(data, from, false);
-                }
-                catch (Exception ex)
-                {
-                    Console.WriteLine(ex);
-                }
             }
         }
 

@@ -23,26 +23,45 @@ namespace IMLibrary.NetClient
             udp = new UdpClient();
             udp.Connect(ip, port);
             IsConnect = true;
-            new Thread(Receive) { IsBackground = true }.Start(udp);
+            Listen(udp, () => IsConnect, (data, from) => { if (RecivedMsg != null) RecivedMsg(this, new UDPEventArgs(data)); });
             if (Connected != null)
                 Connected(this, new UDPEventArgs());
         }
 
-        void Receive(object state)
+        /// <summary>
+        /// 在后台线程上接收 u 的数据报，直到 u 关闭；收到的交给 received
+        /// </summary>
+        internal static void Listen(UdpClient u, Func<bool> current, Action<byte[], IPEndPoint> received)
         {
-            UdpClient u = (UdpClient)state;
-            IPEndPoint from = null;
-            while (IsConnect)
+            new Thread(() =>
             {
-                try
+                while (true)
                 {
-                    byte[] data = u.Receive(ref from);
-                    if (RecivedMsg != null)
-                        RecivedMsg(this, new UDPEventArgs(data));
+                    IPEndPoint from = null;
+                    byte[] data;
+                    try
+                    {
+                        data = u.Receive(ref from);
+                    }
+                    catch (SocketException)
+                    {
+                        if (!current()) return;
+                        continue;
+                    }
+                    catch (ObjectDisposedException)
+                    {
+                        return;
+                    }
+                    try
+                    {
+                        received(data, from);
+                    }
+                    catch (Exception ex)
+                    {
+                        Console.WriteLine(ex);
+                    }
                 }
-                catch (SocketException) { }
-                catch (ObjectDisposedException) { return; }
-            }
+            }) { IsBackground = true }.Start();
         }
 
         public void Send(byte[] data)

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
-using System.Threading;
 using IMLibrary.NetClient;
 
 namespace IMLibrary.Server
@@ -33,7 +32,8 @@ namespace IMLibrary.Server
         public void Start()
         {
             udp = new UdpClient(new IPEndPoint(IPAddress.Any, Port));
-            new Thread(ReceiveLoop) { IsBackground = true }.Start(udp);
+            UdpClient u = udp;
+            UDPClient.Listen(u, () => udp == u, (data, from) => Received(u, data, from));
         }
 
         public void Stop()
@@ -42,31 +42,6 @@ namespace IMLibrary.Server
             {
                 udp.Close();
                 udp = null;
-            }
-        }
-
-        void ReceiveLoop(object state)
-        {
-            UdpClient u = (UdpClient)state;
-            while (true)
-            {
-                IPEndPoint from = null;
-                byte[] data;
-                try
-                {
-                    data = u.Receive(ref from);
-                }
-                catch (SocketException)
-                {
-                    if (udp != u)
-                        return;
-                    continue;
-                }
-                catch (ObjectDisposedException)
-                {
-                    return;
-                }
-                Received(u, data, from);
             }
         }
 
