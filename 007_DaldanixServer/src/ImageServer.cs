@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Text.RegularExpressions;
 using IMLibrary.BinaryPacket;
 using IMLibrary.Server;
 using WebSocketSharp;
@@ -51,7 +50,7 @@ namespace Daldanix.Server
         public override void OnMessage(WebSocketSession session, MessageEventArgs e)
         {
             BinaryFileMsg msg = e.RawData.Length < BinaryFileMsg.HeaderLength ? null : new BinaryFileMsg(e.RawData);
-            if (msg == null || !Regex.IsMatch(msg.MD5 + msg.Extension, @"^[0-9a-fA-F]{32}(\.\w+)?$"))
+            if (msg == null)
             {
                 this.Sessions.CloseSession(session.ID);
                 return;

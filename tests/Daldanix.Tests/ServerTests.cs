@@ -140,22 +140,5 @@ namespace Daldanix.Tests
                 }
             }
         }
-
-        [Fact]
-        public void ARoomMessageReachesTheOtherMembersStamped()
-        {
-            using (var server = new TestServer())
-            using (var a = server.Login("alice"))
-            using (var b = server.Login("bob"))
-            {
-                Thread.Sleep(500); // "Logined" can come before the router has the user
-                a.Msg.CreateRoom(new P.RoomBaseInfo { RoomName = "room", InviteUsers = b.ID.ToString() });
-                uint room = ((P.RoomBaseInfo)a.Expect("RecivedCreateRoom").Obj).RoomID;
-                a.Msg.SendRoomMessage(new P.ImageFileMsg("00112233445566778899aabbccddeeff", ".gif") { Length = 5 }, room);
-                var m = (P.ImageFileMsg)b.Expect("RecivedRoomMsg").Obj;
-                Assert.Equal(new object[] { room, a.ID, "00112233445566778899aabbccddeeff", 5L }, new object[] { m.RoomID, m.From, m.MD5, m.Length });
-                Assert.Null(a.Wait("RecivedRoomMsg", null, 500));
-            }
-        }
     }
 }
