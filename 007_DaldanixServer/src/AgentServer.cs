@@ -207,8 +207,10 @@ namespace Daldanix.Server
                     {
                         if (APP_Users.TryGetValue(tUID, out au))
                         {
-                            SendMessageToSession(au.SessionID, msg.Header);
-                            CloseSession(au.SessionID);
+                            string oldSessionID = au.SessionID;
+                            au.SessionID = session.ID;//旧会话关闭时用户已在新会话
+                            SendMessageToSession(oldSessionID, msg.Header);
+                            CloseSession(oldSessionID);
                         }
                         else
                         {
@@ -221,8 +223,10 @@ namespace Daldanix.Server
                     {
                         if (PC_Users.TryGetValue(tUID, out au))
                         {
-                            SendMessageToSession(au.SessionID, msg.Header);
-                            CloseSession(au.SessionID);
+                            string oldSessionID = au.SessionID;
+                            au.SessionID = session.ID;//旧会话关闭时用户已在新会话
+                            SendMessageToSession(oldSessionID, msg.Header);
+                            CloseSession(oldSessionID);
                         }
                         else
                         {
@@ -238,6 +242,7 @@ namespace Daldanix.Server
                     au.Compress = a.Compress;
                     au.IsAPP = msg.APPClient;
                     session.Tag = au;
+                    if (session.State != WebSocketState.Open) { OnClose(session, null); return; }//登录处理前已断开
 
                     au.ShowType = a.ShowType;
                     au.UserName = ta.UserName;

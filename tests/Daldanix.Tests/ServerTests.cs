@@ -1,6 +1,12 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
+using Daldanix.APPClient;
 using Daldanix.Enum;
 using Daldanix.Server;
 using Xunit;
@@ -72,15 +78,91 @@ namespace Daldanix.Tests
         }
 
         [Fact]
-        public void ASecondLoginElsewhereClosesTheFirst()
+        public void ASecondLoginElsewhereClosesTheFirstAndStaysOnline()
         {
             using (var server = new TestServer())
+            using (var bob = server.Login("bob"))
             using (var first = server.Login("alice"))
             using (var second = server.Login(first.ID, "alicepw"))
             {
                 first.Expect("LoginElse");
                 first.Expect("Disconnected");
+                Thread.Sleep(500);
                 Assert.True(second.Msg.IsConnection);
+                bob.Msg.SendMessage(new P.Message { Content = "still there?" }, second.ID);
+                Assert.Equal("still there?", ((P.Message)second.Expect("RecivedUserMsg").Obj).Content);
+            }
+        }
+
+        [Fact]
+        public void ALoginWhoseConnectionClosedBeforeItWasHandledLeavesNothingBehind()
+        {
+            using (var server = new TestServer())
+            using (var relay = new Relay(server.AgentPort))
+            {
+                uint id = server.Register("alice", "pa");
+                var first = new Client(new MsgClient("127.0.0.1", relay.Port));
+                first.Msg.ReadyLogin(id.ToString(), "pa", ShowType.Online);
+                first.Expect("Logined");
+                relay.Hold.Reset(); // the first client stops answering: the server's close of it waits
+                using (var cancelled = server.NewClient())
+                {
+                    cancelled.Msg.ReadyLogin(id.ToString(), "pa", ShowType.Online);
+                    Assert.True(relay.Held.WaitOne(10000));
+                    cancelled.Msg.Disonnect(); // 取消, while the server is still in this login
+                }
+                Thread.Sleep(3000);
+                Assert.Equal(ShowType.Offline, DBAccess.Select<P.Auth>("select ShowType from Users where UserID = @p0", id).Single().ShowType);
+                using (var again = server.Login(id, "pa"))
+                    Assert.True(again.Msg.IsConnection);
+            }
+        }
+
+        /// <summary>
+        /// A TCP relay to the agent; while Hold is reset, what the server sends is held back (Held is set).
+        /// </summary>
+        sealed class Relay : IDisposable
+        {
+            readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            public readonly ManualResetEvent Hold = new ManualResetEvent(true), Held = new ManualResetEvent(false);
+            public int Port { get { return ((IPEndPoint)listener.LocalEndpoint).Port; } }
+
+            public Relay(int port)
+            {
+                listener.Start();
+                Task.Run(() =>
+                {
+                    TcpClient client = listener.AcceptTcpClient(), server = new TcpClient("127.0.0.1", port);
+                    // the handshake names the agent's own port, which the server checks
+                    byte[] handshake = new byte[4096];
+                    string request = Encoding.ASCII.GetString(handshake, 0, client.GetStream().Read(handshake, 0, handshake.Length));
+                    handshake = Encoding.ASCII.GetBytes(request.Replace(":" + Port, ":" + port));
+                    server.GetStream().Write(handshake, 0, handshake.Length);
+                    Task.Run(() => Pipe(client, server, null));
+                    Pipe(server, client, Held);
+                });
+            }
+
+            void Pipe(TcpClient from, TcpClient to, ManualResetEvent held)
+            {
+                byte[] buffer = new byte[65536];
+                int n;
+                try
+                {
+                    while ((n = from.GetStream().Read(buffer, 0, buffer.Length)) > 0)
+                    {
+                        if (held != null && !Hold.WaitOne(0)) { held.Set(); Hold.WaitOne(); }
+                        to.GetStream().Write(buffer, 0, n);
+                    }
+                }
+                catch (Exception) { }
+                to.Close();
+            }
+
+            public void Dispose()
+            {
+                Hold.Set();
+                listener.Stop();
             }
         }
 
