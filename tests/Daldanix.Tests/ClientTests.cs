@@ -182,11 +182,17 @@ namespace Daldanix.Tests
 
                     var panel = Field<DaldaNix.Controls.PanelMessage>(bob.formTalk, "panelMessage1");
                     var input = Field<IMLibrary.Controls.RichTextBox.MyExtRichTextBox>(panel, "TextSend");
+                    input.AppendText("hi ");
                     input.AddImage("0", new System.Drawing.Bitmap(16, 16));
-                    panel.SendMsg();
+                    input.AppendText(" ");
+                    input.AddImage("1", new System.Drawing.Bitmap(16, 16));
+                    Pump(() => true, shown, start: panel.SendMsg);
                     var got = (P.Message)friend.Expect("RecivedUserMsg").Obj;
-                    Assert.Equal(new object[] { id, "0,0;" }, new object[] { got.From, got.ImageInfo });
+                    Assert.Equal(new object[] { id, "hi", "2,0;3,1;" }, new object[] { got.From, got.Content, got.ImageInfo });
                     Assert.Empty(input.GetExistImageMD5s());
+                    panel.MsgToRichTextBox(got);
+                    Assert.Equal(2, record.Text.Split('\n').Count(line => line.Trim() == "hi")); // sent and received, no error shown
+                    Assert.Single(shown);
                 }
                 finally
                 {

@@ -10,8 +10,8 @@ namespace IMLibrary.Controls.RichTextBox
     /// Rich text box that holds images in its text. Each image takes one character of the text,
     /// a mark from the private use area that is its own, and is shown over that character. Text
     /// leaves the marks out; GetImageInfo gives "position,key;" for each image in text order,
-    /// the position counting every earlier image as one character. An image deleted with its
-    /// mark is gone.
+    /// the position counting every earlier image as one character (in the text without its
+    /// trailing white space, as it is sent). An image deleted with its mark is gone.
     /// </summary>
     public class MyExtRichTextBox : System.Windows.Forms.RichTextBox
     {
@@ -47,6 +47,12 @@ namespace IMLibrary.Controls.RichTextBox
             }
         }
 
+        /// <summary>The length with the marks, as the caret and the selection count (Mono's counts Text).</summary>
+        public override int TextLength
+        {
+            get { return base.Text.Length; }
+        }
+
         /// <summary>Puts the image at the caret, in place of the selection, under the key.</summary>
         public void AddImage(string key, Image image)
         {
@@ -66,9 +72,11 @@ namespace IMLibrary.Controls.RichTextBox
         {
             StringBuilder info = new StringBuilder();
             string raw = base.Text;
+            // the text goes out with its end trimmed: images after that end stand right after it
+            int end = Text.TrimEnd(null).Length, images = 0;
             Picture p;
             for (int i = 0; i < raw.Length; i++)
-                if (pictures.TryGetValue(raw[i], out p)) info.Append(i).Append(',').Append(p.Key).Append(';');
+                if (pictures.TryGetValue(raw[i], out p)) info.Append(Math.Min(i, end + images++)).Append(',').Append(p.Key).Append(';');
             return info.ToString();
         }
 
