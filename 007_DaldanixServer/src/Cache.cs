@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Daldanix.Enum;
 using Daldanix.Server.MemoryObject;
 using STSdb4.Database;
 using System.Linq;
@@ -347,6 +348,20 @@ namespace Daldanix.Server
             return true;
         }
         
+        /// <summary>
+        /// 修改房间的名称和加入条件
+        /// </summary>
+        public static void SetRoomBaseInfo(uint roomID, string roomName, AddCondition addCondition)
+        {
+            var roomTable = engine.OpenXTable<uint, RouterCacheRoom>("Rooms");
+            if (!roomTable.Exists(roomID)) return;
+            RouterCacheRoom room = roomTable[roomID];
+            room.RoomName = roomName;
+            room.AddCondition = addCondition;
+            roomTable[roomID] = room;
+            engine.Commit();
+        }
+
         /// <summary>
         /// 管理员从语音室中删除一个用户
         /// </summary>

@@ -422,6 +422,7 @@ namespace Daldanix.Server
 
                         if (ac > 2) ac = 0;
                         DBO.SetRoomBaseInfo(info.RoomID, info.RoomName, ac, info.Notice, info.Remark);
+                        Cache.SetRoomBaseInfo(info.RoomID, info.RoomName, (AddCondition)ac);
                         SendMsgToRoom(0, msg.To, CommandType.SetRoomBaseInfo, Factory.XML.ConvertToArray(info));
 
                         break;

@@ -160,6 +160,22 @@ namespace Daldanix.Tests
         }
 
         [Fact]
+        public void AnOpenRoomChangedToReviewedSendsTheNextJoinRequestToTheAdminUnderItsNewName()
+        {
+            using (var server = new TestServer())
+            using (var admin = server.Login("admin"))
+            using (var u = server.Login("user"))
+            {
+                uint room = CreateRoom(admin, null, 0);
+                admin.Msg.Send(CommandType.SetRoomBaseInfo, room, new P.RoomBaseInfo { RoomID = room, RoomName = "renamed", AddCondition = 1 });
+                admin.Expect("RecivedSetRoomBaseInfo");
+                u.Msg.Send(CommandType.InviteJoinRoom, room, new P.InviteMsg { UserID = u.ID, GroupID = -1 });
+                Assert.Equal("renamed", ((P.InviteMsg)admin.Expect("RecivedRequestAddRoom").Obj).RoomName);
+                Assert.Null(Cache.GetRoomUser(room, u.ID));
+            }
+        }
+
+        [Fact]
         public void AnAdminEditsTheRoomAndItsMembersAndANonAdminChangesNothing()
         {
             using (var server = new TestServer())
