@@ -143,7 +143,7 @@ namespace DaldaNix
             //退出远程协助
             if (this.remoteHelpControl != null)
             {
-                // No exit message is sent for remote help here.
+                this.OnCreateMsgAfter(new P.RemoteHelp(Daldanix.Enum.OprationType.exit));
                 this.remoteHelpControl.CancelRemoteHelp();
                 this.remoteHelpControl.Dispose();
                 this.remoteHelpControl = null;

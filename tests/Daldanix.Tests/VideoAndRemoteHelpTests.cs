@@ -58,14 +58,16 @@ namespace Daldanix.Tests
         [Theory]
         [InlineData("tButVoide", "videoControl", "VideoTabPage", false)]
         [InlineData("tButRemoteHelp", "remoteHelpControl", "remoteTabPage", true)]
-        public void EitherSideEndingClosesThePanelOnBothSides(string button, string control, string tab, bool callerEnds)
+        [InlineData("tButRemoteHelp", "remoteHelpControl", "remoteTabPage", true, true)]
+        public void EitherSideEndingClosesThePanelOnBothSides(string button, string control, string tab, bool callerEnds, bool closesWindow = false)
         {
             Talk((caller, callee) =>
             {
                 Start(caller, callee, button, control);
                 Pump(() => Find<Label>(Field<Control>(callee, control), control == "videoControl" ? "label1" : "labelState").Text.StartsWith("已建立"));
-                Click(Field<Control>(callerEnds ? caller : callee, control), "linkLabelCancel");
-                foreach (var f in new[] { caller, callee })
+                if (closesWindow) (callerEnds ? caller : callee).Close();
+                else Click(Field<Control>(callerEnds ? caller : callee, control), "linkLabelCancel");
+                foreach (var f in new[] { caller, callee }.Where(f => !f.IsDisposed))
                 {
                     Assert.Null(Field<Control>(f, control));
                     Assert.Null(Field<Control>(f, tab));
