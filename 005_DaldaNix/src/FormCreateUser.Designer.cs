@@ -20,10 +20,8 @@ namespace DaldaNix
             this.components = new System.ComponentModel.Container();
             this.label1 = new System.Windows.Forms.Label();
             this.label2 = new System.Windows.Forms.Label();
-            this.label3 = new System.Windows.Forms.Label();
             this.textBoxUserName = new System.Windows.Forms.TextBox();
             this.textBoxPassword = new System.Windows.Forms.TextBox();
-            this.textBoxPassword2 = new System.Windows.Forms.TextBox();
             this.butRegister = new System.Windows.Forms.Button();
             this.butCancel = new System.Windows.Forms.Button();
             this.timer1 = new System.Windows.Forms.Timer(this.components);
@@ -43,13 +41,6 @@ namespace DaldaNix
             this.label2.Name = "label2";
             this.label2.Text = "密码：";
             // 
-            // label3
-            // 
-            this.label3.AutoSize = true;
-            this.label3.Location = new System.Drawing.Point(20, 93);
-            this.label3.Name = "label3";
-            this.label3.Text = "确认密码：";
-            // 
             // textBoxUserName
             // 
             this.textBoxUserName.Location = new System.Drawing.Point(95, 20);
@@ -66,15 +57,6 @@ namespace DaldaNix
             this.textBoxPassword.PasswordChar = '*';
             this.textBoxPassword.Size = new System.Drawing.Size(160, 21);
             this.textBoxPassword.TabIndex = 1;
-            // 
-            // textBoxPassword2
-            // 
-            this.textBoxPassword2.Location = new System.Drawing.Point(95, 90);
-            this.textBoxPassword2.MaxLength = 20;
-            this.textBoxPassword2.Name = "textBoxPassword2";
-            this.textBoxPassword2.PasswordChar = '*';
-            this.textBoxPassword2.Size = new System.Drawing.Size(160, 21);
-            this.textBoxPassword2.TabIndex = 2;
             // 
             // butRegister
             // 
@@ -108,10 +90,8 @@ namespace DaldaNix
             this.ClientSize = new System.Drawing.Size(284, 175);
             this.Controls.Add(this.label1);
             this.Controls.Add(this.label2);
-            this.Controls.Add(this.label3);
             this.Controls.Add(this.textBoxUserName);
             this.Controls.Add(this.textBoxPassword);
-            this.Controls.Add(this.textBoxPassword2);
             this.Controls.Add(this.butRegister);
             this.Controls.Add(this.butCancel);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
@@ -130,10 +110,8 @@ namespace DaldaNix
 
         private System.Windows.Forms.Label label1;
         private System.Windows.Forms.Label label2;
-        private System.Windows.Forms.Label label3;
         private System.Windows.Forms.TextBox textBoxUserName;
         private System.Windows.Forms.TextBox textBoxPassword;
-        private System.Windows.Forms.TextBox textBoxPassword2;
         private System.Windows.Forms.Button butRegister;
         private System.Windows.Forms.Button butCancel;
         private System.Windows.Forms.Timer timer1;

@@ -30,7 +30,7 @@ namespace DaldaNix
         {
             UserID = 0;
             IsReturn = false;
-            textBoxUserName.Text = textBoxPassword.Text = textBoxPassword2.Text = string.Empty;//窗体关闭后再次打开，清空上次的输入
+            textBoxUserName.Text = textBoxPassword.Text = string.Empty;//窗体关闭后再次打开，清空上次的输入
         }
 
         private void butRegister_Click(object sender, EventArgs e)
@@ -38,11 +38,6 @@ namespace DaldaNix
             if (textBoxUserName.Text.Trim() == string.Empty || textBoxPassword.Text.Length == 0)
             {
                 Global.ShowMessage("请输入昵称和密码！");
-                return;
-            }
-            if (textBoxPassword.Text != textBoxPassword2.Text)
-            {
-                Global.ShowMessage("两次输入的密码不一致！");
                 return;
             }
             UserID = 0;

@@ -35,6 +35,7 @@ namespace Daldanix.Server
             this.ServerID = serverID;
             this.AgentPort = agentPort;
             this.Path = "/Chats";
+            this.OfflineMessagePort = 2005;
         }
 
         #region Input config
@@ -42,7 +43,7 @@ namespace Daldanix.Server
         public string RouterIP { get; private set; }
         public int RouterPort { get; private set; }
         public int AgentPort { get; set; }
-        public int OfflineMessagePort { get; set; } = 2005;
+        public int OfflineMessagePort { get; set; }
         #endregion      
 
         #region WebSocket

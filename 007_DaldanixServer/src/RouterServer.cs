@@ -18,10 +18,11 @@ namespace Daldanix.Server
         public RouterServer(int MqPort)
         {
             Port = MqPort;
+            OfflineMessagePort = 2005;
         }
 
         public int Port { get; set; }
-        public int OfflineMessagePort { get; set; } = 2005;
+        public int OfflineMessagePort { get; set; }
 
         private void MqServer_Receive(object sender, MQEventArgs e)
         {

@@ -1,9 +1,8 @@
 // Stand-in for the operating system's input device (on Windows the user32 calls that move the
 // cursor and press buttons and keys), used by DaldaNix.Controls.RemoteHelpControlV1 to apply the
 // helper's mouse and key actions. It moves the cursor for real; button and key presses are
-// recorded in Recorded (and printed), not pressed on the desktop.
+// printed, not pressed on the desktop.
 using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -11,8 +10,6 @@ namespace DesktopInput
 {
     public static class InputDevice
     {
-        public static readonly List<string> Recorded = new List<string>();
-
         public static void MoveCursor(int x, int y)
         {
             Cursor.Position = new Point(x, y);
@@ -23,8 +20,6 @@ namespace DesktopInput
         /// </summary>
         public static void Press(string action)
         {
-            lock (Recorded)
-                Recorded.Add(action);
             Console.WriteLine("input: " + action);
         }
     }

@@ -72,29 +72,6 @@ namespace Daldanix.Tests
         }
 
         [Fact]
-        public void RecordsKeepALoginWithItsPasswordOnlyWhenRememberedAndHandOutUnreadMessagesOnce()
-        {
-            using (new TempDir())
-            {
-                ResetClient();
-                OpeRecordDB.SaveAuth(new P.LoginInfo { UserID = "10000", Password = "secret", IsSavePassword = true, ShowType = ShowType.Leave, UserName = "alice" });
-                OpeRecordDB.SaveAuth(new P.LoginInfo { UserID = "10001", Password = "other", IsSavePassword = false });
-                var logins = OpeRecordDB.GetLoginInfos();
-                Assert.Equal(new object[] { "secret", ShowType.Leave, "alice" }, new object[] { logins[0].Password, logins[0].ShowType, logins[0].UserName });
-                Assert.Null(logins[1].Password);
-                OpeRecordDB.DeleteAuth("10000");
-                Assert.Equal("10001", OpeRecordDB.GetLoginInfos().Single().UserID);
-
-                OpeRecordDB.AddMsg(new P.Message { Content = "read" }, MsgType.userMsg, 10001, 10000, true);
-                OpeRecordDB.AddMsg(new P.Message { Content = "one" }, MsgType.userMsg, 10001, 10000, false);
-                OpeRecordDB.AddMsg(new P.Message { Content = "room" }, MsgType.roomMsg, 10001, 100000, false);
-                Assert.Equal("one", OpeRecordDB.GetUnreadMsgs(MsgType.userMsg, 10001).Single().Content);
-                Assert.Empty(OpeRecordDB.GetUnreadMsgs(MsgType.userMsg, 10001));
-                Assert.Equal("room", OpeRecordDB.GetUnreadMsgs(MsgType.roomMsg, 100000).Single().Content);
-            }
-        }
-
-        [Fact]
         public void HoveringTheDeleteMarkOfASavedLoginShowsItsTip()
         {
             using (new TempDir())

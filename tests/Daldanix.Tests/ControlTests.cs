@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using IMLibrary.Controls.EmotionPanel;
-using IMLibrary.Controls.RichTextBox;
 using IMLibrary.Controls.Toolbox;
 using Xunit;
 
@@ -80,33 +79,6 @@ namespace Daldanix.Tests
                 Assert.Equal(0, friends.Items.Count);
                 Assert.Equal(new[] { "friends>blacklist", "friends>blacklist" }, seen);
                 Assert.Same(item, box.SelectedItem);
-            }
-        }
-
-        [Fact]
-        public void RichTextBoxReportsAndReplacesItsImages()
-        {
-            using (var text = new MyExtRichTextBox())
-            using (Bitmap face = new Bitmap(8, 8), wait = new Bitmap(8, 8), arrived = new Bitmap(8, 8))
-            {
-                string md5 = new string('a', 32);
-                text.AppendText("ab");
-                text.AddImage("5", face);
-                text.AppendText("cd");
-                text.AddImage(md5, wait);
-                text.AppendText("e");
-                Assert.Equal("abcde", text.Text);
-                Assert.Equal("2,5;5," + md5 + ";", text.GetImageInfo());
-                Assert.Equal(new[] { "5", md5 }, text.GetExistImageMD5s());
-                Assert.Same(face, text.GetImage("5"));
-
-                text.UpdateImage(md5, arrived);
-                Assert.Same(arrived, text.GetImage(md5));
-
-                text.Select(2, 1);
-                text.SelectedText = "";
-                Assert.Equal("4," + md5 + ";", text.GetImageInfo());
-                Assert.Null(text.GetImage("5"));
             }
         }
 

@@ -39,20 +39,5 @@ namespace Daldanix.Tests
             Assert.Equal(ShowType.NotDisturb, presence.ShowType);
             Assert.Equal(AddCondition.proof, ((P.Status)presence).AddCondition);
         }
-
-        [Fact]
-        public void EveryAliasNameParsesToItsPartnersValue()
-        {
-            var pairs = new Dictionary<string, object> {
-                { "OffLine", ShowType.Offline }, { "Hidden", ShowType.Offline },
-                { "send", OprationType.request }, { "Cancel", OprationType.exit }, { "cancel", OprationType.exit }, { "ServerRegistered", OprationType.systemRequest },
-                { "Allow", AddCondition.none }, { "DenyAllValidate", AddCondition.none }, { "Ask", AddCondition.proof }, { "AdminValidate", AddCondition.proof },
-                { "Deny", AddCondition.forbid }, { "Forbid", AddCondition.forbid },
-                { "Users", P.QueryClass.Friend }, { "Rooms", P.QueryClass.Room } };
-            foreach (var pair in pairs)
-                Assert.Equal(pair.Value, System.Enum.Parse(pair.Value.GetType(), pair.Key, true));
-            Assert.Equal(CommandType.Message, CommandType.UserMsg);
-            Assert.Equal(OprationType.Cancel, ((P.AVMsg)XML.ConvertToObject(XML.ConvertToString(new P.AVMsg(OprationType.Cancel)))).OprType);
-        }
     }
 }

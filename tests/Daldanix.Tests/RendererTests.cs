@@ -8,7 +8,7 @@ namespace Daldanix.Tests
     public class RendererTests
     {
         [Fact]
-        public void ToolStripAndMenuPaintUnderX()
+        public void ToolStripAndMenuPaintTheirColours()
         {
             using (var form = new Form { BackColor = Color.White })
             {
@@ -22,7 +22,11 @@ namespace Daldanix.Tests
                 using (var bmp = new Bitmap(200, 60))
                 {
                     strip.DrawToBitmap(bmp, new Rectangle(0, 0, 200, 30));
+                    Assert.Equal(Color.Azure.ToArgb(), bmp.GetPixel(1, 1).ToArgb());
                     menu.DrawToBitmap(bmp, new Rectangle(0, 0, 200, 60));
+                    // the dark outline and the white margin inside it
+                    Assert.Equal(Color.FromArgb(77, 77, 77).ToArgb(), bmp.GetPixel(0, 0).ToArgb());
+                    Assert.Equal(Color.FromArgb(254, 254, 254).ToArgb(), bmp.GetPixel(1, 1).ToArgb());
                 }
                 menu.Dispose();
             }

@@ -51,7 +51,7 @@ namespace DaldaNix.Controls
                 if (isServer)
                 {
                     Image image = AVComponent.Decode(e.Data);
-                    UI(() => ShowScreen(image));
+                    UI(() => AVComponent.Show(picScreen, image));
                 }
                 else
                 {
@@ -150,14 +150,6 @@ namespace DaldaNix.Controls
                 if (order.orderType != RemoteDesketOrder.OrderType.MouseMove)
                     InputDevice.Press(order.orderType.ToString());
             }
-        }
-
-        private void ShowScreen(Image image)
-        {
-            Image old = picScreen.Image;
-            picScreen.Image = image;
-            if (old != null)
-                old.Dispose();
         }
 
         /// <summary>

@@ -25,7 +25,7 @@ namespace Daldanix.APPClient
     /// <summary>
     /// 消息客户端：经代理服务器 /Chats 收发 BinaryMsg，负载为 XML；事件可能在任意线程上触发
     /// </summary>
-    public class MsgClient : IDisposable
+    public class MsgClient
     {
         private readonly string host;
         private readonly int port;
@@ -37,6 +37,7 @@ namespace Daldanix.APPClient
             this.host = host;
             this.port = port;
             RegisterIP = host;
+            RegisterPort = 9001;
         }
 
         #region 设置与状态
@@ -44,7 +45,7 @@ namespace Daldanix.APPClient
         /// 注册服务器地址与端口
         /// </summary>
         public string RegisterIP { get; set; }
-        public int RegisterPort { get; set; } = 9001;
+        public int RegisterPort { get; set; }
 
         /// <summary>
         /// 登录后自己的信息
@@ -101,11 +102,6 @@ namespace Daldanix.APPClient
             MyAuth = null;
             socket.Close();
             Raise(Disconnected, null);
-        }
-
-        public void Dispose()
-        {
-            Disonnect();
         }
 
         private static WebSocket Open(string host, int port, string path, string user, string password)

@@ -28,8 +28,8 @@ namespace IMLibrary.AV
         public AVComponent(string serverIP, int port, bool isServer)
         {
             p2p = new P2PClientV1(serverIP, port, isServer);
-            p2p.ServerRegistered += (s, e) => UI(() => ServerRegistered?.Invoke(this, e));
-            p2p.Connected += (s, e) => UI(() => Connected?.Invoke(this, e));
+            p2p.ServerRegistered += (s, e) => UI(() => { if (ServerRegistered != null) ServerRegistered(this, e); });
+            p2p.Connected += (s, e) => UI(() => { if (Connected != null) Connected(this, e); });
             p2p.RecivedData += (s, e) =>
             {
                 Image frame = Decode(e.Data);
@@ -112,7 +112,10 @@ namespace IMLibrary.AV
                 return new Bitmap(jpeg);
         }
 
-        static void Show(PictureBox box, Image image)
+        /// <summary>
+        /// 图片框换上新画面，旧画面释放
+        /// </summary>
+        public static void Show(PictureBox box, Image image)
         {
             Image old = box.Image;
             box.Image = image;
