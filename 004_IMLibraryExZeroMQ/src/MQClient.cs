@@ -129,8 +129,8 @@ namespace IMLibrary.ExZeroMQ
         private void AsyncRead(NetMQSocket cSocket)
         {
             // The socket is used by this thread only (NetMQ sockets are not thread-safe): it sends
-            // what Send queued, then waits up to 10 ms for one frame. After Dispose clears the
-            // flag the loop leaves; exceptions on the closed socket are swallowed here.
+            // what Send queued, then waits up to 10 ms for a frame to read (a Request socket has
+            // none before it sends). After Dispose clears the flag the loop leaves.
             while (_isRead)
             {
                 try
@@ -140,12 +140,13 @@ namespace IMLibrary.ExZeroMQ
                     // Only the first frame of a message is read per pass, and any further frames
                     // come through later passes as separate events.
                     byte[] result;
-                    if (!cSocket.TryReceiveFrameBytes(TimeSpan.FromMilliseconds(10), out result)) continue;
+                    if ((cSocket.Poll(PollEvents.PollIn, TimeSpan.FromMilliseconds(10)) & PollEvents.PollIn) == 0
+                        || !cSocket.TryReceiveFrameBytes(out result)) continue;
                     // Handlers run on the background thread, not the caller's thread, and an
-                    // exception thrown by a handler is swallowed by the catch below.
+                    // exception thrown by a handler is written out by the catch below.
                     OnReceive(new MQEventArgs(result));
                 }
-                catch { }
+                catch (Exception ex) { Console.WriteLine(ex); }
             }
         }
 

@@ -1,6 +1,7 @@
 using NetMQ;
 using NetMQ.Sockets;
 using System;
+using System.Collections.Concurrent;
 using System.Threading.Tasks;
 
 namespace IMLibrary.ExZeroMQ
@@ -46,6 +47,7 @@ namespace IMLibrary.ExZeroMQ
         private ServerType _type;
         private Task _task;
         private bool _isRead = true;
+        private readonly ConcurrentQueue<byte[][]> _sendQueue = new ConcurrentQueue<byte[][]>();
 
         /// <summary>
         /// 无参数构造函数
@@ -140,12 +142,18 @@ namespace IMLibrary.ExZeroMQ
             {
                 try
                 {
-                    // A Router prefixes each message with the sender's identity frame, so two
-                    // frames are read as id then data; other types read one frame per event.
-                    // Waits up to 10 ms for the first frame, so Dispose finds the loop gone.
+                    // The socket is used by this thread only (NetMQ sockets are not thread-safe): it
+                    // sends what Send queued first.
+                    byte[][] frames;
+                    while (_sendQueue.TryDequeue(out frames)) _socket.SendMultipartBytes(frames);
+                    // A Router or Stream prefixes each message with the sender's identity frame, so
+                    // two frames are read as id then data; other types read one frame per event.
+                    // Waits up to 10 ms for a frame to read (a socket that cannot receive, such as
+                    // Pub or Push, never has one), so Dispose finds the loop gone.
                     byte[] first;
-                    if (!_socket.TryReceiveFrameBytes(TimeSpan.FromMilliseconds(10), out first)) continue;
-                    if (_type == ServerType.Router)
+                    if ((_socket.Poll(PollEvents.PollIn, TimeSpan.FromMilliseconds(10)) & PollEvents.PollIn) == 0
+                        || !_socket.TryReceiveFrameBytes(out first)) continue;
+                    if (_type == ServerType.Router || _type == ServerType.Stream)
                     {
                         var id = first;
                         var data = _socket.ReceiveFrameBytes();//接受客户端消息
@@ -159,7 +167,7 @@ namespace IMLibrary.ExZeroMQ
                         OnReceive(new MQEventArgs(data));
                     }
                 }
-                catch { }
+                catch (Exception ex) { Console.WriteLine(ex); }
             }
         }
 
@@ -180,9 +188,10 @@ namespace IMLibrary.ExZeroMQ
         /// <param name="data">要发送的数据</param>
         public void Send(byte[] data)
         {
-            // Unlike the client, this blocks until the frame is queued and has no check against a
-            // disposed socket.
-            _socket.SendFrame(data);
+            // Once the reader runs, the frame is queued for its thread, which blocks until it is
+            // sent; there is no check against a disposed socket.
+            if (_task != null) _sendQueue.Enqueue(new[] { data });
+            else _socket.SendFrame(data);
         }
 
         /// <summary>
@@ -192,8 +201,11 @@ namespace IMLibrary.ExZeroMQ
         /// <param name="data">要发送的数据</param>
         public void Send(byte[] clientID, byte[] data)
         {
-            if (_type == ServerType.Router)
-                _socket.SendMoreFrame(clientID).SendFrame(data);
+            if (_type == ServerType.Router || _type == ServerType.Stream)
+            {
+                if (_task != null) _sendQueue.Enqueue(new[] { clientID, data });
+                else _socket.SendMoreFrame(clientID).SendFrame(data);
+            }
             else
                 Send(data);
         }
