@@ -82,9 +82,10 @@ namespace IMLibrary.Controls.Win8form
                     SolidBrush blueBrush = new SolidBrush(Color.FromArgb(230, 66, 131, 222));
                     if (IsDrawClose)
                     {
-                        Bitmap img = new Bitmap(Resources.close1);
+                        Bitmap img = Resources.close1;
                         Point p = new Point(rect.Width - img.Width - 10, (rect.Height - img.Height) / 2);
                         e.Graphics.DrawImage(img,p);
+                        img.Dispose();
                     }
                     // This fill comes after the image is drawn, so the translucent (alpha 230)
                     // blue lies over it.

@@ -76,8 +76,8 @@ namespace Daldanix.FileTransmit
                             CancelTransmit();
                         }
                         count = 0;
-                        timer.Enabled = false;
-                        timer.Dispose();
+                        ((Timer)s).Enabled = false;
+                        ((Timer)s).Dispose();
                     }
                     count++;
                 };
