@@ -386,12 +386,12 @@ namespace DaldaNix
                 P.ImageFileMsg mi = (P.ImageFileMsg)e.Obj;
                 DirectoryInfo di = new DirectoryInfo(Global.loginInfo.UserID+"\\ArrivalImage");
                 if (!di.Exists) di.Create();
-                string imageFileName = Global.loginInfo.UserID + "\\ArrivalImage\\" + mi.MD5 + ".gif";
+                string imageFileName = Global.loginInfo.UserID + "\\ArrivalImage\\" + Path.GetFileName(mi.MD5) + ".gif";
                 if (File.Exists(imageFileName)) return;
                 TFileInfo fi = new TFileInfo(mi.MD5, mi.Extension);//创建文件对象
                 fi.fullName = imageFileName;
                 fi.Length = mi.Length;
-                ImageClientV1 imageUdpClient = new ImageClientV1(fi, "127.0.0.1", Global.ImageServerUdpPort, false, true);
+                ImageClientV1 imageUdpClient = new ImageClientV1(fi, Global.ImageServerIP, Global.ImageServerUdpPort, false, true);
                 imageUdpClient.Transmitted += (s1, e1) =>//传输完成，在接收聊天面板中添加图片
                 {
                     if (user.formTalk != null && !user.formTalk.IsDisposed)
@@ -470,12 +470,12 @@ namespace DaldaNix
                 if (room == null) return;
                 DirectoryInfo di = new DirectoryInfo(Global.loginInfo.UserID + "\\ArrivalImage");
                 if (!di.Exists) di.Create();
-                string imageFileName = Global.loginInfo.UserID + "\\ArrivalImage\\" + mi.MD5 + ".gif";
+                string imageFileName = Global.loginInfo.UserID + "\\ArrivalImage\\" + Path.GetFileName(mi.MD5) + ".gif";
                 if (File.Exists(imageFileName)) return;
                 TFileInfo fi = new TFileInfo(mi.MD5, mi.Extension);//创建文件对象
                 fi.fullName = imageFileName;
                 fi.Length = mi.Length;
-                ImageClientV1 imageUdpClient = new ImageClientV1(fi, "127.0.0.1", Global.ImageServerUdpPort, false, true);
+                ImageClientV1 imageUdpClient = new ImageClientV1(fi, Global.ImageServerIP, Global.ImageServerUdpPort, false, true);
                 imageUdpClient.Transmitted += (s1, e1) =>//传输完成，在接收聊天面板中添加图片
                 {
                     if (room.formTalk != null && !room.formTalk.IsDisposed)

@@ -16,6 +16,7 @@ namespace DaldaNix
         /// <summary>
         /// 服务器端口（都在本机 127.0.0.1）：图片 9003，离线文件 9002，P2P 9004；代理 8989 见 FormMain，注册 9001 见 MsgClient
         /// </summary>
+        public static string ImageServerIP = "127.0.0.1";
         public static int ImageServerUdpPort = 9003;
         public static string OfflineFileServerIP = "127.0.0.1";
         public static int OfflineFileServerPort = 9002;

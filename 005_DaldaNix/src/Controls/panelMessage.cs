@@ -84,7 +84,7 @@ namespace DaldaNix.Controls
                     fileInfo.Length = info.Length;
                     fileInfo.Name = info.Name;
 
-                    item.ImageClient = new ImageClientV1(fileInfo, "127.0.0.1",
+                    item.ImageClient = new ImageClientV1(fileInfo, Global.ImageServerIP,
                          Global.ImageServerUdpPort, true, true);//远程实体
                     item.ImageClient.Transmitted += (s, e) =>//上传完成事件
                     {

@@ -63,7 +63,7 @@ namespace Daldanix.FileTransmit
             InitializeComponent();
             TFileInfo = tFileInfo;
             if (isServer)
-                TFileInfo.fullName = Path.GetFullPath(Path.Combine("ReceivedFile", TFileInfo.Name));
+                TFileInfo.fullName = Path.GetFullPath(Path.Combine("ReceivedFile", Path.GetFileName(TFileInfo.Name)));
             IniP2P(new P2PFileTransmitBaseV1(TFileInfo, p2pIP, p2pPort, !isServer));
             linkLabelRec.Visible = isServer;
             ShowFile(isServer ? "对方发送文件，请接收" : "等待对方接收...");
@@ -76,7 +76,7 @@ namespace Daldanix.FileTransmit
         {
             InitializeComponent();
             TFileInfo = tFileInfo;
-            TFileInfo.fullName = Path.GetFullPath(Path.Combine("ReceivedFile", TFileInfo.Name));
+            TFileInfo.fullName = Path.GetFullPath(Path.Combine("ReceivedFile", Path.GetFileName(TFileInfo.Name)));
             this.offlineIP = offlineIP;
             this.offlinePort = offlinePort;
             linkLabelRec.Visible = true;
