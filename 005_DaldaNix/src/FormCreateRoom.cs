@@ -106,6 +106,7 @@ namespace DaldaNix
                 else
                     Global.ShowMessage("群创建失败,原因可能是系统允许您创建的群数已达上限 或 服务器忙!");
                 this.Close();
+                return;
             }
 
             waitCount++;

@@ -354,6 +354,8 @@ namespace DaldaNix
                     return;
                 }
                 P.RoomUser r = Global.GetRoomUser(RoomID, GetSelectedItemUserID());
+                if (r == null)
+                    return;
                 if (Global.ShowYNCMessage("确定要删除用户  " + r.UserName + "(" + r.UserID + ")  吗？") == DialogResult.Yes)
                 {
                     P.RoomUser e1 = new P.RoomUser();
@@ -372,6 +374,8 @@ namespace DaldaNix
                     return;
                 }
                 P.RoomUser r = Global.GetRoomUser(RoomID, GetSelectedItemUserID());
+                if (r == null)
+                    return;
                 if (Global.ShowYNCMessage("确定要将用户  " + r.UserName + "(" + r.UserID + ")  设置为管理员吗？") == DialogResult.Yes)
                 {
                     P.RoomUser e1 = new P.RoomUser();
@@ -391,6 +395,8 @@ namespace DaldaNix
                     return;
                 }        
                 P.RoomUser r = Global.GetRoomUser(RoomID, GetSelectedItemUserID());
+                if (r == null)
+                    return;
                 if (Global.ShowYNCMessage("确定要将管理员  " + r.UserName + "(" + r.UserID + ")  设置为普通成员吗？") == DialogResult.Yes)
                 {
                     P.RoomUser e1 = new P.RoomUser();

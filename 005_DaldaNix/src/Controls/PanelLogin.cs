@@ -225,9 +225,10 @@ namespace DaldaNix.Controls
             {
                 Graphics G;
                 G = cMenu.CreateGraphics();
-                Bitmap bmp = new Bitmap(Resources.c3);
+                Bitmap bmp = Resources.c3;
                 Point point2 = new Point(r.X, item.Bounds.Location.Y + r.Y);
                 G.DrawImage(bmp, point2);
+                bmp.Dispose();
                 G.Dispose();
 
                 if (MessageBox.Show("确定要删除此帐号登录信息吗？", "提示",
@@ -261,9 +262,10 @@ namespace DaldaNix.Controls
             {
                 Graphics G;
                 G = cMenu.CreateGraphics();
-                Bitmap bmp = new Bitmap(Resources.c2);
+                Bitmap bmp = Resources.c2;
                 Point point2 = new Point(r.X, item.Bounds.Location.Y + r.Y);
                 G.DrawImage(bmp, point2);
+                bmp.Dispose();
                 G.Dispose();
 
                 if (IsToopTipShow == false)
@@ -280,8 +282,10 @@ namespace DaldaNix.Controls
                 Point point2 = new Point(r.X, item.Bounds.Location.Y + r.Y);
                 Bitmap bmp = new Bitmap(20, 20);
                 G.DrawImage(bmp, point2);
-                bmp = new Bitmap(Resources.c1);
+                bmp.Dispose();
+                bmp = Resources.c1;
                 G.DrawImage(bmp, point2);
+                bmp.Dispose();
                 G.Dispose();
 
                 toolTip1.Hide(item.Owner);
