@@ -405,6 +405,13 @@ namespace Frame.Basic.Control
             {
                 FileInfo FI = new FileInfo(FileInput.PostedFile.FileName);	//获取文件名
 
+                //服务器会执行的文件类型不保存
+                if (",.asp,.aspx,.asax,.ascx,.ashx,.asmx,.axd,.cer,.config,.cshtml,.vbhtml,.svc,".IndexOf("," + FI.Extension.ToLower() + ",") != -1)
+                {
+                    Page.Response.Write("<script>alert('不能上传此类型的文件！');</script>");
+                    return;
+                }
+
                 string _UploadPath;
                 Random r;
 
@@ -459,7 +466,7 @@ namespace Frame.Basic.Control
                     cmd.ExecuteNonQuery();
 
                     //取出ID的值
-                    sCmd = "select FID from TAccessory where FFileName=@FFileName";
+                    sCmd = "select FID from TAccessory where FID=@@IDENTITY";
                     cmd.CommandText = sCmd;
                     rd = cmd.ExecuteReader();
                     while (rd.Read())
@@ -481,7 +488,7 @@ namespace Frame.Basic.Control
                 else
                 {
                     //物理存储路径
-                    if (System.IO.File.Exists(this.FileInput.PostedFile.FileName) == false)
+                    if (this.FileInput.PostedFile.ContentLength == 0)
                     {
                         Page.Response.Write("<script>alert('选择的文件不存在，请重新选择！')</script>");
                         return;
@@ -499,12 +506,12 @@ namespace Frame.Basic.Control
                     cmd = new SqlCommand(sCmd, cnn);
                     cmd.Parameters.AddWithValue("@FFileName", FI.Name);
                     cmd.Parameters.AddWithValue("@FFileType", FileInput.PostedFile.ContentType);
-                    cmd.Parameters.AddWithValue("@FFilePath", FileInput.PostedFile.FileName);
+                    cmd.Parameters.AddWithValue("@FFilePath", "../" + _BDirectoryPath + "/" + FI.Name);
                     cmd.Parameters.AddWithValue("@FSendTime", System.DateTime.Now.ToShortDateString());
                     cmd.ExecuteNonQuery();
 
                     //取出ID的值
-                    sCmd = "select FID from TAccessory where FFileName=@FFileName";
+                    sCmd = "select FID from TAccessory where FID=@@IDENTITY";
                     cmd.CommandText = sCmd;
                     dr = cmd.ExecuteReader();
                     while (dr.Read())
@@ -698,7 +705,7 @@ namespace Frame.Basic.Control
                     {
                         while (dr.Read())
                         {
-                            lblTitle.Text = "<img border='0' src='" + BFrontAccessoryPath + dr["FFilePath"].ToString() + "' width='" + this.BImgWidth + "' height='" + this.BImgHeight + "'>";
+                            lblTitle.Text = "<img border='0' src='" + BFrontAccessoryPath + HttpUtility.HtmlEncode(dr["FFilePath"].ToString()) + "' width='" + this.BImgWidth + "' height='" + this.BImgHeight + "'>";
                             lblTitle.ToolTip = "单击查看/下载附件";
                             lblTitle.ID = "l"+CurFID;
                             lblTitle.Attributes.Add("onclick", "Download1('" + HttpUtility.UrlEncode(HttpContext.Current.Server.MapPath(dr["FFilePath"].ToString())) + "','down');");
@@ -751,7 +758,7 @@ namespace Frame.Basic.Control
                     {
                         while (dr.Read())
                         {
-                            lblTitle.Text = "&nbsp;&nbsp;" + dr["FFileName"].ToString() + "&nbsp;&nbsp;";
+                            lblTitle.Text = "&nbsp;&nbsp;" + HttpUtility.HtmlEncode(dr["FFileName"].ToString()) + "&nbsp;&nbsp;";
                             lblTitle.ForeColor = Color.Red;
                             lblTitle.ID = "l" + CurFID;
                             lblTitle.ToolTip = "单击查看/下载附件";
