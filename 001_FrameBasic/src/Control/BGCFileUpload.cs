@@ -19,7 +19,7 @@ namespace Frame.Basic.Control
     /// </summary>
     public class BGCFileUpload : System.Web.UI.Control, IPostBackDataHandler, INamingContainer
     {
-        private static string _BPostFileID = "";  //当前上传的文件的ID
+        private string _BPostFileID = "";  //当前上传的文件的ID
 
         private string _BConfigSetting = ""; //数据库连接字符串的配置名
         private string _BButtonText ="";
@@ -97,7 +97,7 @@ namespace Frame.Basic.Control
             get { return _BConfigSetting; }
             set
             {
-                _BConfigSetting = value; 
+                _BConfigSetting = ConfigurationManager.AppSettings[value];
             }
         }
 
@@ -842,6 +842,10 @@ namespace Frame.Basic.Control
 
             //重新添加设置新的附件组
             this.CreateChildControls(); //重建控件
+
+            cmd.Dispose();
+            cnn.Close();
+            cnn.Dispose();
         }
         #endregion
 
