@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace Frame.Basic.DataBase
 {
@@ -151,7 +152,7 @@ namespace Frame.Basic.DataBase
                                 _BSql = _BSql.Replace("#^~#1", _NameArray[i] + ",#^~#1");
                                 if (_TypeArray[i] == "numeric")
                                 {
-                                    _BSql = _BSql.Replace("#^~#2", "" + _ValidateStrSql(_VauleArray[i]) + ",#^~#2");
+                                    _BSql = _BSql.Replace("#^~#2", "" + decimal.Parse(_VauleArray[i], CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture) + ",#^~#2");
                                 }
                                 else
                                 {
@@ -167,17 +168,15 @@ namespace Frame.Basic.DataBase
                             //去掉空值项
                             if (!string.IsNullOrEmpty(_NameArray[i]))
                             {
-                                //只有第一个使用
                                 _BSql = _BSql.Replace("#^~#1", _NameArray[i]);
                                 if (_TypeArray[i] == "numeric")
                                 {
-                                    _BSql = _BSql.Replace("#^~#2", "" + _ValidateStrSql(_VauleArray[i]) + ",#^~#1=#^~#2");
+                                    _BSql = _BSql.Replace("#^~#2", "" + decimal.Parse(_VauleArray[i], CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture) + ",#^~#1=#^~#2");
                                 }
                                 else
                                 {
                                     _BSql = _BSql.Replace("#^~#2", "'" + _ValidateStrSql(_VauleArray[i]) + "',#^~#1=#^~#2");
                                 }
-                                break;
                             }
                         }
                         break;

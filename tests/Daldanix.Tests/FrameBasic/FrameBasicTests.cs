@@ -123,6 +123,10 @@ namespace Daldanix.Tests.FrameBasic
             access.BAddField("FName", "O'Brien", "");
             access.BAddField("FCount", "3", "numeric");
             Assert.Equal("insert into TAsset (FName,FCount) values ('O''Brien',3)", access.BGetSql());
+            var accessUpdate = new BASQLBuilder { BTable = "TAsset", BSqlType = 1, BWhere = "FID=1" };
+            accessUpdate.BAddField("FName", "桌", "");
+            accessUpdate.BAddField("FCount", "2", "numeric");
+            Assert.Equal("update TAsset set FName='桌',FCount=2 Where FID=1", accessUpdate.BGetSql());
 
             var server = new BSSQLBuilder { BTable = "TAsset", BSqlType = 1, BWhere = "FID=1" };
             server.BAddField("FName", "桌");
