@@ -39,6 +39,7 @@ namespace Frame.Basic.DataBase
                 bkpDatabaseBasicBackup.Database = DBNane;
                 bkpDatabaseBasicBackup.Devices.Add(destination);
                 bkpDatabaseBasicBackup.Action = BackupActionType.Database;
+                bkpDatabaseBasicBackup.Initialize = true;
                 bkpDatabaseBasicBackup.SqlBackup(srv);
 
                 // The verify reads the file just written, so a backup that completes but cannot be
@@ -96,7 +97,8 @@ namespace Frame.Basic.DataBase
                     // C:\Bak\db.bak gives C:\Bak\TempDBBack.bak. A path with no backslash makes
                     // Substring throw, which lands in the catch below.
                     TempBackFileName = FilePath.Substring(0, FilePath.LastIndexOf('\\')) + "\\TempDBBack.bak";
-                    BDBBackup(DBServerName, DBNane, TempBackFileName);
+                    strMessage = BDBBackup(DBServerName, DBNane, TempBackFileName);
+                    if (strMessage != "") strMessage = "生成数据库临时备份失败。" + strMessage;
                 }
                 catch (Exception se)
                 {
