@@ -94,6 +94,7 @@ namespace Frame.Basic
             System.IO.StringWriter stringWriter = new System.IO.StringWriter();
             HtmlTextWriter htmlwriter = new HtmlTextWriter(stringWriter);
             base.Render(htmlwriter);
+            writer.Write(stringWriter.ToString());
         }
 
 
