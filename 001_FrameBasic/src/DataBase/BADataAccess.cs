@@ -209,11 +209,12 @@ namespace Frame.Basic.DataBase
 			int count=-1;
 			try
 			{
-				count=BExecuteNoQuery(_strSqlValidate);	
+				int.TryParse(BExectueSqlScalar(_strSqlValidate),out count);
 				if (count>0)
 				{					
 					BFunction.BJSMsg("数据库中已存在重复数据！",2);					
 					count=-1;
+					return count;
 				}
 			}
 			catch(OleDbException er)

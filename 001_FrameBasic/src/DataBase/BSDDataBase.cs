@@ -659,11 +659,12 @@ namespace Frame.Basic.DataBase
             int iRecord = -1;
             try
             {
-                iRecord = ExecuteNoQuery(_strSqlValidate);
+                int.TryParse(ExectueSqlScalar(_strSqlValidate), out iRecord);
                 if (iRecord > 0)
                 {
                     BFunction.BJSMsg("数据库中已存在重复数据！",2);
                     iRecord = -1;
+                    return iRecord;
                 }
             }
             catch(System.Data.SqlClient.SqlException se)

@@ -691,7 +691,7 @@ namespace Frame.Basic.DataBase
 		public int BInsertData(string _strSql,string _strSqlValidate)
 		{
 			int _result=-1;
-			_result=BSDataBase.ExecuteNoQuery(_strSqlValidate);
+			int.TryParse(BSDataBase.ExectueSqlScalar(_strSqlValidate),out _result);
 			if(_result>0)
 			{
 				BFunction.BJSMsg("数据库中已存在重复数据！",2);
