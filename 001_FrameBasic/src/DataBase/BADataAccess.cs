@@ -80,7 +80,7 @@ namespace Frame.Basic.DataBase
 			try
 			{
 				ds = BExectueDataSet(_SqlStr);
-				ResValue=ds.Tables[0].DefaultView;
+				ResValue=ds.Tables.Count>0 ? ds.Tables[0].DefaultView : new DataTable().DefaultView;
 				
 			}
 			catch (OleDbException er)
@@ -108,7 +108,7 @@ namespace Frame.Basic.DataBase
 			try
 			{
 				ds = BExectueDataSet(_SqlStr);
-				ResValue=ds.Tables[0].DefaultView;							
+				ResValue=ds.Tables.Count>0 ? ds.Tables[0].DefaultView : new DataTable().DefaultView;							
 				
 				
 				for(int i=0;i<ResValue.Count;i++)

@@ -258,7 +258,7 @@ namespace Frame.Basic.DataBase
 				conn.Dispose();
 			}
 			
-			return (int)obj;
+			return (obj is int) ? (int)obj : 0;
 		}
 
 		protected static bool BconnectionTest(string _StrConnString)
@@ -271,6 +271,11 @@ namespace Frame.Basic.DataBase
 				return true;
 			}
 			catch(OleDbException er)
+			{
+				BFunction.BJSMsg(er.Message,2);				
+				return false;
+			}
+			catch(ArgumentException er)
 			{
 				BFunction.BJSMsg(er.Message,2);				
 				return false;

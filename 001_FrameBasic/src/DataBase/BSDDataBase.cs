@@ -48,8 +48,7 @@ namespace Frame.Basic.DataBase
 
 
         /// <summary>
-        /// Only a SqlException becomes false plus a message. Other exceptions, such as from a
-        /// malformed connection string, reach the caller after the connection is closed.
+        /// A SqlException, or a malformed connection string, becomes false plus a message.
         /// </summary>
         protected bool connectionTest(string _StrConnString)
         {
@@ -63,6 +62,11 @@ namespace Frame.Basic.DataBase
             catch (System.Data.SqlClient.SqlException se)
             {
                 BFunction.BJSMsg(se.Message,2);
+                return false;
+            }
+            catch (System.ArgumentException ae)
+            {
+                BFunction.BJSMsg(ae.Message,2);
                 return false;
             }
             finally
@@ -270,9 +274,8 @@ namespace Frame.Basic.DataBase
                 myConnection.Close();
                 myConnection.Dispose();
             }
-            // The first column must be a SQL int, because unboxing a bigint or decimal to int
-            // throws.
-            return (int)oResult;
+            // A value that is not a SQL int (no row, NULL, or none after an error) gives 0.
+            return (oResult is int) ? (int)oResult : 0;
         }
 
         //批量执行
@@ -422,9 +425,10 @@ namespace Frame.Basic.DataBase
         public BSDDataAccess(string _strConnString)
             : base()
         {
-            // _strConnString is the name of an appSettings key, not a connection string; an
-            // unknown key yields null.
+            // _strConnString is the name of an appSettings key or, when no such key exists, the
+            // connection string itself.
             ConnectionString = System.Configuration.ConfigurationManager.AppSettings[_strConnString];
+            if (ConnectionString == null) ConnectionString = _strConnString;
  
         }
 
@@ -506,9 +510,8 @@ namespace Frame.Basic.DataBase
             {
                 BSelectDataViewDs = ExectueDataSet(_SqlStr);
                 
-                // The query must return at least one result set. After a failed query the DataSet
-                // has no tables, and indexing Tables[0] throws.
-                BDv = BSelectDataViewDs.Tables[0].DefaultView;
+                // After a failed query the DataSet has no tables, and the view is empty.
+                BDv = BSelectDataViewDs.Tables.Count > 0 ? BSelectDataViewDs.Tables[0].DefaultView : new System.Data.DataTable().DefaultView;
                 return BDv;
             }
             catch(System.Data.SqlClient.SqlException se)
@@ -535,7 +538,7 @@ namespace Frame.Basic.DataBase
             try
             {
                 BSelectDataViewDs = ExectueDataSet(_SqlStr);
-                BDv = BSelectDataViewDs.Tables[0].DefaultView;
+                BDv = BSelectDataViewDs.Tables.Count > 0 ? BSelectDataViewDs.Tables[0].DefaultView : new System.Data.DataTable().DefaultView;
                 for (int i = 0; i < BDv.Count; i++)
                 {
                     for (int j = 0; j < _strField.Length; j++)

@@ -429,6 +429,11 @@ namespace Frame.Basic.DataBase
 					BFunction.BJSMsg(ex.Message,2);
 					return false;
 				}
+				catch (ArgumentException ex)
+				{
+					BFunction.BJSMsg(ex.Message,2);
+					return false;
+				}
 				finally
 				{
 					_cn.Close();
@@ -589,7 +594,7 @@ namespace Frame.Basic.DataBase
 		{
 			DataView _dView;
 			DataSet _dSet=BSDataBase.ExectueDataSet(_SqlStr);
-			_dView=_dSet.Tables[0].DefaultView;
+			_dView=_dSet.Tables.Count>0 ? _dSet.Tables[0].DefaultView : new DataTable().DefaultView;
 			return _dView;
 		}
 		#endregion
@@ -607,7 +612,7 @@ namespace Frame.Basic.DataBase
 			string _strdata="";
 			DataView _dView;
 			DataSet _dSet=BSDataBase.ExectueDataSet(_SqlStr);//选取视图
-			_dView=_dSet.Tables[0].DefaultView;
+			_dView=_dSet.Tables.Count>0 ? _dSet.Tables[0].DefaultView : new DataTable().DefaultView;
 			for(int i=0;i<_dView.Count;i++) 
 			{ 
 				for(int ir=0;ir<_strField.Length;ir++) 

@@ -283,6 +283,21 @@ namespace Daldanix.Tests.FrameBasic
         }
 
         [Fact]
+        public void DataAccessWithoutItsServerReportsTheFailure()
+        {
+            // A connection string given to the constructor, a server that does not answer, and a
+            // mistyped connection string to test.
+            WebHost.Begin("List.aspx", new StringWriter());
+            const string none = "Data Source=127.0.0.1,1;Connect Timeout=2";
+            var access = new BSDDataAccess(none);
+            Assert.Empty(access.BSelectDataView("select FID from TAsset"));
+            Assert.False(access.BConnectionTest("server"));
+            var shared = new BSDataAccess { BConnectionString = none };
+            Assert.Empty(shared.BSelectDataView("select FID from TAsset"));
+            Assert.False(shared.BConnectionTest("server"));
+        }
+
+        [Fact]
         public void MailGoesToTheSmtpServerOnThisMachine()
         {
             // The site's <system.net><mailSettings><smtp><network host=... port=...> setting, here a
