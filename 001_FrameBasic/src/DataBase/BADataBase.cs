@@ -69,6 +69,7 @@ namespace Frame.Basic.DataBase
 			catch (OleDbException er)
 			{
 				BFunction.BJSMsg(er.Message,2);
+				count=-1;
 			}
 			finally
 			{
@@ -96,7 +97,7 @@ namespace Frame.Basic.DataBase
 					value = cmd.ExecuteScalar().ToString();
 					
 				}
-				catch
+				catch (NullReferenceException)
 				{			
 					value = "";					
 				}

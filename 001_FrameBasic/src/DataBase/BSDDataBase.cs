@@ -92,6 +92,7 @@ namespace Frame.Basic.DataBase
             catch (System.Data.SqlClient.SqlException se)
             {
                 BFunction.BJSMsg(se.Message,2);
+                iResult = -1;
             }
             finally
             {
@@ -118,7 +119,7 @@ namespace Frame.Basic.DataBase
                     // the result becomes "". A DBNull value also gives "".
                     sResult = myCommand.ExecuteScalar().ToString();
                 }
-                catch
+                catch (NullReferenceException)
                 {
                     sResult = "";
                 }
@@ -292,6 +293,7 @@ namespace Frame.Basic.DataBase
             catch (System.Data.SqlClient.SqlException se)
             {
                 BFunction.BJSMsg(se.Message,2);
+                return -1;
             }
             SqlTransaction sqlTran = myConnection.BeginTransaction();
 
@@ -310,6 +312,7 @@ namespace Frame.Basic.DataBase
             {
                 sqlTran.Rollback();
                 BFunction.BJSMsg(se.Message,2);
+                return -1;
             }
             finally
             {

@@ -103,6 +103,7 @@ namespace Frame.Basic.DataBase
 				catch (SqlException ex)
 				{
 					BFunction.BJSMsg(ex.Message,2);
+					_iResult=-1;
 				}
 				finally
 				{
@@ -370,6 +371,7 @@ namespace Frame.Basic.DataBase
 				catch(SqlException ex)
 				{
 					BFunction.BJSMsg(ex.Message,2);
+					return -1;
 				}
 
 				SqlTransaction _sqlTran=_sqlCon.BeginTransaction();
@@ -391,6 +393,7 @@ namespace Frame.Basic.DataBase
 				{
 					_sqlTran.Rollback();
 					BFunction.BJSMsg(ex.Message,2);
+					return -1;
 				}
 				finally
 				{

@@ -294,6 +294,7 @@ namespace Daldanix.Tests.FrameBasic
             Assert.False(access.BConnectionTest("server"));
             var shared = new BSDataAccess { BConnectionString = none };
             Assert.Empty(shared.BSelectDataView("select FID from TAsset"));
+            Assert.Equal(-1, shared.BInsertData("insert into TAsset (FName) values ('桌')"));
             Assert.False(shared.BConnectionTest("server"));
         }
 
