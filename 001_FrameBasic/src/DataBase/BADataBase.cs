@@ -212,7 +212,7 @@ namespace Frame.Basic.DataBase
 				
 				if (_Start!=-1 && _End !=-1)
 				{
-					oda.Fill(ds,_Start,_End,"ds");
+					oda.Fill(ds,_Start,_End-_Start+1,"ds");
 				}
 				else
 				{

@@ -224,11 +224,11 @@ namespace Frame.Basic.DataBase
                 SqlCommand myCommand = new SqlCommand(_StrSQL, myConnection);
                 myCommand.CommandTimeout = _iCmdTimeOut;
                 SqlDataAdapter myAdapter = new SqlDataAdapter(myCommand);
-                // Paging applies only when neither value is -1. Fill treats _End as a maximum
-                // record count, not an end index: 20 and 10 fill the zero-based rows 20 to 29.
+                // Paging applies only when neither value is -1. _End is the last record, so 20 and
+                // 30 fill the zero-based rows 20 to 30.
                 if(_Start != -1 && _End != -1) 
                 {
-                    myAdapter.Fill(myDataSet, _Start,_End, "ds");
+                    myAdapter.Fill(myDataSet, _Start,_End - _Start + 1, "ds");
                 }
                 else 
                 {

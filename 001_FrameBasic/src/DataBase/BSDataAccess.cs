@@ -286,7 +286,7 @@ namespace Frame.Basic.DataBase
 					SqlDataAdapter _sqlDA=new SqlDataAdapter(_sqlCmd);				
 					if(_Start!=-1 && _End!=-1)
 					{
-						_sqlDA.Fill(_ResultSet,_Start,_End,"ds");
+						_sqlDA.Fill(_ResultSet,_Start,_End-_Start+1,"ds");
 					}	
 					else
 					{
