@@ -24,9 +24,9 @@ namespace Frame.Basic.Common
 			{
 				_intControlsMax += 20;
 				string[,] tmpControls = new string[_intControlsMax,6];
-				_Controls.CopyTo(tmpControls,0); 
+				Array.Copy(_Controls,tmpControls,_Controls.Length); 
 				_Controls = new string[_intControlsMax,6];
-				tmpControls.CopyTo(_Controls,0);
+				Array.Copy(tmpControls,_Controls,tmpControls.Length);
 			}
 			// The count is raised before the write, so row 0 is never filled and the first control
 			// lands in row 1. Row 0 stays null and the loops skip it.
@@ -50,9 +50,9 @@ namespace Frame.Basic.Common
 			{
 				_intControlsMax += 20;
 				string[,] tmpControls = new string[_intControlsMax,6];
-				_Controls.CopyTo(tmpControls,0); 
+				Array.Copy(_Controls,tmpControls,_Controls.Length); 
 				_Controls = new string[_intControlsMax,6];
-				tmpControls.CopyTo(_Controls,0);
+				Array.Copy(tmpControls,_Controls,tmpControls.Length);
 			}
 			_intCount ++;
 			_Controls[_intCount,0]=_ControlName;
@@ -606,10 +606,10 @@ namespace Frame.Basic.Common
 							_strRetuen += "\t{\n";
 							_strRetuen += "\t\tvar obj = document.getElementsByName(strControlName);\n";
 							// Passes when any element sharing the name is checked, as in a radio
-							// button group.
+							// button group, or is a drop-down list with a value selected.
 							_strRetuen += "\t\tfor(var i=0;i<obj.length;i++)\n";
 							_strRetuen += "\t\t{\n";
-							_strRetuen += "\t\t\tif(obj[i].checked) \n";
+							_strRetuen += "\t\t\tif(obj[i].checked || obj[i].tagName=='SELECT' && obj[i].value!='') \n";
 							_strRetuen += "\t\t\treturn true;\n";
 							_strRetuen += "\t\t}\n";
 							_strRetuen += "\t\treturn false;\n";
@@ -632,7 +632,7 @@ namespace Frame.Basic.Common
 							_strRetuen += "\tfunction fnCheckSelect_lb(strControlName)\n";
 							_strRetuen += "\t{\n";
 							_strRetuen += "\t\tvar obj = document.getElementsByName(strControlName);\n";
-							_strRetuen += "\t\tif(obj[0].ListCount!=0)\n";
+							_strRetuen += "\t\tif(obj[0].options.length!=0)\n";
 							_strRetuen += "\t\t{\n";
 							_strRetuen += "\t\t\treturn true;\n";
 							_strRetuen += "\t\t}\n";

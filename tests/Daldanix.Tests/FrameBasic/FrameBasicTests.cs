@@ -95,6 +95,7 @@ namespace Daldanix.Tests.FrameBasic
                 var validate = new BCDataValidate();
                 validate.BAddControl("txtName", "1", "3", "请输入名称");
                 validate.BAddControl("txtCount", "1", "2", "数量须为正整数", false, "");
+                for (int i = 0; i < 800; i++) validate.BAddControl("txtRow" + i, "1", "0", "第" + i + "行须为数字");
                 validate.BMakeValidateStr(page, "Asset", "return true;");
             });
             Assert.Contains("function fnCheckNull(strControlName,strFocusFlag)", html);
@@ -103,6 +104,7 @@ namespace Daldanix.Tests.FrameBasic
             int count = html.IndexOf("if(!IsPositiveInterger('txtCount','False'))", StringComparison.Ordinal);
             Assert.True(html.IndexOf("function FormValidateAsset()", StringComparison.Ordinal) < name && name < count);
             Assert.Contains("alert('数量须为正整数');", html);
+            Assert.Contains("if(!funCheckNum('txtRow799','True'))", html);
         }
 
         [Fact]
