@@ -90,7 +90,7 @@ namespace Frame.Basic.Common
 			{  
 				if (FileType!="")
 				{
-					if (FileType.IndexOf(NextFile.Extension.Remove(0,1))!=-1)
+					if (NextFile.Extension!="" && FileType.IndexOf(NextFile.Extension.Remove(0,1))!=-1)
 					{
 						FileList=FileList + NextFile.Name + "|";
 					}

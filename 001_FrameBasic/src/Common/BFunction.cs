@@ -672,12 +672,12 @@ namespace Frame.Basic.Common
 				}   
  
 				stream.Close(); 
-				page.Response.End();   
 
 				if(IsDelete)   
 				{   
 					file.Delete();   
 				}   
+				page.Response.End();   
 			}   
 			catch(Exception ex)   
 			{   
@@ -778,15 +778,15 @@ namespace Frame.Basic.Common
 			}
 			else if(_iType == 2)
 			{
-				iResult = ResultTime.Hours;
+				iResult = (int)ResultTime.TotalHours;
 			}
 			else if(_iType == 3)
 			{
-				iResult = ResultTime.Minutes;
+				iResult = (int)ResultTime.TotalMinutes;
 			}
 			else if(_iType == 4)
 			{
-				iResult = ResultTime.Seconds;
+				iResult = (int)ResultTime.TotalSeconds;
 			}
 	
 			return iResult;

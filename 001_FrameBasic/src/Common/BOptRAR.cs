@@ -61,6 +61,10 @@ namespace Frame.Basic.Common
                 {
                 } while (!proc.HasExited);
                 proc.WaitForExit();
+                if (proc.ExitCode != 0)
+                {
+                    message = "压缩文件在解压缩的过程中出现了错误！" + "\r\n错误代码：" + proc.ExitCode;
+                }
             }
             catch (Exception ex)
             {

@@ -59,7 +59,7 @@ namespace Daldanix.Tests.FrameBasic
             Assert.Equal("星期五", BFunction.BGetWeekDayName(new DateTime(2024, 2, 9)));
             var start = new DateTime(2024, 2, 9, 8, 0, 0);
             Assert.Equal(3, BFunction.BGetDateTimeInterval(start, start.AddDays(3).AddHours(5), 1));
-            Assert.Equal(5, BFunction.BGetDateTimeInterval(start, start.AddDays(3).AddHours(5), 2));
+            Assert.Equal(77, BFunction.BGetDateTimeInterval(start, start.AddDays(3).AddHours(5), 2));
         }
 
         [Fact]
@@ -240,6 +240,17 @@ namespace Daldanix.Tests.FrameBasic
         }
 
         [Fact]
+        public void DirectoryListingTakesTheFilesOfTheType()
+        {
+            string folder = Temp("files");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "a.txt"), "");
+            File.WriteAllText(Path.Combine(folder, "README"), "");
+            Assert.Equal(new[] { "a.txt" }, BDirectoryFile.BGetDirectoryFile(folder, "txt", false));
+            Directory.Delete(folder, true);
+        }
+
+        [Fact]
         public void RegistryHelperUsesMonosRegistry()
         {
             var reg = new BOptReg("HKEY_CURRENT_USER");
@@ -373,6 +384,7 @@ namespace Daldanix.Tests.FrameBasic
             BOptRAR.BWinRARFilePath = Path.Combine(Path.GetDirectoryName(typeof(FrameBasicTests).Assembly.Location), "WinRAR");
             Assert.Equal("", BOptRAR.MDecompressRAR(rar, folder));
             Assert.Equal("解压成功 ok\n", File.ReadAllText(Path.Combine(folder, "readme.txt")));
+            Assert.StartsWith("压缩文件在解压缩的过程中出现了错误！", BOptRAR.MDecompressRAR(Temp("none.rar"), folder));
             File.Delete(rar);
             Directory.Delete(folder, true);
         }
