@@ -267,6 +267,14 @@ namespace Frame.Basic.Common
                         {
                             RetValue += ((DataBoundLiteralControl)_GridCell.Controls[cellindex]).Text;
                         }
+                        else if (tempControl is LiteralControl)
+                        {
+                            RetValue += ((LiteralControl)tempControl).Text.Trim();
+                        }
+                        else if (tempControl is CheckBox)
+                        {
+                            RetValue += ((CheckBox)tempControl).Text;
+                        }
                         else
                         {
                             RetValue = RetValue + "***";
@@ -612,7 +620,7 @@ namespace Frame.Basic.Common
             Excel._Workbook _Workbooks = _Application.Workbooks.Add(true);
             Excel._Worksheet _Worksheet = (Excel._Worksheet)_Workbooks.ActiveSheet;
 
-            _Worksheet.Name = "Sh1";
+            _Worksheet.Name = sSheetName;
 
             //标题
             int i = 0;
@@ -638,7 +646,7 @@ namespace Frame.Basic.Common
             _Application.DisplayAlerts = false;
 
             object mojb = System.Reflection.Missing.Value;
-            _Workbooks.SaveAs("d:\\cms.xls", mojb, mojb, mojb, mojb, mojb, Excel.XlSaveAsAccessMode.xlShared, mojb, mojb, mojb, mojb, mojb);
+            _Workbooks.SaveAs(sXLSFile, mojb, mojb, mojb, mojb, mojb, Excel.XlSaveAsAccessMode.xlShared, mojb, mojb, mojb, mojb, mojb);
             _Application.Workbooks.Close();
             _Application.Quit();
             _Application.Quit();

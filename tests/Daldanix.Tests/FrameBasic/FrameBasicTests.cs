@@ -207,11 +207,16 @@ namespace Daldanix.Tests.FrameBasic
             var grid = new GridView { AutoGenerateColumns = false, AllowPaging = true };
             grid.Columns.Add(new BoundField { DataField = "FName", HeaderText = "名称" });
             grid.Columns.Add(new BoundField { DataField = "FCount", HeaderText = "数量" });
+            grid.Columns.Add(new TemplateField { HeaderText = "选择", ItemTemplate = new System.Web.UI.CompiledTemplateBuilder(cell =>
+            {
+                cell.Controls.Add(new System.Web.UI.LiteralControl("\n    "));
+                cell.Controls.Add(new CheckBox());
+            }) });
             BOptExcel.BGridViewToExcel(grid, Assets(), "资产.xls");
             context.Response.Flush();
             string xls = Exported(output);
-            Assert.Contains("<tr style='font-weight:bold'><td style='vnd.ms-excel.numberformat:@'>名称</td><td style='vnd.ms-excel.numberformat:@'>数量</td></tr>", xls);
-            Assert.Contains("<tr><td style='vnd.ms-excel.numberformat:@'>投影仪</td><td style='vnd.ms-excel.numberformat:@'>3</td></tr>", xls);
+            Assert.Contains("<tr style='font-weight:bold'><td style='vnd.ms-excel.numberformat:@'>名称</td><td style='vnd.ms-excel.numberformat:@'>数量</td><td style='vnd.ms-excel.numberformat:@'>选择</td></tr>", xls);
+            Assert.Contains("<tr><td style='vnd.ms-excel.numberformat:@'>投影仪</td><td style='vnd.ms-excel.numberformat:@'>3</td><td style='vnd.ms-excel.numberformat:@'></td></tr>", xls);
         }
 
         [Fact]
@@ -222,6 +227,11 @@ namespace Daldanix.Tests.FrameBasic
             new BOptExcel().BCreateExcel("资产.xls", Assets());
             context.Response.Flush();
             Assert.Equal("FName\tFCount\t\n\n办公桌\t12\t\n\n投影仪\t3\t\n\n", Exported(output).Replace("\r", ""));
+
+            string workbook = Temp("资产.xls");
+            new BOptExcel().BCreateExcel(workbook, "资产", Assets());
+            Assert.Equal("FName\tFCount\n办公桌\t12\n投影仪\t3\n", File.ReadAllText(workbook));
+            File.Delete(workbook);
         }
 
         [Fact]
