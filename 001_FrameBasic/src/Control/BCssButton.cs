@@ -20,22 +20,22 @@ namespace Frame.Basic.Control
 		public string BCssMouseOver
 		{
 			get{return _BCssMouseOver;}
-			set{_BCssMouseOver=value;}
+			set{_BCssMouseOver=value;this.Attributes["onMouseOver"]="this.className='" + value + "'";}
 		}
 		public string BCssMouseOut
 		{
 			get{return _BCssMouseOut;}
-			set{_BCssMouseOut=value;}
+			set{_BCssMouseOut=value;this.Attributes["onMouseOut"]="this.className='" + value + "'";if(this.CssClass=="IBDefault"){this.CssClass=value;}}
 		}
 		public int BButtonWidth
 		{
 			get{return _BButtonWidth;}
-			set{_BButtonWidth=value;}
+			set{_BButtonWidth=value;this.Width=value;}
 		}
 		public int BButtonHeight
 		{
 			get{return _BButtonHeight;}
-			set{_BButtonHeight=value;}
+			set{_BButtonHeight=value;this.Height=value;}
 		}
 		public bool BOnePost
 		{
@@ -76,7 +76,7 @@ namespace Frame.Basic.Control
 		}
 		protected override void OnPreRender(EventArgs e)
 		{
-			
+			base.OnPreRender(e);
 			if (!BOnePost)
 			{
 				return;

@@ -19,7 +19,7 @@ namespace Frame.Basic.Control
                                   "default_button",
                                   "<script> function keyPressed() {"
                                 + " if(window.event.keyCode == 13) {"
-                                + " document.getElementById(\"" + ID + "\").click(); } } </script>");
+                                + " document.getElementById(\"" + ClientID + "\").click(); } } </script>");
         }
     }
 }

@@ -29,6 +29,7 @@ namespace Frame.Basic.Control
 
         protected override void OnPreRender(EventArgs e)
         {
+            base.OnPreRender(e);
             if (!_BOnePost)
             {
                 return;

@@ -146,18 +146,24 @@ namespace Daldanix.Tests.FrameBasic
         {
             var html = WebHost.Render((page, form) =>
             {
-                form.Controls.Add(new BDefaultButton { ID = "btnSave", Text = "保存" });
-                var css = new BCssButton { ID = "btnCheck", Text = "提交" };
+                var part = new System.Web.UI.UserControl { ID = "part" };
+                form.Controls.Add(part);
+                part.Controls.Add(new BDefaultButton { ID = "btnSave", Text = "保存" });
+                var css = new BCssButton { ID = "btnCheck", Text = "提交", BCssMouseOver = "IBOver", BButtonWidth = 80 };
                 css.Attributes.Add("onclick", "return FormValidateAsset();");
                 form.Controls.Add(css);
-                form.Controls.Add(new BMendLinkButton { ID = "lnkDel", Text = "删除" });
+                var del = new BMendLinkButton { ID = "lnkDel" };
+                del.PreRender += delegate { del.Text = "删除"; };
+                form.Controls.Add(del);
                 form.Controls.Add(new BMendTextBox { ID = "txtName", BFocusToControl = "btnSave" });
             });
             Assert.Contains("document.body.onkeypress = keyPressed;", html);
-            Assert.Contains("document.getElementById(\"btnSave\").click();", html);
+            Assert.Contains("document.getElementById(\"part_btnSave\").click();", html);
             Assert.Contains("onclick=\"if(FormValidateAsset()==false){return false;} else {this.disabled=true;__doPostBack(&#39;btnCheck&#39;,&#39;&#39;)};\"", html);
-            Assert.Contains("class=\"IBDefault\"", html);
+            Assert.Contains("class=\"IBDefault\" onMouseOver=\"this.className=&#39;IBOver&#39;\"", html);
+            Assert.Contains("width:80px;", html);
             Assert.Contains("onclick=\"this.disabled=true;__doPostBack(&#39;lnkDel&#39;,&#39;&#39;);\"", html);
+            Assert.Contains(">删除</a>", html);
             string box = html.Substring(html.IndexOf("name=\"txtName\"", StringComparison.Ordinal));
             box = box.Substring(0, box.IndexOf("/>", StringComparison.Ordinal));
             Assert.Contains("onmouseover=\"javascript:this.focus();this.select()\"", box);
