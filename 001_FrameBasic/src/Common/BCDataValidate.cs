@@ -31,10 +31,10 @@ namespace Frame.Basic.Common
 			// The count is raised before the write, so row 0 is never filled and the first control
 			// lands in row 1. Row 0 stays null and the loops skip it.
 			_intCount ++;
-			_Controls[_intCount,0]=_ControlName;
+			_Controls[_intCount,0]=_ControlName.Replace("'","\\'");
 			_Controls[_intCount,1]=_ControlType;
 			_Controls[_intCount,2]=_FunctionType;
-			_Controls[_intCount,3]=_strMsg;
+			_Controls[_intCount,3]=_strMsg.Replace("'","\\'");
 			// bool.ToString() yields "True" or "False". The generated checks focus the field only
 			// when this text equals "True" exactly, so the capitalisation must stay.
 			_Controls[_intCount,4]=_bSetFocus.ToString();
@@ -55,10 +55,10 @@ namespace Frame.Basic.Common
 				Array.Copy(tmpControls,_Controls,tmpControls.Length);
 			}
 			_intCount ++;
-			_Controls[_intCount,0]=_ControlName;
+			_Controls[_intCount,0]=_ControlName.Replace("'","\\'");
 			_Controls[_intCount,1]=_ControlType;
 			_Controls[_intCount,2]=_FunctionType;
-			_Controls[_intCount,3]=_strMsg;
+			_Controls[_intCount,3]=_strMsg.Replace("'","\\'");
 			// Written as the literal "True" so it matches what bool.ToString() produces in the
 			// six-argument overload.
 			_Controls[_intCount,4]="True";

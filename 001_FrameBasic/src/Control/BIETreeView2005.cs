@@ -50,6 +50,8 @@ namespace Frame.Basic.Control
                 // Setting this to null throws at Columns. An optional ImgPath column switches node
                 // images to per-row values.
                 _BNodeTable = value;
+                ExistNodeImgPath = false;
+                ExistSelNodeImgPath = false;
                 for (int i = 0; i < _BNodeTable.Columns.Count; i++)
                 {
                     if (_BNodeTable.Columns[i].ColumnName == "ImgPath")
