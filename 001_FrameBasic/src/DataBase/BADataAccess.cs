@@ -80,7 +80,7 @@ namespace Frame.Basic.DataBase
 			try
 			{
 				ds = BExectueDataSet(_SqlStr);
-				ResValue=ds.Tables[0].DefaultView;
+				ResValue=ds.Tables.Count>0 ? ds.Tables[0].DefaultView : new DataTable().DefaultView;
 				
 			}
 			catch (OleDbException er)
@@ -108,7 +108,7 @@ namespace Frame.Basic.DataBase
 			try
 			{
 				ds = BExectueDataSet(_SqlStr);
-				ResValue=ds.Tables[0].DefaultView;							
+				ResValue=ds.Tables.Count>0 ? ds.Tables[0].DefaultView : new DataTable().DefaultView;							
 				
 				
 				for(int i=0;i<ResValue.Count;i++)
@@ -209,11 +209,12 @@ namespace Frame.Basic.DataBase
 			int count=-1;
 			try
 			{
-				count=BExecuteNoQuery(_strSqlValidate);	
+				int.TryParse(BExectueSqlScalar(_strSqlValidate),out count);
 				if (count>0)
 				{					
 					BFunction.BJSMsg("数据库中已存在重复数据！",2);					
 					count=-1;
+					return count;
 				}
 			}
 			catch(OleDbException er)

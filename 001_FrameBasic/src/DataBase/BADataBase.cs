@@ -69,6 +69,7 @@ namespace Frame.Basic.DataBase
 			catch (OleDbException er)
 			{
 				BFunction.BJSMsg(er.Message,2);
+				count=-1;
 			}
 			finally
 			{
@@ -96,7 +97,7 @@ namespace Frame.Basic.DataBase
 					value = cmd.ExecuteScalar().ToString();
 					
 				}
-				catch
+				catch (NullReferenceException)
 				{			
 					value = "";					
 				}
@@ -211,7 +212,7 @@ namespace Frame.Basic.DataBase
 				
 				if (_Start!=-1 && _End !=-1)
 				{
-					oda.Fill(ds,_Start,_End,"ds");
+					oda.Fill(ds,_Start,_End-_Start+1,"ds");
 				}
 				else
 				{
@@ -258,7 +259,7 @@ namespace Frame.Basic.DataBase
 				conn.Dispose();
 			}
 			
-			return (int)obj;
+			return (obj is int) ? (int)obj : 0;
 		}
 
 		protected static bool BconnectionTest(string _StrConnString)
@@ -271,6 +272,11 @@ namespace Frame.Basic.DataBase
 				return true;
 			}
 			catch(OleDbException er)
+			{
+				BFunction.BJSMsg(er.Message,2);				
+				return false;
+			}
+			catch(ArgumentException er)
 			{
 				BFunction.BJSMsg(er.Message,2);				
 				return false;

@@ -103,6 +103,7 @@ namespace Frame.Basic.DataBase
 				catch (SqlException ex)
 				{
 					BFunction.BJSMsg(ex.Message,2);
+					_iResult=-1;
 				}
 				finally
 				{
@@ -285,7 +286,7 @@ namespace Frame.Basic.DataBase
 					SqlDataAdapter _sqlDA=new SqlDataAdapter(_sqlCmd);				
 					if(_Start!=-1 && _End!=-1)
 					{
-						_sqlDA.Fill(_ResultSet,_Start,_End,"ds");
+						_sqlDA.Fill(_ResultSet,_Start,_End-_Start+1,"ds");
 					}	
 					else
 					{
@@ -370,6 +371,7 @@ namespace Frame.Basic.DataBase
 				catch(SqlException ex)
 				{
 					BFunction.BJSMsg(ex.Message,2);
+					return -1;
 				}
 
 				SqlTransaction _sqlTran=_sqlCon.BeginTransaction();
@@ -391,6 +393,7 @@ namespace Frame.Basic.DataBase
 				{
 					_sqlTran.Rollback();
 					BFunction.BJSMsg(ex.Message,2);
+					return -1;
 				}
 				finally
 				{
@@ -425,6 +428,11 @@ namespace Frame.Basic.DataBase
 					return true;
 				}
 				catch (SqlException ex)
+				{
+					BFunction.BJSMsg(ex.Message,2);
+					return false;
+				}
+				catch (ArgumentException ex)
 				{
 					BFunction.BJSMsg(ex.Message,2);
 					return false;
@@ -589,7 +597,7 @@ namespace Frame.Basic.DataBase
 		{
 			DataView _dView;
 			DataSet _dSet=BSDataBase.ExectueDataSet(_SqlStr);
-			_dView=_dSet.Tables[0].DefaultView;
+			_dView=_dSet.Tables.Count>0 ? _dSet.Tables[0].DefaultView : new DataTable().DefaultView;
 			return _dView;
 		}
 		#endregion
@@ -607,7 +615,7 @@ namespace Frame.Basic.DataBase
 			string _strdata="";
 			DataView _dView;
 			DataSet _dSet=BSDataBase.ExectueDataSet(_SqlStr);//选取视图
-			_dView=_dSet.Tables[0].DefaultView;
+			_dView=_dSet.Tables.Count>0 ? _dSet.Tables[0].DefaultView : new DataTable().DefaultView;
 			for(int i=0;i<_dView.Count;i++) 
 			{ 
 				for(int ir=0;ir<_strField.Length;ir++) 
@@ -691,7 +699,7 @@ namespace Frame.Basic.DataBase
 		public int BInsertData(string _strSql,string _strSqlValidate)
 		{
 			int _result=-1;
-			_result=BSDataBase.ExecuteNoQuery(_strSqlValidate);
+			int.TryParse(BSDataBase.ExectueSqlScalar(_strSqlValidate),out _result);
 			if(_result>0)
 			{
 				BFunction.BJSMsg("数据库中已存在重复数据！",2);

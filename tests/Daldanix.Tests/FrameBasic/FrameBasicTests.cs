@@ -59,7 +59,7 @@ namespace Daldanix.Tests.FrameBasic
             Assert.Equal("星期五", BFunction.BGetWeekDayName(new DateTime(2024, 2, 9)));
             var start = new DateTime(2024, 2, 9, 8, 0, 0);
             Assert.Equal(3, BFunction.BGetDateTimeInterval(start, start.AddDays(3).AddHours(5), 1));
-            Assert.Equal(5, BFunction.BGetDateTimeInterval(start, start.AddDays(3).AddHours(5), 2));
+            Assert.Equal(77, BFunction.BGetDateTimeInterval(start, start.AddDays(3).AddHours(5), 2));
         }
 
         [Fact]
@@ -95,6 +95,7 @@ namespace Daldanix.Tests.FrameBasic
                 var validate = new BCDataValidate();
                 validate.BAddControl("txtName", "1", "3", "请输入名称");
                 validate.BAddControl("txtCount", "1", "2", "数量须为正整数", false, "");
+                for (int i = 0; i < 800; i++) validate.BAddControl("txtRow" + i, "1", "0", "第" + i + "行须为数字");
                 validate.BMakeValidateStr(page, "Asset", "return true;");
             });
             Assert.Contains("function fnCheckNull(strControlName,strFocusFlag)", html);
@@ -103,6 +104,7 @@ namespace Daldanix.Tests.FrameBasic
             int count = html.IndexOf("if(!IsPositiveInterger('txtCount','False'))", StringComparison.Ordinal);
             Assert.True(html.IndexOf("function FormValidateAsset()", StringComparison.Ordinal) < name && name < count);
             Assert.Contains("alert('数量须为正整数');", html);
+            Assert.Contains("if(!funCheckNum('txtRow799','True'))", html);
         }
 
         [Fact]
@@ -123,6 +125,10 @@ namespace Daldanix.Tests.FrameBasic
             access.BAddField("FName", "O'Brien", "");
             access.BAddField("FCount", "3", "numeric");
             Assert.Equal("insert into TAsset (FName,FCount) values ('O''Brien',3)", access.BGetSql());
+            var accessUpdate = new BASQLBuilder { BTable = "TAsset", BSqlType = 1, BWhere = "FID=1" };
+            accessUpdate.BAddField("FName", "桌", "");
+            accessUpdate.BAddField("FCount", "2", "numeric");
+            Assert.Equal("update TAsset set FName='桌',FCount=2 Where FID=1", accessUpdate.BGetSql());
 
             var server = new BSSQLBuilder { BTable = "TAsset", BSqlType = 1, BWhere = "FID=1" };
             server.BAddField("FName", "桌");
@@ -140,18 +146,24 @@ namespace Daldanix.Tests.FrameBasic
         {
             var html = WebHost.Render((page, form) =>
             {
-                form.Controls.Add(new BDefaultButton { ID = "btnSave", Text = "保存" });
-                var css = new BCssButton { ID = "btnCheck", Text = "提交" };
+                var part = new System.Web.UI.UserControl { ID = "part" };
+                form.Controls.Add(part);
+                part.Controls.Add(new BDefaultButton { ID = "btnSave", Text = "保存" });
+                var css = new BCssButton { ID = "btnCheck", Text = "提交", BCssMouseOver = "IBOver", BButtonWidth = 80 };
                 css.Attributes.Add("onclick", "return FormValidateAsset();");
                 form.Controls.Add(css);
-                form.Controls.Add(new BMendLinkButton { ID = "lnkDel", Text = "删除" });
+                var del = new BMendLinkButton { ID = "lnkDel" };
+                del.PreRender += delegate { del.Text = "删除"; };
+                form.Controls.Add(del);
                 form.Controls.Add(new BMendTextBox { ID = "txtName", BFocusToControl = "btnSave" });
             });
             Assert.Contains("document.body.onkeypress = keyPressed;", html);
-            Assert.Contains("document.getElementById(\"btnSave\").click();", html);
+            Assert.Contains("document.getElementById(\"part_btnSave\").click();", html);
             Assert.Contains("onclick=\"if(FormValidateAsset()==false){return false;} else {this.disabled=true;__doPostBack(&#39;btnCheck&#39;,&#39;&#39;)};\"", html);
-            Assert.Contains("class=\"IBDefault\"", html);
+            Assert.Contains("class=\"IBDefault\" onMouseOver=\"this.className=&#39;IBOver&#39;\"", html);
+            Assert.Contains("width:80px;", html);
             Assert.Contains("onclick=\"this.disabled=true;__doPostBack(&#39;lnkDel&#39;,&#39;&#39;);\"", html);
+            Assert.Contains(">删除</a>", html);
             string box = html.Substring(html.IndexOf("name=\"txtName\"", StringComparison.Ordinal));
             box = box.Substring(0, box.IndexOf("/>", StringComparison.Ordinal));
             Assert.Contains("onmouseover=\"javascript:this.focus();this.select()\"", box);
@@ -201,11 +213,16 @@ namespace Daldanix.Tests.FrameBasic
             var grid = new GridView { AutoGenerateColumns = false, AllowPaging = true };
             grid.Columns.Add(new BoundField { DataField = "FName", HeaderText = "名称" });
             grid.Columns.Add(new BoundField { DataField = "FCount", HeaderText = "数量" });
+            grid.Columns.Add(new TemplateField { HeaderText = "选择", ItemTemplate = new System.Web.UI.CompiledTemplateBuilder(cell =>
+            {
+                cell.Controls.Add(new System.Web.UI.LiteralControl("\n    "));
+                cell.Controls.Add(new CheckBox());
+            }) });
             BOptExcel.BGridViewToExcel(grid, Assets(), "资产.xls");
             context.Response.Flush();
             string xls = Exported(output);
-            Assert.Contains("<tr style='font-weight:bold'><td style='vnd.ms-excel.numberformat:@'>名称</td><td style='vnd.ms-excel.numberformat:@'>数量</td></tr>", xls);
-            Assert.Contains("<tr><td style='vnd.ms-excel.numberformat:@'>投影仪</td><td style='vnd.ms-excel.numberformat:@'>3</td></tr>", xls);
+            Assert.Contains("<tr style='font-weight:bold'><td style='vnd.ms-excel.numberformat:@'>名称</td><td style='vnd.ms-excel.numberformat:@'>数量</td><td style='vnd.ms-excel.numberformat:@'>选择</td></tr>", xls);
+            Assert.Contains("<tr><td style='vnd.ms-excel.numberformat:@'>投影仪</td><td style='vnd.ms-excel.numberformat:@'>3</td><td style='vnd.ms-excel.numberformat:@'></td></tr>", xls);
         }
 
         [Fact]
@@ -216,6 +233,11 @@ namespace Daldanix.Tests.FrameBasic
             new BOptExcel().BCreateExcel("资产.xls", Assets());
             context.Response.Flush();
             Assert.Equal("FName\tFCount\t\n\n办公桌\t12\t\n\n投影仪\t3\t\n\n", Exported(output).Replace("\r", ""));
+
+            string workbook = Temp("资产.xls");
+            new BOptExcel().BCreateExcel(workbook, "资产", Assets());
+            Assert.Equal("FName\tFCount\n办公桌\t12\n投影仪\t3\n", File.ReadAllText(workbook));
+            File.Delete(workbook);
         }
 
         [Fact]
@@ -231,6 +253,17 @@ namespace Daldanix.Tests.FrameBasic
             Assert.Equal(20, lines.Length);
             Assert.Equal("中文\n第二行\nab\n", txt.BReadTextFileS(path));
             File.Delete(path);
+        }
+
+        [Fact]
+        public void DirectoryListingTakesTheFilesOfTheType()
+        {
+            string folder = Temp("files");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "a.txt"), "");
+            File.WriteAllText(Path.Combine(folder, "README"), "");
+            Assert.Equal(new[] { "a.txt" }, BDirectoryFile.BGetDirectoryFile(folder, "txt", false));
+            Directory.Delete(folder, true);
         }
 
         [Fact]
@@ -276,6 +309,22 @@ namespace Daldanix.Tests.FrameBasic
             context.Response.Flush();
             Assert.Contains("3、您使用的为非授权版本", output.ToString());
             Assert.Contains("错误代码:200", output.ToString());
+        }
+
+        [Fact]
+        public void DataAccessWithoutItsServerReportsTheFailure()
+        {
+            // A connection string given to the constructor, a server that does not answer, and a
+            // mistyped connection string to test.
+            WebHost.Begin("List.aspx", new StringWriter());
+            const string none = "Data Source=127.0.0.1,1;Connect Timeout=2";
+            var access = new BSDDataAccess(none);
+            Assert.Empty(access.BSelectDataView("select FID from TAsset"));
+            Assert.False(access.BConnectionTest("server"));
+            var shared = new BSDataAccess { BConnectionString = none };
+            Assert.Empty(shared.BSelectDataView("select FID from TAsset"));
+            Assert.Equal(-1, shared.BInsertData("insert into TAsset (FName) values ('桌')"));
+            Assert.False(shared.BConnectionTest("server"));
         }
 
         [Fact]
@@ -351,6 +400,7 @@ namespace Daldanix.Tests.FrameBasic
             BOptRAR.BWinRARFilePath = Path.Combine(Path.GetDirectoryName(typeof(FrameBasicTests).Assembly.Location), "WinRAR");
             Assert.Equal("", BOptRAR.MDecompressRAR(rar, folder));
             Assert.Equal("解压成功 ok\n", File.ReadAllText(Path.Combine(folder, "readme.txt")));
+            Assert.StartsWith("压缩文件在解压缩的过程中出现了错误！", BOptRAR.MDecompressRAR(Temp("none.rar"), folder));
             File.Delete(rar);
             Directory.Delete(folder, true);
         }
