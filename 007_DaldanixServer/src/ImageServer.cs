@@ -55,7 +55,7 @@ namespace Daldanix.Server
                 this.Sessions.CloseSession(session.ID);
                 return;
             }
-            string file = ImageFolder + "\\" + msg.MD5 + msg.Extension;
+            string file = ImageFolder + "\\" + System.IO.Path.GetFileName(msg.MD5 + msg.Extension);
             OfflineFileInfo info = session.Tag as OfflineFileInfo;
 
             if (msg.CommandType == BinaryFileCommandType.sendFileBefore)

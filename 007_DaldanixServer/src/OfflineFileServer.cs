@@ -81,7 +81,7 @@ namespace Daldanix.Server
                 CloseFileStream(Info.FS);
                 if (IsErr)
                 {
-                    string cacheFile = OfflineFolder + "\\Cache\\" + Info.MD5 + Info.Extension;
+                    string cacheFile = OfflineFolder + "\\Cache\\" + System.IO.Path.GetFileName(Info.MD5 + Info.Extension);
                     if (File.Exists(cacheFile))
                         File.Delete(cacheFile);  //删除不完整文件
                 }
@@ -106,8 +106,8 @@ namespace Daldanix.Server
                     }
 
                     BinaryFileMsg FileMsg = new BinaryFileMsg(Packet.Payload);
-                    string file = OfflineFolder + "\\" + FileMsg.MD5 + FileMsg.Extension;
-                    string cacheFile = OfflineFolder + "\\Cache\\" + FileMsg.MD5 + FileMsg.Extension;
+                    string file = OfflineFolder + "\\" + System.IO.Path.GetFileName(FileMsg.MD5 + FileMsg.Extension);
+                    string cacheFile = OfflineFolder + "\\Cache\\" + System.IO.Path.GetFileName(FileMsg.MD5 + FileMsg.Extension);
                     if (File.Exists(file))
                     {
                         Packet.CommandType = CommandFileDone;
@@ -156,8 +156,8 @@ namespace Daldanix.Server
                         CloseFileStream(FileInfo.FS);
 
                         //文件保存成功，修改路径
-                        string file = OfflineFolder + "\\" + FileInfo.MD5 + FileInfo.Extension;
-                        string cacheFile = OfflineFolder + "\\Cache\\" + FileInfo.MD5 + FileInfo.Extension;
+                        string file = OfflineFolder + "\\" + System.IO.Path.GetFileName(FileInfo.MD5 + FileInfo.Extension);
+                        string cacheFile = OfflineFolder + "\\Cache\\" + System.IO.Path.GetFileName(FileInfo.MD5 + FileInfo.Extension);
                         if (File.Exists(file))
                         {
                             File.Delete(file);
@@ -189,7 +189,7 @@ namespace Daldanix.Server
                         }
 
                         BinaryFileMsg FileMsg = new BinaryFileMsg(Packet.Payload);
-                        string file = OfflineFolder + "\\" + FileMsg.MD5 + FileMsg.Extension;
+                        string file = OfflineFolder + "\\" + System.IO.Path.GetFileName(FileMsg.MD5 + FileMsg.Extension);
 
                         if (!File.Exists(file))
                         {
