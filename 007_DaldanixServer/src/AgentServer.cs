@@ -455,6 +455,7 @@ namespace Daldanix.Server
 
         public void SendMessageToUser(AgentUser user, BinaryMsg msg)
         {
+            msg = new BinaryMsg(msg.ToArray());//每个会话各自压缩加密，调用者的消息不变
             msg.Compress = false;
             msg.Encrypt = false;
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
@@ -8,7 +9,10 @@ using System.Threading;
 using System.Threading.Tasks;
 using Daldanix.APPClient;
 using Daldanix.Enum;
+using Daldanix.Factory;
 using Daldanix.Server;
+using IMLibrary.BinaryPacket;
+using IMLibrary.Security;
 using Xunit;
 
 namespace Daldanix.Tests
@@ -91,6 +95,32 @@ namespace Daldanix.Tests
                 Assert.True(second.Msg.IsConnection);
                 bob.Msg.SendMessage(new P.Message { Content = "still there?" }, second.ID);
                 Assert.Equal("still there?", ((P.Message)second.Expect("RecivedUserMsg").Obj).Content);
+            }
+        }
+
+        [Fact]
+        public void AMessageToAUserOnDesktopAndAppIsReadableOnBoth()
+        {
+            using (var server = new TestServer())
+            using (var bob = server.Login("bob"))
+            using (var alice = server.Login("alice"))
+            using (var app = new WebSocketSharp.WebSocket("ws://127.0.0.1:" + server.AgentPort + "/Chats"))
+            {
+                var received = new BlockingCollection<BinaryMsg>();
+                app.SetCredentials("Daldanix", "<AGENT_PASSWORD>", true);
+                app.OnMessage += (s, e) => received.Add(new BinaryMsg(e.RawData));
+                app.Connect();
+                var login = new BinaryMsg((byte)CommandType.LoginAuth) { APPClient = true, Encrypt = true };
+                login.Payload = Encryption.Encrypt3DES(XML.ConvertToArray(new P.Auth { AuthID = alice.ID.ToString(), Password = "alicepw", Encrypt = true }));
+                app.Send(login.ToArray());
+                Thread.Sleep(1000);
+
+                bob.Msg.SendMessage(new P.Message { Content = "to both" }, alice.ID);
+                Assert.Equal("to both", ((P.Message)alice.Expect("RecivedUserMsg").Obj).Content);
+                BinaryMsg m;
+                do Assert.True(received.TryTake(out m, 10000)); while (m.CommandType != (byte)CommandType.Message);
+                m.Payload = Encryption.Decrypt3DES(m.Payload, Hasher.GetMD5Bytes("alicepw"));
+                Assert.Equal("to both", ((P.Message)XML.ConvertToObject(m.GetPayloadString())).Content);
             }
         }
 
