@@ -206,34 +206,40 @@ namespace Daldanix.Server
                     #region userLogin
                     if (msg.APPClient)
                     {
-                        if (APP_Users.TryGetValue(tUID, out au))
+                        lock (APP_Users)
                         {
-                            string oldSessionID = au.SessionID;
-                            au.SessionID = session.ID;//旧会话关闭时用户已在新会话
-                            SendMessageToSession(oldSessionID, msg.Header);
-                            CloseSession(oldSessionID);
-                        }
-                        else
-                        {
-                            MqClient.Send(msg.Header);
-                            au = new AgentUser();
-                            APP_Users.Add(tUID, au);
+                            if (APP_Users.TryGetValue(tUID, out au))
+                            {
+                                string oldSessionID = au.SessionID;
+                                au.SessionID = session.ID;//旧会话关闭时用户已在新会话
+                                SendMessageToSession(oldSessionID, msg.Header);
+                                CloseSession(oldSessionID);
+                            }
+                            else
+                            {
+                                MqClient.Send(msg.Header);
+                                au = new AgentUser();
+                                APP_Users.Add(tUID, au);
+                            }
                         }
                     }
                     else
                     {
-                        if (PC_Users.TryGetValue(tUID, out au))
+                        lock (PC_Users)
                         {
-                            string oldSessionID = au.SessionID;
-                            au.SessionID = session.ID;//旧会话关闭时用户已在新会话
-                            SendMessageToSession(oldSessionID, msg.Header);
-                            CloseSession(oldSessionID);
-                        }
-                        else
-                        {
-                            MqClient.Send(msg.Header);
-                            au = new AgentUser();
-                            PC_Users.Add(tUID, au);
+                            if (PC_Users.TryGetValue(tUID, out au))
+                            {
+                                string oldSessionID = au.SessionID;
+                                au.SessionID = session.ID;//旧会话关闭时用户已在新会话
+                                SendMessageToSession(oldSessionID, msg.Header);
+                                CloseSession(oldSessionID);
+                            }
+                            else
+                            {
+                                MqClient.Send(msg.Header);
+                                au = new AgentUser();
+                                PC_Users.Add(tUID, au);
+                            }
                         }
                     }
                     au.SessionID = session.ID;
@@ -438,19 +444,31 @@ namespace Daldanix.Server
         public void SendMessageToUser(uint userID, BinaryMsg msg)
         {
             AgentUser user;
-            if (PC_Users.TryGetValue(userID, out user))
-                SendMessageToUser(user, msg);
+            lock (PC_Users)
+            {
+                if (PC_Users.TryGetValue(userID, out user))
+                    SendMessageToUser(user, msg);
+            }
 
-            if (APP_Users.TryGetValue(userID, out user))
-                SendMessageToUser(user, msg);
+            lock (APP_Users)
+            {
+                if (APP_Users.TryGetValue(userID, out user))
+                    SendMessageToUser(user, msg);
+            }
         }
 
         public void Broadcast(BinaryMsg msg)
         {
-            foreach (AgentUser user in PC_Users.Values.ToArray())
-                SendMessageToUser(user, msg);
-            foreach (AgentUser user in APP_Users.Values.ToArray())
-                SendMessageToUser(user, msg);
+            lock (PC_Users)
+            {
+                foreach (AgentUser user in PC_Users.Values.ToArray())
+                    SendMessageToUser(user, msg);
+            }
+            lock (APP_Users)
+            {
+                foreach (AgentUser user in APP_Users.Values.ToArray())
+                    SendMessageToUser(user, msg);
+            }
         }
 
         public void SendMessageToUser(AgentUser user, BinaryMsg msg)
