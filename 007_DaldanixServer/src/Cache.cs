@@ -271,8 +271,10 @@ namespace Daldanix.Server
             if (roomUserTable.Exists(userID)) if (roomUserTable[userID].Admin == admin) return false;
                 else
                 {
-                    // Writes a new record that carries only UserID and Admin.
-                    roomUserTable[userID] = new RouterCacheRoomUser() { UserID = userID, Admin = admin };
+                    // Keeps the stored record and changes only its Admin flag.
+                    RouterCacheRoomUser user = roomUserTable[userID];
+                    user.Admin = admin;
+                    roomUserTable[userID] = user;
                     engine.Commit();
                     return true;
                 }

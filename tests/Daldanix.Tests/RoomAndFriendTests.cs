@@ -195,8 +195,11 @@ namespace Daldanix.Tests
 
                 a.Msg.Send(CommandType.SetUserVcard, room, new P.RoomUser { RoomID = room, UserID = b.ID, UserCard = "Bob B" });
                 Assert.Equal("Bob B", ((P.RoomUser)c.Expect("RecivedSetRoomUserCard").Obj).UserCard);
+                Cache.AddUserToRoom(room, new RouterCacheRoomUser { roomID = room, UserID = b.ID, Ban = true });
                 a.Msg.Send(CommandType.SetUserAdminRole, room, new P.RoomUser { RoomID = room, UserID = b.ID, Admin = true });
                 Assert.True(((P.RoomUser)c.Expect("RecivedSetRoomManger").Obj).Admin);
+                var member = Cache.GetRoomUser(room, b.ID);
+                Assert.Equal(new object[] { room, true, true }, new object[] { member.roomID, member.Admin, member.Ban });
                 a.Msg.Send(CommandType.SetUserAdminRole, room, new P.RoomUser { RoomID = room, UserID = b.ID, Admin = false });
                 Assert.False(((P.RoomUser)c.Expect("RecivedSetRoomManger").Obj).Admin);
                 Assert.False(DBO.GetRoomUsers(room).Single(r => r.UserID == b.ID).Admin);
