@@ -41,6 +41,7 @@ namespace Daldanix.Server
             {
                 engine.Commit();
                 engine.Close();
+                engine = null;
             }
         }
     }

@@ -197,6 +197,31 @@ namespace Daldanix.Tests
         }
 
         [Fact]
+        public void TheOfflineMessageStoreOpensAgainAfterItWasClosed()
+        {
+            using (new TempDir())
+            {
+                int port = ZeroMQTests.FreePort();
+                var store = new OfflineMessageServer(port);
+                store.Start();
+                var client = new OfflineMessageClient();
+                try
+                {
+                    client.OpenConnection("localhost", port);
+                    client.CloseConnection();
+                    client.OpenConnection("localhost", port);
+                    client.SaveOfflineMsg(7, new byte[] { 1, 2 });
+                    Assert.Equal(new byte[] { 1, 2 }, client.GetOfflineMessages(7).Single().Value);
+                }
+                finally
+                {
+                    client.CloseConnection();
+                    store.Stop();
+                }
+            }
+        }
+
+        [Fact]
         public void StatusChangesAndDisconnectsReachOnlineFriends()
         {
             using (var server = new TestServer())
