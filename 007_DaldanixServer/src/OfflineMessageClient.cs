@@ -14,6 +14,7 @@ namespace Daldanix.Server
                 return;
             var table = engine.OpenXTable<long, byte[]>("OfflineMessage" + userID);
             long time = DateTime.Now.Ticks;
+            while (table.Exists(time)) time++;//同一时刻的消息不覆盖前一条
             table[time] = msgData;
             engine.Commit();
         }
