@@ -494,6 +494,7 @@ namespace Daldanix.Server
                 proofTable.Delete(proofID);
             }
 
+            engine.Commit();
             return proof;
         }
 
