@@ -368,7 +368,7 @@ namespace Daldanix.Server
                         RouterCacheRoomUser ru = Cache.GetRoomUser(roomID, fromID);
                         if (ru == null || !ru.Admin) return;
                         P.RoomUser user = Factory.XML.ConvertToObject(msg.GetPayloadString()) as P.RoomUser;
-                        if (user.RoomID != msg.To) return;//无效操作
+                        if (user == null || user.RoomID != msg.To) return;//无效操作
                         //将用户踢出群
                         Cache.DelUserFromRoom(user.RoomID, user.UserID);
                         DBO.DelUserFromRoom(user.RoomID, user.UserID);
@@ -405,7 +405,7 @@ namespace Daldanix.Server
                         RouterCacheRoomUser opru = Cache.GetRoomUser(roomID, fromID);
                         if (opru == null || !opru.Admin) return;
                         P.RoomUser ur = Factory.XML.ConvertToObject(msg.GetPayloadString()) as P.RoomUser;
-                        if (ur.RoomID != msg.To) return;
+                        if (ur == null || ur.RoomID != msg.To) return;
                         if (ur.UserCard == null) ur.UserCard = "";
                         DBO.SetUserVcard(msg.To, ur.UserID, ur.UserCard);
                         SendMsgToRoom(0, msg.To, CommandType.SetUserVcard, Factory.XML.ConvertToArray(ur));
@@ -418,7 +418,7 @@ namespace Daldanix.Server
                         RouterCacheRoomUser opru = Cache.GetRoomUser(roomID, fromID);
                         if (opru == null || !opru.Admin) return;
                         P.RoomBaseInfo info = Factory.XML.ConvertToObject(msg.GetPayloadString()) as P.RoomBaseInfo;
-                        if (info.RoomID != msg.To) return;
+                        if (info == null || info.RoomID != msg.To) return;
                         byte ac = info.AddCondition;
 
                         if (ac > 2) ac = 0;
