@@ -543,7 +543,8 @@ namespace Daldanix.Server
             }
             
             if (user.PC_ShowType != ShowType.Hidden) MqServer.Send(user.PC_ServerId, msg.ToArray());
-            if (user.APP_ShowType != ShowType.Hidden) MqServer.Send(user.APP_ServerId, msg.ToArray());
+            if (user.APP_ShowType != ShowType.Hidden && (user.PC_ShowType == ShowType.Hidden || !user.APP_ServerId.SequenceEqual(user.PC_ServerId)))
+                MqServer.Send(user.APP_ServerId, msg.ToArray());//同一代理已发给该用户的所有会话
         }
         private void SendMsgToUser(uint From, uint To, CommandType CmdType, byte[] Payload)
         {

@@ -99,7 +99,7 @@ namespace Daldanix.Tests
         }
 
         [Fact]
-        public void AMessageToAUserOnDesktopAndAppIsReadableOnBoth()
+        public void AMessageToAUserOnDesktopAndAppIsReadableOnBothAndArrivesOnce()
         {
             using (var server = new TestServer())
             using (var bob = server.Login("bob"))
@@ -121,6 +121,7 @@ namespace Daldanix.Tests
                 do Assert.True(received.TryTake(out m, 10000)); while (m.CommandType != (byte)CommandType.Message);
                 m.Payload = Encryption.Decrypt3DES(m.Payload, Hasher.GetMD5Bytes("alicepw"));
                 Assert.Equal("to both", ((P.Message)XML.ConvertToObject(m.GetPayloadString())).Content);
+                Assert.Null(alice.Wait("RecivedUserMsg", null, 1500));
             }
         }
 
