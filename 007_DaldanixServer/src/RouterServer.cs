@@ -107,7 +107,7 @@ namespace Daldanix.Server
                             return;
                         }
                         Cache.AddFriend(toID,fromID);
-                        DBO.AddFriend(fromID, toID, im.GroupID, im.RemarkName, -1, "");
+                        DBO.AddFriend(fromID, toID, im.GroupID, im.RemarkName, proof.GroupID, proof.RemarkName);
                         P.Message m = new P.Message();
                         m.SysMsg = true;
                         m.Content = "你们已经成为好友，现在可以聊天了！";

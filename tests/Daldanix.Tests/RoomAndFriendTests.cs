@@ -81,7 +81,7 @@ namespace Daldanix.Tests
             using (var a = Login(server, "alice"))
             using (var b = Login(server, "bob"))
             {
-                a.Msg.Send(CommandType.InviteAddFriend, b.ID, new P.InviteMsg { GroupID = -1, AttachMsg = "hello" });
+                a.Msg.Send(CommandType.InviteAddFriend, b.ID, new P.InviteMsg { GroupID = -1, RemarkName = "B", AttachMsg = "hello" });
                 var request = b.Expect("RecivedRequestAddFriend");
                 Assert.Equal(new object[] { a.ID, a.ID, "hello" }, new object[] { request.From, ((P.InviteMsg)request.Obj).UserID, ((P.InviteMsg)request.Obj).AttachMsg });
                 Assert.Empty(DBO.GetFriendBaseInfos(a.ID));
@@ -89,7 +89,8 @@ namespace Daldanix.Tests
                 b.Msg.Send(CommandType.InviteRejectFriend, a.ID, new P.InviteMsg { Result = InviteResult.agree, GroupID = -1 });
                 a.Expect("RecivedFriendBaseInfos");
                 b.Expect("RecivedFriendBaseInfos");
-                Assert.Equal(b.ID, DBO.GetFriendBaseInfos(a.ID).Single().UserID);
+                var friend = DBO.GetFriendBaseInfos(a.ID).Single();
+                Assert.Equal(new object[] { b.ID, "B" }, new object[] { friend.UserID, friend.RemarkName });
             }
         }
 
