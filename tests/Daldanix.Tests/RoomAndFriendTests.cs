@@ -81,7 +81,7 @@ namespace Daldanix.Tests
             using (var a = Login(server, "alice"))
             using (var b = Login(server, "bob"))
             {
-                a.Msg.Send(CommandType.InviteAddFriend, b.ID, new P.InviteMsg { GroupID = -1, AttachMsg = "hello" });
+                a.Msg.Send(CommandType.InviteAddFriend, b.ID, new P.InviteMsg { GroupID = -1, RemarkName = "B", AttachMsg = "hello" });
                 var request = b.Expect("RecivedRequestAddFriend");
                 Assert.Equal(new object[] { a.ID, a.ID, "hello" }, new object[] { request.From, ((P.InviteMsg)request.Obj).UserID, ((P.InviteMsg)request.Obj).AttachMsg });
                 Assert.Empty(DBO.GetFriendBaseInfos(a.ID));
@@ -89,7 +89,8 @@ namespace Daldanix.Tests
                 b.Msg.Send(CommandType.InviteRejectFriend, a.ID, new P.InviteMsg { Result = InviteResult.agree, GroupID = -1 });
                 a.Expect("RecivedFriendBaseInfos");
                 b.Expect("RecivedFriendBaseInfos");
-                Assert.Equal(b.ID, DBO.GetFriendBaseInfos(a.ID).Single().UserID);
+                var friend = DBO.GetFriendBaseInfos(a.ID).Single();
+                Assert.Equal(new object[] { b.ID, "B" }, new object[] { friend.UserID, friend.RemarkName });
             }
         }
 
@@ -195,8 +196,11 @@ namespace Daldanix.Tests
 
                 a.Msg.Send(CommandType.SetUserVcard, room, new P.RoomUser { RoomID = room, UserID = b.ID, UserCard = "Bob B" });
                 Assert.Equal("Bob B", ((P.RoomUser)c.Expect("RecivedSetRoomUserCard").Obj).UserCard);
+                Cache.AddUserToRoom(room, new RouterCacheRoomUser { roomID = room, UserID = b.ID, Ban = true });
                 a.Msg.Send(CommandType.SetUserAdminRole, room, new P.RoomUser { RoomID = room, UserID = b.ID, Admin = true });
                 Assert.True(((P.RoomUser)c.Expect("RecivedSetRoomManger").Obj).Admin);
+                var member = Cache.GetRoomUser(room, b.ID);
+                Assert.Equal(new object[] { room, true, true }, new object[] { member.roomID, member.Admin, member.Ban });
                 a.Msg.Send(CommandType.SetUserAdminRole, room, new P.RoomUser { RoomID = room, UserID = b.ID, Admin = false });
                 Assert.False(((P.RoomUser)c.Expect("RecivedSetRoomManger").Obj).Admin);
                 Assert.False(DBO.GetRoomUsers(room).Single(r => r.UserID == b.ID).Admin);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
@@ -8,7 +9,10 @@ using System.Threading;
 using System.Threading.Tasks;
 using Daldanix.APPClient;
 using Daldanix.Enum;
+using Daldanix.Factory;
 using Daldanix.Server;
+using IMLibrary.BinaryPacket;
+using IMLibrary.Security;
 using Xunit;
 
 namespace Daldanix.Tests
@@ -95,6 +99,33 @@ namespace Daldanix.Tests
         }
 
         [Fact]
+        public void AMessageToAUserOnDesktopAndAppIsReadableOnBothAndArrivesOnce()
+        {
+            using (var server = new TestServer())
+            using (var bob = server.Login("bob"))
+            using (var alice = server.Login("alice"))
+            using (var app = new WebSocketSharp.WebSocket("ws://127.0.0.1:" + server.AgentPort + "/Chats"))
+            {
+                var received = new BlockingCollection<BinaryMsg>();
+                app.SetCredentials("Daldanix", "<AGENT_PASSWORD>", true);
+                app.OnMessage += (s, e) => received.Add(new BinaryMsg(e.RawData));
+                app.Connect();
+                var login = new BinaryMsg((byte)CommandType.LoginAuth) { APPClient = true, Encrypt = true };
+                login.Payload = Encryption.Encrypt3DES(XML.ConvertToArray(new P.Auth { AuthID = alice.ID.ToString(), Password = "alicepw", Encrypt = true }));
+                app.Send(login.ToArray());
+                Thread.Sleep(1000);
+
+                bob.Msg.SendMessage(new P.Message { Content = "to both" }, alice.ID);
+                Assert.Equal("to both", ((P.Message)alice.Expect("RecivedUserMsg").Obj).Content);
+                BinaryMsg m;
+                do Assert.True(received.TryTake(out m, 10000)); while (m.CommandType != (byte)CommandType.Message);
+                m.Payload = Encryption.Decrypt3DES(m.Payload, Hasher.GetMD5Bytes("alicepw"));
+                Assert.Equal("to both", ((P.Message)XML.ConvertToObject(m.GetPayloadString())).Content);
+                Assert.Null(alice.Wait("RecivedUserMsg", null, 1500));
+            }
+        }
+
+        [Fact]
         public void ALoginWhoseConnectionClosedBeforeItWasHandledLeavesNothingBehind()
         {
             using (var server = new TestServer())
@@ -163,6 +194,31 @@ namespace Daldanix.Tests
             {
                 Hold.Set();
                 listener.Stop();
+            }
+        }
+
+        [Fact]
+        public void TheOfflineMessageStoreOpensAgainAfterItWasClosed()
+        {
+            using (new TempDir())
+            {
+                int port = ZeroMQTests.FreePort();
+                var store = new OfflineMessageServer(port);
+                store.Start();
+                var client = new OfflineMessageClient();
+                try
+                {
+                    client.OpenConnection("localhost", port);
+                    client.CloseConnection();
+                    client.OpenConnection("localhost", port);
+                    client.SaveOfflineMsg(7, new byte[] { 1, 2 });
+                    Assert.Equal(new byte[] { 1, 2 }, client.GetOfflineMessages(7).Single().Value);
+                }
+                finally
+                {
+                    client.CloseConnection();
+                    store.Stop();
+                }
             }
         }
 
