@@ -133,8 +133,7 @@ namespace IMLibrary.Controls.Win8form
         {
             if (SysEvent != null)
             {
-                SharpMenuEventArgs smea = new SharpMenuEventArgs((int)cmd);
-                SysEvent(this, smea);
+                SysEvent(this, new SharpMenuEventArgs((int)cmd));
             }
         }
     }
