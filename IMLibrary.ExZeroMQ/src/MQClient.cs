@@ -156,7 +156,7 @@ namespace IMLibrary.ExZeroMQ
         /// <param name="serverIP">服务端ip地址</param>
         /// <param name="port">服务端port</param>
         /// <param name="type">客户端类型</param>
-        public void Connect(string serverIP, int port, ClientType type, string ClientId = "ClientId")
+        public void Connect(string serverIP, int port, ClientType type, string clientId = "ClientId")
         {
             _type = type;
             _ip = serverIP;
@@ -164,7 +164,7 @@ namespace IMLibrary.ExZeroMQ
 
             // The id string is always encoded as UTF-8, so the server must compare identities byte
             // for byte with the same encoding.
-            ClientID = Encoding.UTF8.GetBytes(ClientId);
+            ClientID = Encoding.UTF8.GetBytes(clientId);
 
             switch (_type)
             {

@@ -135,8 +135,8 @@ namespace IMLibrary.ExZeroMQ
         /// <summary>
         /// 内部线程异步
         /// </summary>
-        /// <param name="_socket"></param>
-        private void AsyncRead(NetMQSocket _socket)
+        /// <param name="socket"></param>
+        private void AsyncRead(NetMQSocket socket)
         {
             while (_isRead)
             {
@@ -145,18 +145,18 @@ namespace IMLibrary.ExZeroMQ
                     // The socket is used by this thread only (NetMQ sockets are not thread-safe): it
                     // sends what Send queued first.
                     byte[][] frames;
-                    while (_sendQueue.TryDequeue(out frames)) _socket.SendMultipartBytes(frames);
+                    while (_sendQueue.TryDequeue(out frames)) socket.SendMultipartBytes(frames);
                     // A Router or Stream prefixes each message with the sender's identity frame, so
                     // two frames are read as id then data; other types read one frame per event.
                     // Waits up to 10 ms for a frame to read (a socket that cannot receive, such as
                     // Pub or Push, never has one), so Dispose finds the loop gone.
                     byte[] first;
-                    if ((_socket.Poll(PollEvents.PollIn, TimeSpan.FromMilliseconds(10)) & PollEvents.PollIn) == 0
-                        || !_socket.TryReceiveFrameBytes(out first)) continue;
+                    if ((socket.Poll(PollEvents.PollIn, TimeSpan.FromMilliseconds(10)) & PollEvents.PollIn) == 0
+                        || !socket.TryReceiveFrameBytes(out first)) continue;
                     if (_type == ServerType.Router || _type == ServerType.Stream)
                     {
                         var id = first;
-                        var data = _socket.ReceiveFrameBytes();//接受客户端消息
+                        var data = socket.ReceiveFrameBytes();//接受客户端消息
                         // The id here equals the Dealer client's ClientID, so it can be passed
                         // back to Send(clientID, data) unchanged.
                         OnReceive(new MQEventArgs(id, data));
