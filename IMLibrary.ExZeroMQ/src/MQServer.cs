@@ -128,7 +128,7 @@ namespace IMLibrary.ExZeroMQ
                     break;
             }
             // Binds on all interfaces at the port; the parameterless constructor skips this and
-            // leaves the socket null until none is created.
+            // leaves the socket null.
             _socket.Bind("tcp://*:" + _port);
         }
 
