@@ -14,13 +14,12 @@ namespace Daldanix.Factory
         {
             if (msg.FontName == null) msg.FontName = "宋体";
             if (msg.FontSize <= 0) msg.FontSize = 9;
-            FontStyle font = FontStyle.Regular;
-            if (msg.FontBold) font = FontStyle.Bold;
-            if (msg.FontItalic) font |= FontStyle.Italic;
-            if (msg.FontStrikeout) font |= FontStyle.Strikeout;
-            if (msg.FontUnderline) font |= FontStyle.Underline;
-            Font f = new Font(msg.FontName, msg.FontSize, font);
-            return f;
+            FontStyle style = FontStyle.Regular;
+            if (msg.FontBold) style = FontStyle.Bold;
+            if (msg.FontItalic) style |= FontStyle.Italic;
+            if (msg.FontStrikeout) style |= FontStyle.Strikeout;
+            if (msg.FontUnderline) style |= FontStyle.Underline;
+            return new Font(msg.FontName, msg.FontSize, style);
         }
     }
 }
