@@ -51,7 +51,7 @@ namespace Daldanix.Factory
                         if (value != string.Empty && value != "" && (value != "False" || prop.PropertyType == typeof(string)))
                             writer.WriteAttributeString(prop.Name, value);
                     }
-                    else if (prop.PropertyType == typeof(int) || prop.PropertyType == typeof(float) || prop.PropertyType == typeof(float) || prop.PropertyType == typeof(byte) || prop.PropertyType == typeof(short) || prop.PropertyType == typeof(long) || prop.PropertyType == typeof(sbyte) || prop.PropertyType == typeof(ushort) || prop.PropertyType == typeof(uint) || prop.PropertyType == typeof(ulong) || prop.PropertyType == typeof(double) || prop.PropertyType == typeof(decimal))
+                    else if (prop.PropertyType == typeof(int) || prop.PropertyType == typeof(float) || prop.PropertyType == typeof(byte) || prop.PropertyType == typeof(short) || prop.PropertyType == typeof(long) || prop.PropertyType == typeof(sbyte) || prop.PropertyType == typeof(ushort) || prop.PropertyType == typeof(uint) || prop.PropertyType == typeof(ulong) || prop.PropertyType == typeof(double) || prop.PropertyType == typeof(decimal))
                     {
                         string value = prop.GetValue(eachObj, null).ToString();
                         if (value != "0")
@@ -79,7 +79,7 @@ namespace Daldanix.Factory
                                     if (value != string.Empty && value != "" && (value != "False" || propcol.PropertyType == typeof(string)))
                                         writer.WriteAttributeString(propcol.Name, value);
                                 }
-                                else if (propcol.PropertyType == typeof(int) || propcol.PropertyType == typeof(float) || propcol.PropertyType == typeof(float) || propcol.PropertyType == typeof(byte) || propcol.PropertyType == typeof(short) || propcol.PropertyType == typeof(long) || propcol.PropertyType == typeof(sbyte) || propcol.PropertyType == typeof(ushort) || propcol.PropertyType == typeof(uint) || propcol.PropertyType == typeof(ulong) || propcol.PropertyType == typeof(double) || propcol.PropertyType == typeof(decimal))
+                                else if (propcol.PropertyType == typeof(int) || propcol.PropertyType == typeof(float) || propcol.PropertyType == typeof(byte) || propcol.PropertyType == typeof(short) || propcol.PropertyType == typeof(long) || propcol.PropertyType == typeof(sbyte) || propcol.PropertyType == typeof(ushort) || propcol.PropertyType == typeof(uint) || propcol.PropertyType == typeof(ulong) || propcol.PropertyType == typeof(double) || propcol.PropertyType == typeof(decimal))
                                 {
                                     string value = propcol.GetValue(o, null).ToString();
                                     if (value != "0")
@@ -132,8 +132,6 @@ namespace Daldanix.Factory
                                     p.SetValue(eachObj, bool.Parse(reader.ReadContentAsString()), null);
                                 else if (p.PropertyType == typeof(int))
                                     p.SetValue(eachObj, int.Parse(reader.ReadContentAsString()), null);
-                                else if (p.PropertyType == typeof(float))
-                                    p.SetValue(eachObj, float.Parse(reader.ReadContentAsString()), null);
                                 else if (p.PropertyType == typeof(float))
                                     p.SetValue(eachObj, float.Parse(reader.ReadContentAsString()), null);
                                 else if (p.PropertyType.IsEnum)
@@ -201,8 +199,6 @@ namespace Daldanix.Factory
                                             p.SetValue(obj, bool.Parse(reader.ReadContentAsString()), null);
                                         else if (p.PropertyType == typeof(int))
                                             p.SetValue(obj, int.Parse(reader.ReadContentAsString()), null);
-                                        else if (p.PropertyType == typeof(float))
-                                            p.SetValue(obj, float.Parse(reader.ReadContentAsString()), null);
                                         else if (p.PropertyType == typeof(float))
                                             p.SetValue(obj, float.Parse(reader.ReadContentAsString()), null);
                                         else if (p.PropertyType.IsEnum)
