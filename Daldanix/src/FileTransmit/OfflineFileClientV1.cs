@@ -93,7 +93,7 @@ namespace Daldanix.FileTransmit
             FilePacket packet = new FilePacket(e.RawData);
             switch (packet.CommandType)
             {
-                case  BinaryFileCommandType.sendFile:
+                case  FilePacketCommandType.sendFile:
                     if( FS==null){
                        FS = new FileStream(this.TFileInfo.fullName, FileMode.Open, FileAccess.Read, FileShare.Read);
                        OnTransmitBefore();
@@ -108,7 +108,7 @@ namespace Daldanix.FileTransmit
                     Console.WriteLine("上传:" + TFileInfo.Length + ":" + TFileInfo.CurrLength);
                     
                     break;
-                case  BinaryFileCommandType.receivedFile:
+                case  FilePacketCommandType.receivedFile:
                     if (FS == null)
                         FS = new FileStream(CacheFile, FileMode.Create, FileAccess.Write, FileShare.Read);
                     FS.Write(packet.Payload, 0, packet.PayloadLength);
@@ -178,7 +178,7 @@ namespace Daldanix.FileTransmit
         private void RequestSendFilePak()
         {
             FilePacket packet = new FilePacket();
-            packet.CommandType = BinaryFileCommandType.receivedFile;
+            packet.CommandType = FilePacketCommandType.receivedFile;
             if(FS==null){
                 BinaryFileMsg fileMsg = new BinaryFileMsg();
                 fileMsg.MD5 = TFileInfo.MD5;
