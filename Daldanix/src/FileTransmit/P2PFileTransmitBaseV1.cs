@@ -42,7 +42,7 @@ namespace Daldanix.FileTransmit
         /// <summary>
         /// 离线文件
         /// </summary>
-        public event fileTransmitEventHandler OfflineFile;
+        public event TransmitEventHandler OfflineFile;
 
         public void OnOfflineFile()
         {
@@ -55,7 +55,7 @@ namespace Daldanix.FileTransmit
         /// <summary>
         /// 传输完成事件
         /// </summary>
-        public event fileTransmitEventHandler Transmitted;
+        public event TransmitEventHandler Transmitted;
 
         protected virtual void OnFileTransmitted()
         {
@@ -68,7 +68,7 @@ namespace Daldanix.FileTransmit
         /// <summary>
         /// 允许继续传输文件事件
         /// </summary>
-        public event fileTransmitEventHandler AllowResume;
+        public event TransmitEventHandler AllowResume;
 
         protected virtual void OnFileAllowResume()
         {
@@ -80,7 +80,7 @@ namespace Daldanix.FileTransmit
         /// <summary>
         /// 取消传输文件事件
         /// </summary>
-        public event fileTransmitEventHandler Cancel;
+        public event TransmitEventHandler Cancel;
 
         protected virtual void OnFileTransmitCancel()
         {
@@ -93,7 +93,7 @@ namespace Daldanix.FileTransmit
         /// <summary>
         /// 出错
         /// </summary>
-        public event fileTransmitEventHandler Error;
+        public event TransmitEventHandler Error;
 
         protected virtual void OnFileTransmitError()
         {
@@ -105,7 +105,7 @@ namespace Daldanix.FileTransmit
         /// <summary>
         /// 传输中
         /// </summary>
-        public event fileTransmitEventHandler Transmitting;
+        public event TransmitEventHandler Transmitting;
         protected virtual void OnFileTransmitting()
         {
             if (Transmitting != null)
@@ -383,11 +383,6 @@ namespace Daldanix.FileTransmit
             CloseFileStream();
         }
         #endregion
-
-
-        public delegate void fileTransmitEventHandler(object sender, fileTransmitEvnetArgs e);
-
-
     }
 
 }
