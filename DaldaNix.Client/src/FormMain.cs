@@ -79,7 +79,7 @@ namespace DaldaNix
             this.ToolStrip1.ItemClicked += new ToolStripItemClickedEventHandler(sharpToolStrip1_ItemClicked);
             IniUsersListBox();
             IniMsgClient();
-            this.pLogin.Cancel += (s, e) => Client.Disonnect();
+            this.pLogin.Cancel += (s, e) => Client.Disconnect();
             this.pLogin.Login += new Controls.PanelLogin.EventHandler(pLogin_Login);
             this.pLogin.Register += new Controls.PanelLogin.EventHandler(pLogin_Register);
             this.FormClosing += new FormClosingEventHandler(FormMain_FormClosing);
@@ -165,7 +165,7 @@ namespace DaldaNix
         /// </summary>
         private void FormMain_FormClosing(object sender, FormClosingEventArgs e)
         {
-            Client.Disonnect();
+            Client.Disconnect();
         }
 
         private void IniMsgClient()
@@ -884,7 +884,7 @@ namespace DaldaNix
             }
             else
             {
-                Client.Disonnect();
+                Client.Disconnect();
             }
         }
 

@@ -140,7 +140,7 @@ namespace Daldanix.Tests
                 {
                     cancelled.Msg.ReadyLogin(id.ToString(), "pa", ShowType.Online);
                     Assert.True(relay.Held.WaitOne(10000));
-                    cancelled.Msg.Disonnect(); // 取消, while the server is still in this login
+                    cancelled.Msg.Disconnect(); // 取消, while the server is still in this login
                 }
                 Thread.Sleep(3000);
                 Assert.Equal(ShowType.Offline, DBAccess.Select<P.Auth>("select ShowType from Users where UserID = @p0", id).Single().ShowType);
@@ -237,7 +237,7 @@ namespace Daldanix.Tests
                 var p = (P.Presence)((List<object>)b.Expect("RecivedFriendPresences").Obj)[0];
                 Assert.Equal(new object[] { aID, ShowType.Leave }, new object[] { p.UserID, p.ShowType });
 
-                a.Msg.Disonnect();
+                a.Msg.Disconnect();
                 p = (P.Presence)((List<object>)b.Expect("RecivedFriendPresences").Obj)[0];
                 Assert.Equal(new object[] { aID, ShowType.Offline }, new object[] { p.UserID, p.ShowType });
                 Assert.Equal(ShowType.Offline, DBO.GetFriendBaseInfos(b.ID).Single().ShowType);
@@ -262,7 +262,7 @@ namespace Daldanix.Tests
                     b.Msg.SendMessage(new P.Message { Content = "hello" }, a.ID);
                     Assert.Equal("hello", ((P.Message)a.Expect("RecivedUserMsg").Obj).Content);
 
-                    b.Msg.Disonnect();
+                    b.Msg.Disconnect();
                     Thread.Sleep(500);
                     a.Msg.SendMessage(new P.Message { Content = "one" }, bID);
                     a.Msg.SendMessage(new P.Message { Content = "two" }, carol);

@@ -129,6 +129,6 @@ namespace Daldanix.Tests
             return e;
         }
 
-        public void Dispose() { Msg.Disonnect(); }
+        public void Dispose() { Msg.Disconnect(); }
     }
 }

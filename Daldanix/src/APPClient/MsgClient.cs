@@ -78,7 +78,7 @@ namespace Daldanix.APPClient
         /// </summary>
         public void ReadyLogin(string userID, string password, ShowType showType)
         {
-            Disonnect();
+            Disconnect();
             key = Hasher.GetMD5Bytes(password);
             var auth = new P.Auth { AuthID = userID, Password = password, ShowType = showType, Encrypt = true, Compress = true };
             WebSocket socket = ws = Open(host, port, "/Chats", "Daldanix", "<AGENT_PASSWORD>");
@@ -94,7 +94,7 @@ namespace Daldanix.APPClient
             });
         }
 
-        public void Disonnect()
+        public void Disconnect()
         {
             WebSocket socket = ws;
             if (socket == null) return;
