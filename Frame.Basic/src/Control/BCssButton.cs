@@ -93,40 +93,40 @@ namespace Frame.Basic.Control
 
 				if (DecodeName.ToLower()=="onclick")
 				{
-					int iTemp1 = 0,iTemp2 = 0,iTemp3 = 0,iTemp4 = 0;
-					string sTemp1 = "";
-					string sTemp2 = "";
+					int iReturnPos = 0,iOpenPos = 0,iClosePos = 0,iEndPos = 0;
+					string sOldCode = "";
+					string sNewCode = "";
 					DecodeValue=this.Attributes[DecodeName].ToString();
 
 
 					for (int i = 0; i < DecodeValue.Length; i++)
 					{
-						if (iTemp1 == -1) 
+						if (iReturnPos == -1) 
 							break;						
-						iTemp1 = DecodeValue.IndexOf("return ",iTemp1);
-						if (iTemp1 != -1)
+						iReturnPos = DecodeValue.IndexOf("return ",iReturnPos);
+						if (iReturnPos != -1)
 						{	
-							iTemp2 = DecodeValue.IndexOf("(",iTemp1);
-							iTemp3 = DecodeValue.IndexOf(")",iTemp1);
-							iTemp4 = DecodeValue.IndexOf(";",iTemp1);
+							iOpenPos = DecodeValue.IndexOf("(",iReturnPos);
+							iClosePos = DecodeValue.IndexOf(")",iReturnPos);
+							iEndPos = DecodeValue.IndexOf(";",iReturnPos);
 							
 							if(
-								iTemp2 == -1 ||
-								iTemp3 == -1 ||
-								iTemp4 == -1 ||
-								iTemp4<=iTemp3 ||
-								iTemp4<=iTemp2  ||
-								iTemp3<=iTemp2
+								iOpenPos == -1 ||
+								iClosePos == -1 ||
+								iEndPos == -1 ||
+								iEndPos<=iClosePos ||
+								iEndPos<=iOpenPos  ||
+								iClosePos<=iOpenPos
 								) 
 							{
 								continue;
 							} 
 							else
 							{
-								sTemp1 = DecodeValue.Substring(iTemp1,iTemp4-iTemp1);
-								sTemp2 = "if(" + sTemp1.Replace("return ","") + "==false){return false;} else {this.disabled=true;" +this.Page.ClientScript.GetPostBackEventReference(this,"")+ "}" ;		
+								sOldCode = DecodeValue.Substring(iReturnPos,iEndPos-iReturnPos);
+								sNewCode = "if(" + sOldCode.Replace("return ","") + "==false){return false;} else {this.disabled=true;" +this.Page.ClientScript.GetPostBackEventReference(this,"")+ "}" ;		
 							}
-							postTypeScript = DecodeValue.Replace(sTemp1,sTemp2);
+							postTypeScript = DecodeValue.Replace(sOldCode,sNewCode);
 							break;
 						}
 					}
@@ -137,8 +137,8 @@ namespace Frame.Basic.Control
 			{
 				if (DecodeValue.Trim()=="")
 				{
-					string Temp = "this.disabled=true;"  + this.Page.ClientScript.GetPostBackEventReference(this,"")+ ";";
-					postTypeScript=Temp + DecodeValue.Replace(Temp,"");
+					string sPostCode = "this.disabled=true;"  + this.Page.ClientScript.GetPostBackEventReference(this,"")+ ";";
+					postTypeScript=sPostCode + DecodeValue.Replace(sPostCode,"");
 					DecodeName="onclick";
 					
 					this.Attributes.Add(DecodeName,postTypeScript);							
