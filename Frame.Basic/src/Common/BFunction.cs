@@ -157,14 +157,14 @@ namespace Frame.Basic.Common
 		/// 如：BShowTipMsg("数据有误！",0);
 		/// </summary>
 		/// <param name="strMsg">提示信息</param>
-		/// <param name="ActionFalg">0：展示后消失 1：一直展示在最顶部</param>
-		public static string BShowTipMsg(string strMsg,int ActionFalg)
+		/// <param name="ActionFlag">0：展示后消失 1：一直展示在最顶部</param>
+		public static string BShowTipMsg(string strMsg,int ActionFlag)
 		{
 			string sMsg = "";
 			sMsg = "<script language='javascript'>\n";
 			sMsg = sMsg+"if (document.readyState=='complete')\n";
 			sMsg = sMsg+"\t{\n";
-			sMsg = sMsg + "\t\tShowTipInfo('" + BEscapeScriptString(strMsg) + "','" + ActionFalg.ToString() + "');\n";
+			sMsg = sMsg + "\t\tShowTipInfo('" + BEscapeScriptString(strMsg) + "','" + ActionFlag.ToString() + "');\n";
 			sMsg = sMsg+"\t}\n";
 			sMsg = sMsg+"\telse\n";
 			sMsg = sMsg+"\t{\n";
@@ -172,7 +172,7 @@ namespace Frame.Basic.Common
 			sMsg = sMsg+"\t\t{\n";
 			sMsg = sMsg+"\t\t\tif (document.readyState == 'complete')\n";
 			sMsg = sMsg+"\t\t\t{\n";
-			sMsg = sMsg + "\t\t\t\tShowTipInfo(\"" + BEscapeScriptString(strMsg) + "\",\"" + ActionFalg.ToString() + "\");\n";
+			sMsg = sMsg + "\t\t\t\tShowTipInfo(\"" + BEscapeScriptString(strMsg) + "\",\"" + ActionFlag.ToString() + "\");\n";
 			sMsg = sMsg+"\t\t\t}\n";
 			sMsg = sMsg+"\t\t}\n";
 			sMsg = sMsg+"\t}\n";
@@ -1128,7 +1128,7 @@ namespace Frame.Basic.Common
 			{
 				try
 				{
-					sResult = (float)(float.Parse(_value));
+					sResult = float.Parse(_value);
 				}
 				catch
 				{
@@ -1152,19 +1152,19 @@ namespace Frame.Basic.Common
 		public static string BCFloat(string _value,int _PointLength)
 		{
 			string sResult = "";
-			decimal dcFlag = decimal.Parse("0");
+			decimal dcValue = decimal.Parse("0");
 
 			if (_value != "")
 			{
 				try
 				{
-					dcFlag = decimal.Parse(_value);
+					dcValue = decimal.Parse(_value);
 				}
 				catch
 				{
 					BJSMsg("传入参数["+_value+"]无法转换成有效的数字格式",2);
 				}
-				sResult = decimal.Round(dcFlag,_PointLength).ToString();
+				sResult = decimal.Round(dcValue,_PointLength).ToString();
 			}
 			else
 			{
@@ -1187,7 +1187,7 @@ namespace Frame.Basic.Common
 			{
 				try
 				{
-					sResult = (decimal)(decimal.Parse(_value));
+					sResult = decimal.Parse(_value);
 				}
 				catch
 				{
@@ -1211,18 +1211,18 @@ namespace Frame.Basic.Common
 		public static string BFormatFloat(string _value,int _PointLength)
 		{
 			string sResult = "";
-			decimal dcFlag = decimal.Parse("0");
+			decimal dcValue = decimal.Parse("0");
 			if (_value != "")
 			{
 				try
 				{
-					dcFlag = decimal.Parse(_value);
+					dcValue = decimal.Parse(_value);
 				}
 				catch
 				{
 					BJSMsg("传入参数["+_value+"]无法转换成有效的数字格式",2);
 				}
-				sResult = decimal.Round(dcFlag,_PointLength).ToString();
+				sResult = decimal.Round(dcValue,_PointLength).ToString();
 			}
 			else
 			{
@@ -1292,9 +1292,9 @@ namespace Frame.Basic.Common
 			{
 				if(sTempAddListArray[i] != "")
 				{
-					string stm = _FOldIDList.Replace(","+sTempAddListArray[i]+",","");
+					string sRemaining = _FOldIDList.Replace(","+sTempAddListArray[i]+",","");
 
-					if (_FOldIDList.Length == stm.Length)
+					if (_FOldIDList.Length == sRemaining.Length)
 					{
 						sResult = sResult + sTempAddListArray[i] +",";
 					}
