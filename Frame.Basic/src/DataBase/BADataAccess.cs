@@ -57,9 +57,8 @@ namespace Frame.Basic.DataBase
 		{					
 			try
 			{
-				DataView DateValue = BSelectDataView(_strSql);
-				DateValue.Count.ToString();
-				return DateValue.Count;
+				DataView dvResult = BSelectDataView(_strSql);
+				return dvResult.Count;
 
 			}
 			catch(OleDbException er)
@@ -270,17 +269,17 @@ namespace Frame.Basic.DataBase
 		public bool BConnectionTest(string _StrConnString)
 		{
 			
-			bool count=true;
+			bool bResult=true;
 			try
 			{
-				count = BconnectionTest(_StrConnString);
+				bResult = BconnectionTest(_StrConnString);
 			}
 			catch(OleDbException er)
 			{
 				BFunction.BJSMsg(er.Message,2);
 				
 			}
-			return count;
+			return bResult;
 		}
 
 	}

@@ -443,16 +443,16 @@ namespace Frame.Basic.DataBase
         /// <returns>字符串，若发生异常则返回 ""</returns>
         public string BExecuteScalar(string _strSql )
         {
-            string bResult="";
+            string sResult="";
             try
             {
-                bResult = ExectueSqlScalar(_strSql );
-                return bResult;
+                sResult = ExectueSqlScalar(_strSql );
+                return sResult;
             }
             catch(System.Data.SqlClient.SqlException se)
             {
                 BFunction.BJSMsg(se.Message,2);
-                return bResult;
+                return sResult;
             }
         }
 
@@ -487,7 +487,6 @@ namespace Frame.Basic.DataBase
             {
                 // Every row the query returns is loaded just to count it.
                 System.Data.DataView rsExecCount = BSelectDataView(_strSql  );
-                rsExecCount.Count.ToString();
                 result=rsExecCount.Count;
                 return result;
             }
