@@ -381,9 +381,9 @@ namespace Frame.Basic.DataBase
 					_sqlCmd.Connection=_sqlCon;
 					_sqlCmd.Transaction=_sqlTran;
 
-					foreach(string _sqlCmdList in _StrSQLs)
+					foreach(string _sqlCmdText in _StrSQLs)
 					{
-						_sqlCmd.CommandText=_sqlCmdList;
+						_sqlCmd.CommandText=_sqlCmdText;
 						_sqlCmd.ExecuteNonQuery();
 					}
 
@@ -555,9 +555,7 @@ namespace Frame.Basic.DataBase
 		#region 返回数据Value
 		public string BExecuteScalar(string _strSql)
 		{
-			string _Result="";
-			_Result=BSDataBase.ExectueSqlScalar(_strSql);
-			return _Result;
+			return BSDataBase.ExectueSqlScalar(_strSql);
 		}
 		#endregion
 
@@ -580,10 +578,8 @@ namespace Frame.Basic.DataBase
 		#region 返回记录总数
 		public int BExecuteCount(string _strSql)
 		{
-			int _Result;
 			DataView _dView=this.BSelectDataView(_strSql);
-			_Result=_dView.Count;
-			return _Result;
+			return _dView.Count;
 		}
 		#endregion
 
@@ -642,8 +638,7 @@ namespace Frame.Basic.DataBase
 		#region 返回DataSet
 		public DataSet BSelectDataSet(string _SqlStr)
 		{
-			DataSet _dSet=BSDataBase.ExectueDataSet(_SqlStr);
-			return _dSet;
+			return BSDataBase.ExectueDataSet(_SqlStr);
 		}
 		#endregion
 
@@ -656,8 +651,7 @@ namespace Frame.Basic.DataBase
 		#region 返回DataSet
 		public DataSet BSelectDataSet(string _SqlStr,string _tabName)
 		{
-			DataSet _dSet=BSDataBase.ExectueDataSet(_SqlStr,_tabName);
-			return _dSet;
+			return BSDataBase.ExectueDataSet(_SqlStr,_tabName);
 		}
 		#endregion
 		
@@ -671,8 +665,7 @@ namespace Frame.Basic.DataBase
 		#region 返回DataSet
 		public DataSet BSelectDataSet(string _SqlStr,int _Start,int _End)
 		{
-			DataSet _dSet=BSDataBase.ExectueDataSet(_SqlStr,_Start,_End);
-			return _dSet;
+			return BSDataBase.ExectueDataSet(_SqlStr,_Start,_End);
 		}
 		#endregion
 		/// <summary>
@@ -683,9 +676,7 @@ namespace Frame.Basic.DataBase
 		#region 添加数据
 		public int BInsertData(string _strSql)
 		{
-			int _result=0;
-			_result=BSDataBase.ExecuteNoQuery(_strSql);
-			return _result;
+			return BSDataBase.ExecuteNoQuery(_strSql);
 		}
 		#endregion
 
@@ -721,9 +712,7 @@ namespace Frame.Basic.DataBase
 		#region 删除数据
 		public int BDelData(string _strSql)
 		{
-			int _result=0;
-			_result=BSDataBase.ExecuteNoQuery(_strSql);
-			return _result;
+			return BSDataBase.ExecuteNoQuery(_strSql);
 		}
 		#endregion
 
@@ -735,9 +724,7 @@ namespace Frame.Basic.DataBase
 		#region 更新数据
 		public int BUpdata(string _strSql)
 		{
-			int _result=0;
-			_result=BSDataBase.ExecuteNoQuery(_strSql);
-			return _result;
+			return BSDataBase.ExecuteNoQuery(_strSql);
 		}
 		#endregion
 
@@ -749,9 +736,7 @@ namespace Frame.Basic.DataBase
 		#region 数据库连接测试
 		public  bool BConnectionTest(string _StrConnString)
 		{
-			bool _result=true;
-			_result=BSDataBase.connectionTest(_StrConnString);
-			return _result;
+			return BSDataBase.connectionTest(_StrConnString);
 		}
 		#endregion
 	}
