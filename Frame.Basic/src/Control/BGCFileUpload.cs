@@ -315,23 +315,21 @@ namespace Frame.Basic.Control
             SqlCommand _cmd = new SqlCommand();
             _cmd.Connection = _cnn;
 
-            string BAccessoryList = _VFAccessoryList;
-
             SqlDataReader _sdr;
-            string[] a = BAccessoryList.Split('|');
-            bool flag = false;
+            string[] sFIDs = _VFAccessoryList.Split('|');
+            bool bFound = false;
             string _FileType="";
 
-            foreach (string s in a)
+            foreach (string sFID in sFIDs)
             {
-                if (s != null && s.Trim() != "")
+                if (sFID != null && sFID.Trim() != "")
                 {
                     _cmd.Connection = _cnn;
                     _cmd.CommandText = "select Top 1 FFileType,FFileName,FFilePath from TAccessory where FID=@FID";
                     _cmd.Parameters.Clear();
-                    _cmd.Parameters.AddWithValue("@FID", s);
+                    _cmd.Parameters.AddWithValue("@FID", sFID);
                     _sdr = _cmd.ExecuteReader();
-                    while (_sdr.Read() && !flag)
+                    while (_sdr.Read() && !bFound)
                     {
                         _FileType = _sdr["FFileType"].ToString();
                         _FileType = _FileType.Replace("jpeg", "");
@@ -342,7 +340,7 @@ namespace Frame.Basic.Control
                         {
                             reVal = _sdr["FFilePath"].ToString();
                             reVal = reVal.Replace("\\", "/");
-                            flag = true;
+                            bFound = true;
                         }
                     }
                     _sdr.Close();
@@ -633,21 +631,19 @@ namespace Frame.Basic.Control
             }
 
             //获取字符串表达的ID号
-            string tmp = "";
-            string[] tmp1 = new string[1];
+            string sFIDList = "";
+            string[] sFIDs = new string[1];
 
             if (Context.Session["AccList_Temp:"+ this.UniqueID] != null && Context.Session["AccList_Temp:" + this.UniqueID].ToString() != "")
             {
-                tmp = Context.Session["AccList_Temp:" + this.UniqueID].ToString();
-                string[] a = tmp.Split('|');
-                tmp1 = new string[a.Length];
-                tmp1 = a;
+                sFIDList = Context.Session["AccList_Temp:" + this.UniqueID].ToString();
+                sFIDs = sFIDList.Split('|');
             }
             else
             {
                 if (Context.Session["BFID:" + this.UniqueID] == null || Context.Session["BFID:" + this.UniqueID].ToString() == "")
                 {
-                    tmp = "";
+                    sFIDList = "";
                 }
                 else
                 {
@@ -660,17 +656,15 @@ namespace Frame.Basic.Control
                     objReVal = cmd.ExecuteScalar();
                     if(objReVal != null)
                     {
-                        tmp = cmd.ExecuteScalar().ToString();
-                        string[] a = tmp.Split('|');
-                        tmp1 = new string[a.Length];
-                        tmp1 = a;
+                        sFIDList = cmd.ExecuteScalar().ToString();
+                        sFIDs = sFIDList.Split('|');
                     }
                     else
                     {
-                        tmp = "";
+                        sFIDList = "";
                     }
                 }
-                Context.Session["AccList_Temp:" + this.UniqueID] = tmp;
+                Context.Session["AccList_Temp:" + this.UniqueID] = sFIDList;
             }
 
             bool HasData = false;
@@ -685,8 +679,8 @@ namespace Frame.Basic.Control
 
             Row = new HtmlTableRow();
 
-            int ii = 1;
-            foreach (string CurFID in tmp1)
+            int iImgNo = 1;
+            foreach (string CurFID in sFIDs)
             {
                 if (CurFID != null && CurFID.Trim() != "")
                 {
@@ -724,7 +718,7 @@ namespace Frame.Basic.Control
                                 lblTitle.CssClass = this.BAccessoryNameCss;
                             }
 
-                            if (ii != 0 && ii % this.BImgLineCounter == 0)
+                            if (iImgNo != 0 && iImgNo % this.BImgLineCounter == 0)
                             {
                                 Cell = new HtmlTableCell();
                                 Cell.Controls.Add(lblTitle);
@@ -751,7 +745,7 @@ namespace Frame.Basic.Control
 
                                 Row.Controls.Add(Cell);
                             }
-                            ii++;
+                            iImgNo++;
                         }
                     }
                     else
@@ -795,8 +789,8 @@ namespace Frame.Basic.Control
                 }
             }
 
-            ii--;
-            if(ii % this.BImgLineCounter != 0)
+            iImgNo--;
+            if(iImgNo % this.BImgLineCounter != 0)
             {
                 Table.Controls.Add(Row);
             }
@@ -826,19 +820,19 @@ namespace Frame.Basic.Control
             SqlCommand cmd = new SqlCommand();
             cmd.Connection = cnn;
 
-            string tmp = "";
-            tmp =   Context.Session["AccList_Temp:" + this.UniqueID].ToString();
-            string[] a = tmp.Split('|');
-            tmp = "";
-            foreach (string s in a)
+            string sFIDList = "";
+            sFIDList =   Context.Session["AccList_Temp:" + this.UniqueID].ToString();
+            string[] sFIDs = sFIDList.Split('|');
+            sFIDList = "";
+            foreach (string sFID in sFIDs)
             {
-                if (s.Trim() != "")
+                if (sFID.Trim() != "")
                 {
-                    tmp = tmp + s + "|";
+                    sFIDList = sFIDList + sFID + "|";
                 }
             }
-            tmp = tmp + _BPostFileID + "|";
-            Context.Session["AccList_Temp:" + this.UniqueID] = tmp;
+            sFIDList = sFIDList + _BPostFileID + "|";
+            Context.Session["AccList_Temp:" + this.UniqueID] = sFIDList;
 
             //重新添加设置新的附件组
             this.CreateChildControls(); //重建控件
@@ -871,13 +865,13 @@ namespace Frame.Basic.Control
 
             if (tmp != "")
             {
-                string[] a = tmp.Split('|');
-                string tmp1 = "";
-                foreach (string s in a)
+                string[] sFIDs = tmp.Split('|');
+                string sKeptList = "";
+                foreach (string sFID in sFIDs)
                 {
-                    if (s != strFID && s != "")
+                    if (sFID != strFID && sFID != "")
                     {
-                        tmp1 = tmp1 + s + "|";
+                        sKeptList = sKeptList + sFID + "|";
                     }
                 }
 
@@ -910,7 +904,7 @@ namespace Frame.Basic.Control
                     cnn.Close();
                     cnn.Dispose();
 
-                    Context.Session["AccList_Temp:" + this.UniqueID] = tmp1+"|";
+                    Context.Session["AccList_Temp:" + this.UniqueID] = sKeptList+"|";
                 }
             }
             this.CreateChildControls(); //重建控件
