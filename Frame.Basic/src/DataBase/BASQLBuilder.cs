@@ -16,14 +16,14 @@ namespace Frame.Basic.DataBase
 
         //sql语法类型
 
-        private int _AType;
+        private int _BSqlType;
         public int BSqlType
         {
-            get { return _AType; }
+            get { return _BSqlType; }
             set
             {
-                _AType = value;
-                switch (_AType)
+                _BSqlType = value;
+                switch (_BSqlType)
                 {
                     case 0: //insert
                         _BSql = "insert into #^~#0 (#^~#1) values (#^~#2)";
@@ -43,7 +43,7 @@ namespace Frame.Basic.DataBase
 
         private int _FieldNum = 0; //字段数
         private string[] _NameArray = new string[10]; //字段名数组
-        private string[] _VauleArray = new string[10]; //字段值数组
+        private string[] _ValueArray = new string[10]; //字段值数组
         private string[] _TypeArray = new string[10];
 
         //排序
@@ -73,7 +73,7 @@ namespace Frame.Basic.DataBase
         public BASQLBuilder()
         {
             _BTable = "";
-            _AType = 3;
+            _BSqlType = 3;
             _BWhere = "";
             _BSql = "select #^~#1 from #^~#0 ";
         }
@@ -90,27 +90,27 @@ namespace Frame.Basic.DataBase
             {
                 if (_NameArray[i] == _FieldName)
                 {
-                    _VauleArray[i] = _FieldValue;
+                    _ValueArray[i] = _FieldValue;
                     return;
                 }
             }
             _NameArray[_FieldNum] = _FieldName;
-            _VauleArray[_FieldNum] = _FieldValue;
+            _ValueArray[_FieldNum] = _FieldValue;
             _TypeArray[_FieldNum] = _FieldType;
             _FieldNum++;
             if (_FieldNum >= _NameArray.Length)
             {
-                string[] _TempNameArray = new string[_VauleArray.Length + 10];
-                string[] _TempValueArray = new string[_VauleArray.Length + 10];
-                string[] _TempTypeArray = new string[_VauleArray.Length + 10];
+                string[] _TempNameArray = new string[_ValueArray.Length + 10];
+                string[] _TempValueArray = new string[_ValueArray.Length + 10];
+                string[] _TempTypeArray = new string[_ValueArray.Length + 10];
                 _NameArray.CopyTo(_TempNameArray, 0);
-                _VauleArray.CopyTo(_TempValueArray, 0);
+                _ValueArray.CopyTo(_TempValueArray, 0);
                 _TypeArray.CopyTo(_TempTypeArray, 0);
-                _NameArray = new string[_VauleArray.Length + 10];
-                _VauleArray = new string[_VauleArray.Length + 10];
-                _TypeArray = new string[_VauleArray.Length + 10];
+                _NameArray = new string[_ValueArray.Length + 10];
+                _ValueArray = new string[_ValueArray.Length + 10];
+                _TypeArray = new string[_ValueArray.Length + 10];
                 _TempNameArray.CopyTo(_NameArray, 0);
-                _TempValueArray.CopyTo(_VauleArray, 0);
+                _TempValueArray.CopyTo(_ValueArray, 0);
                 _TempTypeArray.CopyTo(_TypeArray, 0);
             }
         }
@@ -122,7 +122,7 @@ namespace Frame.Basic.DataBase
         public string BGetSql()
         {
             //面向需要对象
-            if (_AType == 3)
+            if (_BSqlType == 3)
             {
                 //字段
                 for (int i = 0; i < _NameArray.Length; i++)
@@ -138,7 +138,7 @@ namespace Frame.Basic.DataBase
             //面向方式对象
             else
             {
-                switch (_AType)
+                switch (_BSqlType)
                 {
                     //Insert
                     case 0:
@@ -152,11 +152,11 @@ namespace Frame.Basic.DataBase
                                 _BSql = _BSql.Replace("#^~#1", _NameArray[i] + ",#^~#1");
                                 if (_TypeArray[i] == "numeric")
                                 {
-                                    _BSql = _BSql.Replace("#^~#2", "" + decimal.Parse(_VauleArray[i], CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture) + ",#^~#2");
+                                    _BSql = _BSql.Replace("#^~#2", "" + decimal.Parse(_ValueArray[i], CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture) + ",#^~#2");
                                 }
                                 else
                                 {
-                                    _BSql = _BSql.Replace("#^~#2", "'" + _ValidateStrSql(_VauleArray[i]) + "',#^~#2");
+                                    _BSql = _BSql.Replace("#^~#2", "'" + _ValidateStrSql(_ValueArray[i]) + "',#^~#2");
                                 }
                             }
                         }
@@ -171,11 +171,11 @@ namespace Frame.Basic.DataBase
                                 _BSql = _BSql.Replace("#^~#1", _NameArray[i]);
                                 if (_TypeArray[i] == "numeric")
                                 {
-                                    _BSql = _BSql.Replace("#^~#2", "" + decimal.Parse(_VauleArray[i], CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture) + ",#^~#1=#^~#2");
+                                    _BSql = _BSql.Replace("#^~#2", "" + decimal.Parse(_ValueArray[i], CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture) + ",#^~#1=#^~#2");
                                 }
                                 else
                                 {
-                                    _BSql = _BSql.Replace("#^~#2", "'" + _ValidateStrSql(_VauleArray[i]) + "',#^~#1=#^~#2");
+                                    _BSql = _BSql.Replace("#^~#2", "'" + _ValidateStrSql(_ValueArray[i]) + "',#^~#1=#^~#2");
                                 }
                             }
                         }
@@ -183,7 +183,7 @@ namespace Frame.Basic.DataBase
                 }
             }
             _BSql = _BSql.Replace("#^~#0", _BTable);
-            switch (_AType)
+            switch (_BSqlType)
             {
                 //Insert
                 case 0:
