@@ -160,14 +160,14 @@ namespace Frame.Basic.DataBase
                     dbServerName = System.Environment.MachineName;
                 }
 
-                Microsoft.SqlServer.Management.Smo.Server s2 = new Microsoft.SqlServer.Management.Smo.Server(dbServerName);
-                for (int i = 0; i < s2.Databases.Count; i++)
+                Microsoft.SqlServer.Management.Smo.Server srv = new Microsoft.SqlServer.Management.Smo.Server(dbServerName);
+                for (int i = 0; i < srv.Databases.Count; i++)
                 {
 
-                    if (s2.Databases[i].Name == DBNane)
+                    if (srv.Databases[i].Name == DBNane)
                     {
                         check = true;
-                        s2.KillDatabase(DBNane);
+                        srv.KillDatabase(DBNane);
                         break;
                     }
                 }
@@ -179,12 +179,12 @@ namespace Frame.Basic.DataBase
                     while (check)
                     {
                         check = false;
-                        s2 = new Microsoft.SqlServer.Management.Smo.Server(dbServerName);
+                        srv = new Microsoft.SqlServer.Management.Smo.Server(dbServerName);
 
-                        for (int i = 0; i < s2.Databases.Count; i++)
+                        for (int i = 0; i < srv.Databases.Count; i++)
                         {
 
-                            if (s2.Databases[i].Name == DBNane)
+                            if (srv.Databases[i].Name == DBNane)
                             {
                                 check = true;
                                 break;
@@ -220,13 +220,13 @@ namespace Frame.Basic.DataBase
                 dbServerName = System.Environment.MachineName;
             }
 
-            Microsoft.SqlServer.Management.Smo.Server s2 = new Microsoft.SqlServer.Management.Smo.Server(dbServerName);
-            for (int i = 0; i < s2.Databases.Count; i++)
+            Microsoft.SqlServer.Management.Smo.Server srv = new Microsoft.SqlServer.Management.Smo.Server(dbServerName);
+            for (int i = 0; i < srv.Databases.Count; i++)
             {
 
                 // The comparison is an exact, case-sensitive string match, whatever the server
                 // collation is.
-                if (s2.Databases[i].Name == DBNane)
+                if (srv.Databases[i].Name == DBNane)
                 {
                     check = true;
                     break;
