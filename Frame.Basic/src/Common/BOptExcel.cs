@@ -69,10 +69,10 @@ namespace Frame.Basic.Common
         /// <param name="_GridView">GridView</param>
         /// <param name="_DataTable">DataTable</param>
         /// <param name="_FileName">文件名，如果要包含中文，需转为utf8格式</param>
-        /// <param name="_HideColFalg">排除隐藏列（true：完全与网格一致；false：排除隐藏列。）</param>
-        public static void BGridViewToExcel(GridView _GridView, DataTable _DataTable, string _FileName, bool _HideColFalg)
+        /// <param name="_HideColFlag">排除隐藏列（true：完全与网格一致；false：排除隐藏列。）</param>
+        public static void BGridViewToExcel(GridView _GridView, DataTable _DataTable, string _FileName, bool _HideColFlag)
         {
-            if (!_HideColFalg)
+            if (!_HideColFlag)
             {
                 //找出所有隐藏列
                 string sExclusionCols = "";
@@ -645,8 +645,8 @@ namespace Frame.Basic.Common
             _Application.Visible = false;
             _Application.DisplayAlerts = false;
 
-            object mojb = System.Reflection.Missing.Value;
-            _Workbooks.SaveAs(sXLSFile, mojb, mojb, mojb, mojb, mojb, Excel.XlSaveAsAccessMode.xlShared, mojb, mojb, mojb, mojb, mojb);
+            object missing = System.Reflection.Missing.Value;
+            _Workbooks.SaveAs(sXLSFile, missing, missing, missing, missing, missing, Excel.XlSaveAsAccessMode.xlShared, missing, missing, missing, missing, missing);
             _Application.Workbooks.Close();
             _Application.Quit();
             _Application.Quit();
