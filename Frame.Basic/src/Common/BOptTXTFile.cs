@@ -7,7 +7,7 @@ namespace Frame.Basic.Common
 	public class BOptTXTFile
 	{
         #region 变量
-        private StringBuilder[] _SBuliderAry = new StringBuilder[1];
+        private StringBuilder[] _SBuilderAry = new StringBuilder[1];
 		private string[] _StringAry = new string[1];
 		private int _sBuilderSize = 20;
 		#endregion
@@ -22,7 +22,7 @@ namespace Frame.Basic.Common
 			StreamReader objReader ;
 			if(_BFile.Exists)
 			{
-				_SBuliderAry = new StringBuilder[20];
+				_SBuilderAry = new StringBuilder[20];
 				_sBuilderSize = 20;
 				objReader = new StreamReader(_BFilePath,System.Text.Encoding.GetEncoding("GB2312")); 
 				string sLine="";//定义用字符串变量
@@ -34,21 +34,21 @@ namespace Frame.Basic.Common
 					if(_i == (_sBuilderSize-1))
 					{
 						StringBuilder[] _tempAry	= new StringBuilder [_sBuilderSize+20];
-						_SBuliderAry.CopyTo(_tempAry,0);
-						_SBuliderAry	= new StringBuilder [_sBuilderSize+20];
-						_tempAry.CopyTo(_SBuliderAry,0);
+						_SBuilderAry.CopyTo(_tempAry,0);
+						_SBuilderAry	= new StringBuilder [_sBuilderSize+20];
+						_tempAry.CopyTo(_SBuilderAry,0);
 						_sBuilderSize = _sBuilderSize + 20;
 					}
-					if(_SBuliderAry[_i] == null)
+					if(_SBuilderAry[_i] == null)
 					{
-						_SBuliderAry[_i] = new StringBuilder();
+						_SBuilderAry[_i] = new StringBuilder();
 					}
-					_SBuliderAry[_i].Append(sLine);
+					_SBuilderAry[_i].Append(sLine);
 					_i = _i+ 1;
 				}
 				objReader.Close();
 			}
-			return _SBuliderAry;
+			return _SBuilderAry;
 		}
 
 		public StringBuilder BReadTextFileSB(string _BFilePath)
