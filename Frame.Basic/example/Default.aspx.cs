@@ -93,10 +93,10 @@ namespace Example
             new BOptExcel().BCreateExcel("资产.xls", assets);
             Show("BOptExcel.BCreateExcel", Exported());
 
-            string text = Path.Combine(Path.GetTempPath(), "frame-basic-example.txt");
+            string path = Path.Combine(Path.GetTempPath(), "frame-basic-example.txt");
             BOptTXTFile txt = new BOptTXTFile();
-            txt.BAppendTextFile(text, new string[] { "协同资产管理系统", "高校版" }, false);
-            Show("BOptTXTFile（GB2312）", BitConverter.ToString(File.ReadAllBytes(text), 0, 4) + " … " + txt.BReadTextFileS(text));
+            txt.BAppendTextFile(path, new string[] { "协同资产管理系统", "高校版" }, false);
+            Show("BOptTXTFile（GB2312）", BitConverter.ToString(File.ReadAllBytes(path), 0, 4) + " … " + txt.BReadTextFileS(path));
 
             BOptReg reg = new BOptReg("HKEY_CURRENT_USER");
             string key = @"Software\Daldanix\FrameBasicExample";
