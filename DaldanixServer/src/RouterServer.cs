@@ -179,7 +179,7 @@ namespace Daldanix.Server
                             AddCondition = ac,
                             MaxUsersCount = info.MaxUsersCount
                         };
-   Cache.CreateRoom(room, userIDs, roomID);
+                        Cache.CreateRoom(room, userIDs, roomID);
                         
                         SendMsgToUser(roomID,userID, CommandType.CreateRoom, Factory.XML.ConvertToArray(info));
 
@@ -238,7 +238,7 @@ namespace Daldanix.Server
                         }
                         break;
                     }
-                case 31:
+                case (byte)CommandType.HandleInviteJoinRoom:
                     {
                         uint fromID = msg.From;
                         uint roomID = msg.To;
@@ -283,7 +283,7 @@ namespace Daldanix.Server
                     }
                 case 32:
                     break;
-                case 26:
+                case (byte)CommandType.InviteAddRoom:
                     {
                         uint fromID = msg.From;
                         uint roomID = msg.To;
