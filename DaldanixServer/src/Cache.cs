@@ -88,7 +88,6 @@ namespace Daldanix.Server
         /// <returns></returns>
         public static KeyValuePair<uint, RouterCacheUser>[] GetSystemUsers()
         {
-            List<RouterCacheUser> users = new List<RouterCacheUser>();
             var userTable = engine.OpenXTable<uint, RouterCacheUser>("SysUsers");
 
             // Returns a snapshot of every key/value pair. If the table has no rows, the array is
@@ -102,7 +101,6 @@ namespace Daldanix.Server
         /// <returns></returns>
         public static KeyValuePair<uint, RouterCacheUser>[] GetUnSystemUsers()
         {
-            List<RouterCacheUser> users = new List<RouterCacheUser>();
             var userTable = engine.OpenXTable<uint, RouterCacheUser>("Users");
 
             return userTable.ToArray();
@@ -114,7 +112,6 @@ namespace Daldanix.Server
         /// <returns></returns>
         public static KeyValuePair<uint, RouterCacheUser>[] GetSysUser()
         {
-            List<RouterCacheUser> users = new List<RouterCacheUser>();
             var userTable = engine.OpenXTable<uint, RouterCacheUser>("SysUsers");
 
             return userTable.ToArray();
@@ -131,10 +128,9 @@ namespace Daldanix.Server
             // For example, user 42 uses "UserFriend42", keyed by friend ID.
             string tablename = "UserFriend" + userID;
 
-            List<RouterCacheFriend> friends = new List<RouterCacheFriend>();
-            var ifriendTable = engine.OpenXTable<uint, RouterCacheFriend>(tablename);
+            var friendTable = engine.OpenXTable<uint, RouterCacheFriend>(tablename);
 
-            return ifriendTable.ToArray();
+            return friendTable.ToArray();
         }
 
         /// <summary>
@@ -168,11 +164,11 @@ namespace Daldanix.Server
             userFriendTable[friendID] = new RouterCacheFriend() { UserID = userID, FriendID = friendID };
 
             // 然后添加对方的用户好友
-            string tablename1 = "UserFriend" + friendID;
+            string otherTablename = "UserFriend" + friendID;
             // The mirror entry goes in the other user's table, so either side can look up the
             // friendship. Both writes are committed together by the single Commit that follows.
-            var userFriendTable1 = engine.OpenXTable<uint, RouterCacheFriend>(tablename1);
-            userFriendTable1[userID] = new RouterCacheFriend() { UserID = friendID, FriendID = userID };
+            var otherFriendTable = engine.OpenXTable<uint, RouterCacheFriend>(otherTablename);
+            otherFriendTable[userID] = new RouterCacheFriend() { UserID = friendID, FriendID = userID };
 
             engine.Commit();
             return true;
@@ -185,9 +181,8 @@ namespace Daldanix.Server
         /// <returns></returns>
         public static KeyValuePair<uint, uint>[] GetUserRooms(uint userID)
         {
-            List<uint> rooms = new List<uint>();
             // Per-user room index, named "UserRoom" plus the user ID. Key and value are both the
-            // room ID. In the shown code, only LoadDBtoCache fills it.
+            // room ID. Only LoadDBtoCache fills it.
             var roomTable = engine.OpenXTable<uint, uint>("UserRoom" + userID);
             return roomTable.ToArray();
         }
@@ -229,7 +224,6 @@ namespace Daldanix.Server
         {
             string tablename = "Room" + roomID;
 
-            List<RouterCacheRoomUser> users = new List<RouterCacheRoomUser>();
             var roomUserTable = engine.OpenXTable<uint, RouterCacheRoomUser>(tablename);
 
             // Filters in memory over every member of the room. The result is empty if the room has
@@ -504,8 +498,8 @@ namespace Daldanix.Server
         /// </summary>
         public static void LoadDBtoCache()
         {
-            string query = "select * from UserFriends order by ID ";
-            List<RouterCacheFriend> friends = DBAccess.Select<RouterCacheFriend>(query);
+            string friendQuery = "select * from UserFriends order by ID ";
+            List<RouterCacheFriend> friends = DBAccess.Select<RouterCacheFriend>(friendQuery);
             foreach (RouterCacheFriend friend in friends)
             {
                 // Each row fills only the table of its own UserID. The reverse direction is added
@@ -514,13 +508,13 @@ namespace Daldanix.Server
                 friendTable[friend.FriendID] = friend;
             }
 
-            string query1 = "Select * from Rooms;";
-            List<RouterCacheRoom> rooms = DBAccess.Select<RouterCacheRoom>(query1);
+            string roomQuery = "Select * from Rooms;";
+            List<RouterCacheRoom> rooms = DBAccess.Select<RouterCacheRoom>(roomQuery);
             var roomTable = engine.OpenXTable<uint, RouterCacheRoom>("Rooms");
             foreach (RouterCacheRoom room in rooms) roomTable[room.RoomID] = room;
 
-            string query2 = "select * from RoomUsers order by ID;";
-            List<RouterCacheRoomUser> roomUsers = DBAccess.Select<RouterCacheRoomUser>(query2);
+            string roomUserQuery = "select * from RoomUsers order by ID;";
+            List<RouterCacheRoomUser> roomUsers = DBAccess.Select<RouterCacheRoomUser>(roomUserQuery);
             foreach (RouterCacheRoomUser user in roomUsers)
             {
                 // Every member row updates both the room's member table and that user's UserRoom
