@@ -107,17 +107,6 @@ namespace Daldanix.Server
         }
 
         /// <summary>
-        /// 获得系统用户
-        /// </summary>
-        /// <returns></returns>
-        public static KeyValuePair<uint, RouterCacheUser>[] GetSysUser()
-        {
-            var userTable = engine.OpenXTable<uint, RouterCacheUser>("SysUsers");
-
-            return userTable.ToArray();
-        }
-
-        /// <summary>
         /// 获得该用户的所有好友
         /// </summary>
         /// <param name="userID"></param>
