@@ -150,12 +150,12 @@ namespace Daldanix.Server
             }
         }
 
-        public override void OnOpen(WebSocketSession chat)
+        public override void OnOpen(WebSocketSession session)
         {
-            Console.WriteLine(chat.ID + ":is Connection!");
+            Console.WriteLine(session.ID + ":is Connection!");
         }
 
-        public override void OnError(WebSocketSession chat, WebSocketSharp.ErrorEventArgs e)
+        public override void OnError(WebSocketSession session, WebSocketSharp.ErrorEventArgs e)
         {
             Console.WriteLine("error:" + e.Message);
         }
@@ -174,17 +174,17 @@ namespace Daldanix.Server
             {
                 if (msg.Encrypt) msg.Payload = Encryption.Decrypt3DES(msg.Payload);
                 if (msg.Compress) msg.Payload = Stream.Decompress(msg.Payload);
-                Auth a = XML.ConvertToObject(msg.GetPayloadString()) as Auth;
-                if (a == null)
+                Auth auth = XML.ConvertToObject(msg.GetPayloadString()) as Auth;
+                if (auth == null)
                 {
                     CloseSession(session.ID);
                     return;
                 }
 
-                Auth ta = DBO.GetUserAuth(a.AuthID);
-                if (ta != null)
+                Auth storedAuth = DBO.GetUserAuth(auth.AuthID);
+                if (storedAuth != null)
                 {
-                    if (ta.Password != a.Password)
+                    if (storedAuth.Password != auth.Password)
                     {
                         msg.CommandType = (byte)CommandType.LogoutResponse;
                         msg.Encrypt = false;
@@ -195,20 +195,20 @@ namespace Daldanix.Server
                         CloseSession(session.ID);
                         return;
                     }
-                    uint tUID = ta.UserID;
+                    uint userID = storedAuth.UserID;
 
                     AgentUser au;
                     string ipAddress = session.Context.UserEndPoint.Address.ToString();
                     msg.CommandType = (byte)CommandType.LoginResponse;
                     msg.Encrypt = false;
                     msg.Compress = false;
-                    msg.To = tUID;
+                    msg.To = userID;
                     #region userLogin
                     if (msg.APPClient)
                     {
                         lock (APP_Users)
                         {
-                            if (APP_Users.TryGetValue(tUID, out au))
+                            if (APP_Users.TryGetValue(userID, out au))
                             {
                                 string oldSessionID = au.SessionID;
                                 au.SessionID = session.ID;//旧会话关闭时用户已在新会话
@@ -219,7 +219,7 @@ namespace Daldanix.Server
                             {
                                 MqClient.Send(msg.Header);
                                 au = new AgentUser();
-                                APP_Users.Add(tUID, au);
+                                APP_Users.Add(userID, au);
                             }
                         }
                     }
@@ -227,7 +227,7 @@ namespace Daldanix.Server
                     {
                         lock (PC_Users)
                         {
-                            if (PC_Users.TryGetValue(tUID, out au))
+                            if (PC_Users.TryGetValue(userID, out au))
                             {
                                 string oldSessionID = au.SessionID;
                                 au.SessionID = session.ID;//旧会话关闭时用户已在新会话
@@ -238,59 +238,59 @@ namespace Daldanix.Server
                             {
                                 MqClient.Send(msg.Header);
                                 au = new AgentUser();
-                                PC_Users.Add(tUID, au);
+                                PC_Users.Add(userID, au);
                             }
                         }
                     }
                     au.SessionID = session.ID;
-                    au.UserID = tUID;
-                    au.PassowrdKey = Hasher.GetMD5Bytes(ta.Password);
-                    au.Encrypt = a.Encrypt;
-                    au.Compress = a.Compress;
+                    au.UserID = userID;
+                    au.PassowrdKey = Hasher.GetMD5Bytes(storedAuth.Password);
+                    au.Encrypt = auth.Encrypt;
+                    au.Compress = auth.Compress;
                     au.IsAPP = msg.APPClient;
                     session.Tag = au;
                     if (session.State != WebSocketState.Open) { OnClose(session, null); return; }//登录处理前已断开
 
-                    au.ShowType = a.ShowType;
-                    au.UserName = ta.UserName;
-                    au.HeadID = ta.HeadID;
-                    au.SysUser = ta.SysUser;
+                    au.ShowType = auth.ShowType;
+                    au.UserName = storedAuth.UserName;
+                    au.HeadID = storedAuth.HeadID;
+                    au.SysUser = storedAuth.SysUser;
 
                     byte[] rnd = new byte[4];
                     using (var rng = new System.Security.Cryptography.RNGCryptoServiceProvider()) rng.GetBytes(rnd);
                     string dyn_password = (100000 + BitConverter.ToUInt32(rnd, 0) % 99900000).ToString();
-                    DBO.UpdateLoginInfo(tUID, dyn_password, ipAddress, a.ShowType);
-                    ta.ShowType = a.ShowType;
+                    DBO.UpdateLoginInfo(userID, dyn_password, ipAddress, auth.ShowType);
+                    storedAuth.ShowType = auth.ShowType;
 
-                    ta.Password = string.Empty;
-                    ta.DynPassword = dyn_password;
+                    storedAuth.Password = string.Empty;
+                    storedAuth.DynPassword = dyn_password;
                     msg.CommandType = (byte)CommandType.LoginAuth;
-                    msg.Payload = XML.ConvertToArray(ta);
+                    msg.Payload = XML.ConvertToArray(storedAuth);
                     SendMessageToUser(au, msg);
 
-                    List<Group> groups = DBO.GetGroups(tUID);
+                    List<Group> groups = DBO.GetGroups(userID);
                     if (groups.Count > 0)
-                        SendMessageToUser(tUID, CommandType.GroupList, new Collection(groups));
+                        SendMessageToUser(userID, CommandType.GroupList, new Collection(groups));
 
-                    List<RoomGroup> roomGroups = DBO.GetRoomGroups(tUID);
+                    List<RoomGroup> roomGroups = DBO.GetRoomGroups(userID);
                     if (roomGroups.Count > 0)
-                        SendMessageToUser(tUID, CommandType.RoomGroupList, new Collection(roomGroups));
+                        SendMessageToUser(userID, CommandType.RoomGroupList, new Collection(roomGroups));
 
-                    List<FriendBaseInfo> friendInfos = DBO.GetFriendBaseInfos(tUID);
+                    List<FriendBaseInfo> friendInfos = DBO.GetFriendBaseInfos(userID);
                     if (friendInfos.Count > 0)
-                        SendMessageToUser(tUID, CommandType.FriendBaseInfoList, new Collection(friendInfos));
+                        SendMessageToUser(userID, CommandType.FriendBaseInfoList, new Collection(friendInfos));
 
-                    List<RoomBaseInfo> roomInfos = DBO.GetRoomBaseInfos(tUID);
+                    List<RoomBaseInfo> roomInfos = DBO.GetRoomBaseInfos(userID);
                     if (roomInfos.Count > 0)
-                        SendMessageToUser(tUID, CommandType.RoomBaseInfoList, new Collection(roomInfos));
+                        SendMessageToUser(userID, CommandType.RoomBaseInfoList, new Collection(roomInfos));
 
-                    SendUserLoginedStatus(ta, au.ShowType, au.IsAPP);
+                    SendUserLoginedStatus(storedAuth, au.ShowType, au.IsAPP);
 
                     KeyValuePair<long, byte[]>[] offlineMsgs = offlineMsgClient.GetOfflineMessages(au.UserID);
                     if (offlineMsgs != null)
                     {
                         foreach (KeyValuePair<long, byte[]> kvp in offlineMsgs)
-                            SendMessageToUser(tUID, new BinaryMsg(kvp.Value));
+                            SendMessageToUser(userID, new BinaryMsg(kvp.Value));
                     }
                     #endregion
                 }
