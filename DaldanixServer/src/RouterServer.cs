@@ -229,11 +229,11 @@ namespace Daldanix.Server
                             //添加fromID的验证消息到内存
                             Cache.AddRequestAddRoomProof(roomID, fromID, im.GroupID, im.RemarkName);
 
-                            KeyValuePair<uint, RouterCacheRoomUser>[] ru = Cache.GetRoomAdmins(roomID);
-                            foreach (var ur in ru)
+                            KeyValuePair<uint, RouterCacheRoomUser>[] admins = Cache.GetRoomAdmins(roomID);
+                            foreach (var admin in admins)
                             {
                                 //群里所有管理员都会收到验证消息
-                                SendMsgToUser(fromID, ur.Value.UserID, CommandType.RequestAddRoomMsg, Factory.XML.ConvertToArray(im));
+                                SendMsgToUser(fromID, admin.Value.UserID, CommandType.RequestAddRoomMsg, Factory.XML.ConvertToArray(im));
                             }
                         }
                         break;
@@ -458,12 +458,12 @@ namespace Daldanix.Server
                 if(status.SysUser) Cache.AddSysUser(user);
                 else Cache.AddUser(user);
             }
-            P.Presence item = obj as P.Presence;
-            if (item == null) return;
-            uint fromID = item.UserID;
+            P.Presence presence = obj as P.Presence;
+            if (presence == null) return;
+            uint fromID = presence.UserID;
             if (fromID > Users.Length-1) return;//无效的 userid,不处理
             
-            bool isSysUser=item.SysUser;
+            bool isSysUser=presence.SysUser;
             
             if (Users[fromID] == null)
             {
@@ -474,21 +474,21 @@ namespace Daldanix.Server
             }
             if (msg.APPClient)
             {
-                Users[fromID].APP_ShowType = item.ShowType;
+                Users[fromID].APP_ShowType = presence.ShowType;
                 Users[fromID].APP_ServerId = clientID;
             }
             else
             {
-                Users[fromID].PC_ShowType = item.ShowType;
+                Users[fromID].PC_ShowType = presence.ShowType;
                 Users[fromID].PC_ServerId = clientID;
             }
             RouterUser curUser= Users[fromID];
             if (curUser.PC_ShowType == ShowType.Hidden)
-                item.ShowType = curUser.APP_ShowType;
+                presence.ShowType = curUser.APP_ShowType;
 
-            item.SysUser = false;
+            presence.SysUser = false;
 
-            byte[] bs = Factory.XML.ConvertToArray(item);
+            byte[] bs = Factory.XML.ConvertToArray(presence);
 
             if (isSysUser)
             {
@@ -497,26 +497,26 @@ namespace Daldanix.Server
                 {
                     SendMsgToUser(fromID, sysUser.Value.UserID, CommandType.Presence, bs);
                 }
-                KeyValuePair<uint, RouterCacheUser>[] usUsers = Cache.GetUnSystemUsers();
-                foreach (var uSUser in usUsers)
+                KeyValuePair<uint, RouterCacheUser>[] unSystemUsers = Cache.GetUnSystemUsers();
+                foreach (var unSystemUser in unSystemUsers)
                 {
-                    SendMsgToUser(fromID, uSUser.Value.UserID, CommandType.Presence, bs);
+                    SendMsgToUser(fromID, unSystemUser.Value.UserID, CommandType.Presence, bs);
                 }
             }
             else
             {
-                KeyValuePair<uint, RouterCacheFriend>[] friends = Cache.GetFriends(item.UserID);
+                KeyValuePair<uint, RouterCacheFriend>[] friends = Cache.GetFriends(presence.UserID);
                 foreach (var friend in friends)
                 {
                     SendMsgToUser(fromID,friend.Value.FriendID, CommandType.Presence, bs);
                 }
-                KeyValuePair<uint, uint>[] rs = Cache.GetUserRooms(item.UserID);
+                KeyValuePair<uint, uint>[] rs = Cache.GetUserRooms(presence.UserID);
                 foreach (var r in rs)
                 {
                     P.PresenceRoom presR = new P.PresenceRoom();
                     presR.RoomID = r.Value;
                     presR.UserID = fromID;
-                    presR.ShowType = item.ShowType;
+                    presR.ShowType = presence.ShowType;
                     SendMsgToRoom(fromID, r.Value, CommandType.PresenceRoom, Factory.XML.ConvertToArray(presR));
                 }
             }
