@@ -19,7 +19,7 @@ namespace Daldanix.Server
             engine.Commit();
         }
 
-        public System.Collections.Generic.KeyValuePair<long, byte[]>[] GetOfflineMessages(uint userID)
+        public KeyValuePair<long, byte[]>[] GetOfflineMessages(uint userID)
         {
             if (engine == null)
                 return null;
@@ -30,10 +30,10 @@ namespace Daldanix.Server
             return data;
         }
 
-        public void OpenConnection(string hostIP ="localhost" , int prot =2005)
+        public void OpenConnection(string hostIP ="localhost" , int port =2005)
         {
             if (engine == null)
-                engine = STSdb.FromNetwork(hostIP, prot);
+                engine = STSdb.FromNetwork(hostIP, port);
         }
 
         public void CloseConnection()
