@@ -81,7 +81,7 @@ namespace Daldanix.Server
                 CloseFileStream(Info.FS);
                 if (IsErr)
                 {
-                    string cacheFile = OfflineFolder + "\\Cache\\" + System.IO.Path.GetFileName(Info.MD5 + Info.Extension);
+                    string cacheFile = CacheFolder + "\\" + System.IO.Path.GetFileName(Info.MD5 + Info.Extension);
                     if (File.Exists(cacheFile))
                         File.Delete(cacheFile);  //删除不完整文件
                 }
@@ -107,7 +107,7 @@ namespace Daldanix.Server
 
                     BinaryFileMsg FileMsg = new BinaryFileMsg(Packet.Payload);
                     string file = OfflineFolder + "\\" + System.IO.Path.GetFileName(FileMsg.MD5 + FileMsg.Extension);
-                    string cacheFile = OfflineFolder + "\\Cache\\" + System.IO.Path.GetFileName(FileMsg.MD5 + FileMsg.Extension);
+                    string cacheFile = CacheFolder + "\\" + System.IO.Path.GetFileName(FileMsg.MD5 + FileMsg.Extension);
                     if (File.Exists(file))
                     {
                         Packet.CommandType = CommandFileDone;
@@ -157,7 +157,7 @@ namespace Daldanix.Server
 
                         //文件保存成功，修改路径
                         string file = OfflineFolder + "\\" + System.IO.Path.GetFileName(FileInfo.MD5 + FileInfo.Extension);
-                        string cacheFile = OfflineFolder + "\\Cache\\" + System.IO.Path.GetFileName(FileInfo.MD5 + FileInfo.Extension);
+                        string cacheFile = CacheFolder + "\\" + System.IO.Path.GetFileName(FileInfo.MD5 + FileInfo.Extension);
                         if (File.Exists(file))
                         {
                             File.Delete(file);
