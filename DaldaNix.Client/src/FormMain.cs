@@ -553,8 +553,8 @@ namespace DaldaNix
                         }
                         room.BaseInfo.RoomID = info.RoomID;
                         room.BaseInfo = info;
-                        Image bigHeadImage = Global.GetHeadImage("Room", ImageSize.size32);
-                        Image smallHeadImage = Global.GetHeadImage("Room", ImageSize.size20);
+                        Image bigHeadImage = Global.GetHeadImage("Room", ImageSize.P32X32);
+                        Image smallHeadImage = Global.GetHeadImage("Room", ImageSize.P20X20);
                         string showText = room.BaseInfo.RoomName;
                         Toolbox.Item item = new Toolbox.Item(showText);
                         item.Image = smallHeadImage;
@@ -663,8 +663,8 @@ namespace DaldaNix
                         string fileName = user.HeadID.ToString();
                         if (!isIn)
                         {
-                            Image bigHeadImage = Global.GetHeadImage(fileName, ImageSize.size32);
-                            Image smallHeadImage = Global.GetHeadImage(fileName, ImageSize.size20);
+                            Image bigHeadImage = Global.GetHeadImage(fileName, ImageSize.P32X32);
+                            Image smallHeadImage = Global.GetHeadImage(fileName, ImageSize.P20X20);
                             string showText = user.RemarkName;
                             if (string.IsNullOrEmpty(showText)) showText = user.UserName;
                             Toolbox.Item item = new Toolbox.Item(showText);
@@ -706,9 +706,9 @@ namespace DaldaNix
                             if (obj is P.UserBlacklist)
                             {
                                 P.UserBlacklist ub = obj as P.UserBlacklist;
-                                Image bigHeadImage = Global.GetHeadImage("0", ImageSize.size32);
+                                Image bigHeadImage = Global.GetHeadImage("0", ImageSize.P32X32);
                                 Toolbox.Item item = new Toolbox.Item(ub.UserID.ToString(), bigHeadImage);
-                                item.NotSelectedImage = Global.GetHeadImage("0", ImageSize.size16);
+                                item.NotSelectedImage = Global.GetHeadImage("0", ImageSize.P16X16);
                                 item.SelectedImage = bigHeadImage;
                                 item.Tag = ub;
                                 toolboxUsers.Categories[tabIndex].Items.Add(item);

@@ -102,7 +102,7 @@ namespace DaldaNix
             {
                 // Head images are cached under the HeadID string, so each head is loaded once and
                 // rows share it by ImageKey.
-                if (this.imageListUsers.Images[qu.HeadID.ToString()] == null) this.imageListUsers.Images.Add(qu.HeadID.ToString(), Global.GetHeadImage(qu.HeadID, ImageSize.s20));
+                if (this.imageListUsers.Images[qu.HeadID.ToString()] == null) this.imageListUsers.Images.Add(qu.HeadID.ToString(), Global.GetHeadImage(qu.HeadID, ImageSize.P20X20));
 
                 ListViewItem item = new ListViewItem(qu.UserName); item.ImageKey = qu.HeadID.ToString();
                 ListViewItem.ListViewSubItem subItem = new ListViewItem.ListViewSubItem(); subItem.Text = qu.UserID.ToString();

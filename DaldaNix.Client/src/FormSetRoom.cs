@@ -236,7 +236,7 @@ namespace DaldaNix
                 // Head images are cached in imageList1 under the HeadID string, so each distinct
                 // head is loaded once.
                 if (imageList1.Images[u.HeadID.ToString()] == null)
-                    imageList1.Images.Add(u.HeadID.ToString(), Global.GetHeadImage(u.HeadID, ImageSize.X20));
+                    imageList1.Images.Add(u.HeadID.ToString(), Global.GetHeadImage(u.HeadID, ImageSize.P20X20));
                 string str = u.UserName;
                 // A null or empty user name falls back to the numeric UserID.
                 if (str == null || str == string.Empty)

@@ -126,7 +126,7 @@ namespace DaldaNix
             else if (user.Admin)
                 newitem.ManagerImage = this.imageList1.Images[0];
 
-            newitem.Image = Global.GetHeadImage(user.HeadID, ImageSize.Size24);
+            newitem.Image = Global.GetHeadImage(user.HeadID, ImageSize.P24X24);
             newitem.Tag = user;
             this.listBoxUser.Items.Add(newitem);
             setUserCountInfo();

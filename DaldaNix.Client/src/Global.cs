@@ -171,8 +171,8 @@ namespace DaldaNix
         {
             ExUser user = new ExUser { UserID = userID, UserName = userName, HeadID = headID };
             Toolbox.Item item = new Toolbox.Item(userName + "(" + userID + ")");
-            item.Image = item.NotSelectedImage = GetHeadImage(headID, ImageSize.size20);
-            item.SelectedImage = GetHeadImage(headID, ImageSize.size32);
+            item.Image = item.NotSelectedImage = GetHeadImage(headID, ImageSize.P20X20);
+            item.SelectedImage = GetHeadImage(headID, ImageSize.P32X32);
             item.Tag = user;
             user.ToolboxItem = item;
             Users.Add(userID, user);

@@ -95,13 +95,5 @@ namespace DaldaNix
         /// 缩略图128X128
         /// </summary>
         P128X128 = 128,
-
-        size16 = P16X16,
-        size20 = P20X20,
-        s20 = P20X20,
-        X20 = P20X20,
-        Size24 = P24X24,
-        size32 = P32X32,
-        _32x32 = P32X32,
     }
 }

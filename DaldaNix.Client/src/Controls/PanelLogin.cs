@@ -192,7 +192,7 @@ namespace DaldaNix.Controls
                     item.ImageTransparentColor = Color.FromArgb(0,128,128);
                     item.Text = info.UserID;
                     item.Tag = info;
-                    item.Image = Global.GetHeadImage(info.HeadID, ImageSize._32x32);
+                    item.Image = Global.GetHeadImage(info.HeadID, ImageSize.P32X32);
                     if (info.IsSavePassword)
                         info.Password = Encryption.Decrypt3DES(info.Password);
                     item.Click += new System.EventHandler(item_Click);
