@@ -284,7 +284,7 @@ namespace DaldaNix
             this.Name = "FormMain";
             this.Padding = new System.Windows.Forms.Padding(0, 26, 0, 0);
             this.Text = "DaldaNix";
-            this.Load += new System.EventHandler(this.Form2_Load);
+            this.Load += new System.EventHandler(this.FormMain_Load);
             this.ToolStrip1.ResumeLayout(false);
             this.ToolStrip1.PerformLayout();
             this.panelTitle.ResumeLayout(false);

@@ -76,7 +76,7 @@ namespace DaldaNix
         {
             InitializeComponent();
             this.ToolStrip1.FormBackColor = this.BackColor;
-            this.ToolStrip1.ItemClicked += new ToolStripItemClickedEventHandler(sharpToolStrip1_ItemClicked);
+            this.ToolStrip1.ItemClicked += new ToolStripItemClickedEventHandler(ToolStrip1_ItemClicked);
             IniUsersListBox();
             IniMsgClient();
             this.pLogin.Cancel += (s, e) => Client.Disonnect();
@@ -108,7 +108,7 @@ namespace DaldaNix
             this.Show();
         }
 
-        private void sharpToolStrip1_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
+        private void ToolStrip1_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
             switch (e.ClickedItem.Text)
             {
@@ -147,7 +147,7 @@ namespace DaldaNix
         /// <summary>
         /// 窗体加载事件
         /// </summary>
-        private void Form2_Load(object sender, EventArgs e)
+        private void FormMain_Load(object sender, EventArgs e)
         {
             panelTitle.Visible = false;//标题
             pLogin.Dock = DockStyle.Fill;//布局登录窗口
@@ -843,8 +843,8 @@ namespace DaldaNix
                 if (toolboxRooms.SelectedItem != null)
                 {
                     Toolbox.Item item = toolboxRooms.SelectedItem;
-                    ExRoom user = item.Tag as ExRoom;
-                    if (user != null) Global.ShowTalkForm(user);
+                    ExRoom room = item.Tag as ExRoom;
+                    if (room != null) Global.ShowTalkForm(room);
                 }
             };
             tabPageEx2.Controls.Add(toolboxRooms);
@@ -864,8 +864,8 @@ namespace DaldaNix
                         e.Cancel = true;
                 }
                 Toolbox.Tab fromTab = e.Item.Owner as Toolbox.Tab;
-                ExGroup group1 = fromTab.Tag is ExGroup ? (ExGroup)fromTab.Tag : new ExGroup();
-                if (group1.GroupID == -10)//如果从黑名单处拖动
+                ExGroup fromGroup = fromTab.Tag is ExGroup ? (ExGroup)fromTab.Tag : new ExGroup();
+                if (fromGroup.GroupID == -10)//如果从黑名单处拖动
                 {
                     if (MessageBox.Show("确定要将用户从黑名单添加为好友吗？", "提示", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button3) != DialogResult.Yes)
                         e.Cancel = true;
