@@ -814,7 +814,7 @@ namespace DaldaNix
             }
             else
             {
-                ButStatus.SetShowType(Daldanix.Enum.ShowType.OffLine);
+                ButStatus.SetShowType(Daldanix.Enum.ShowType.Offline);
             }//如果没有登录成功，让暂停按钮隐藏，登录按钮显示
         }
 
@@ -877,7 +877,7 @@ namespace DaldaNix
         /// </summary>
         private void ButStatus_ShowTypeChanged(object sender, EventArgs e)
         {
-            if (ButStatus.ShowType != Daldanix.Enum.ShowType.OffLine)
+            if (ButStatus.ShowType != Daldanix.Enum.ShowType.Offline)
             {
                 if (!Client.IsConnection) Client.ReadyLogin(Global.loginInfo.UserID, Encryption.Decrypt3DES(Global.loginInfo.Password), ButStatus.ShowType);
                 else Client.SetChangeShowType(ButStatus.ShowType);
