@@ -231,7 +231,7 @@ namespace DaldaNix
         }
         private void Client_RecivedQueryRooms(object sender, MsgClientEventArgs e)
         {
-            if (queryform != null && !queryform.IsDisposed) queryform.AddQueryRoos(e.Obj as List<P.QueryRoom>);
+            if (queryform != null && !queryform.IsDisposed) queryform.AddQueryRooms(e.Obj as List<P.QueryRoom>);
         }
 
         private void Client_RecivedQueryUsers(object sender, MsgClientEventArgs e)

@@ -120,7 +120,7 @@ namespace DaldaNix
             }
         }
         //添加查询得到的群
-        public void AddQueryRoos(List<P.QueryRoom> qrs)
+        public void AddQueryRooms(List<P.QueryRoom> qrs)
         {
             this.isReturnQueryRooms = true;
             foreach (P.QueryRoom qr in qrs)
