@@ -34,8 +34,8 @@ namespace DaldaNix
 
         private FormInviteFriends formInviteFriends;
 
-        private bool SelfIsManager = false;   //· 【新增】本人是否是管理员
-        private bool SelfIsCreater = false;   //· 【新增】本人是否是创建者
+        private bool SelfIsManager = false;   //本人是否是管理员
+        private bool SelfIsCreater = false;   //本人是否是创建者
         private uint RoomID = 0;//当前群ID
         private string oldRoombaseInfoString = "";
         /// <summary>
