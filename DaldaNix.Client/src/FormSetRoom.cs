@@ -237,11 +237,11 @@ namespace DaldaNix
                 // head is loaded once.
                 if (imageList1.Images[u.HeadID.ToString()] == null)
                     imageList1.Images.Add(u.HeadID.ToString(), Global.GetHeadImage(u.HeadID, ImageSize.P20X20));
-                string str = u.UserName;
+                string text = u.UserName;
                 // A null or empty user name falls back to the numeric UserID.
-                if (str == null || str == string.Empty)
-                    str = u.UserID.ToString();
-                ListViewItem item = new ListViewItem(str);
+                if (text == null || text == string.Empty)
+                    text = u.UserID.ToString();
+                ListViewItem item = new ListViewItem(text);
                 item.ImageKey = u.HeadID.ToString();
                 // Tag holds the UserID. Every lookup later in the form converts it back with
                 // Convert.ToUInt32.
@@ -309,14 +309,14 @@ namespace DaldaNix
                     }
                     else
                     {
-                        P.RoomUser rr = Global.GetRoomUser(RoomID, GetSelectedItemUserID());
-                        if (rr == null)
+                        P.RoomUser user = Global.GetRoomUser(RoomID, GetSelectedItemUserID());
+                        if (user == null)
                             return;
                         // Only the creator branch changes the visibility of the set-admin and
                         // remove-admin buttons.
                         if (Global.IsRoomCreater(RoomID, Global.MsgClient.MyAuth.UserID))//自己是群主
                         {
-                            if (rr.Admin)//是管理员
+                            if (user.Admin)//是管理员
                             {
                                 tsButSetManager.Visible = false;
                                 tsButDelManager.Visible = true;
@@ -358,9 +358,9 @@ namespace DaldaNix
                     return;
                 if (Global.ShowYNCMessage("确定要删除用户  " + r.UserName + "(" + r.UserID + ")  吗？") == DialogResult.Yes)
                 {
-                    P.RoomUser e1 = new P.RoomUser();
-                    e1.UserID = r.UserID;
-                    OnCreateMsgAfter(CommandType.删除群用户, e1);
+                    P.RoomUser msg = new P.RoomUser();
+                    msg.UserID = r.UserID;
+                    OnCreateMsgAfter(CommandType.删除群用户, msg);
                 }
             }
         }
@@ -378,10 +378,10 @@ namespace DaldaNix
                     return;
                 if (Global.ShowYNCMessage("确定要将用户  " + r.UserName + "(" + r.UserID + ")  设置为管理员吗？") == DialogResult.Yes)
                 {
-                    P.RoomUser e1 = new P.RoomUser();
-                    e1.UserID = r.UserID;
-                    e1.Admin = true;
-                    OnCreateMsgAfter(CommandType.设置群用户, e1);
+                    P.RoomUser msg = new P.RoomUser();
+                    msg.UserID = r.UserID;
+                    msg.Admin = true;
+                    OnCreateMsgAfter(CommandType.设置群用户, msg);
                 }
             }
         }
@@ -399,10 +399,10 @@ namespace DaldaNix
                     return;
                 if (Global.ShowYNCMessage("确定要将管理员  " + r.UserName + "(" + r.UserID + ")  设置为普通成员吗？") == DialogResult.Yes)
                 {
-                    P.RoomUser e1 = new P.RoomUser();
-                    e1.UserID = r.UserID;
-                    e1.Admin = false;
-                    OnCreateMsgAfter(CommandType.设置群用户, e1);
+                    P.RoomUser msg = new P.RoomUser();
+                    msg.UserID = r.UserID;
+                    msg.Admin = false;
+                    OnCreateMsgAfter(CommandType.设置群用户, msg);
                 }
             }
         }
@@ -451,9 +451,9 @@ namespace DaldaNix
                 {
                     // When the window closes, the invited IDs go out as one string. Null or empty
                     // sends nothing.
-                    string s1=formInviteFriends.GetInvitedUsersID();
-                    if (s1 != null && s1.Length > 0)
-                        Global.MsgClient.InviteAddRoom(RoomID, s1);
+                    string usersID=formInviteFriends.GetInvitedUsersID();
+                    if (usersID != null && usersID.Length > 0)
+                        Global.MsgClient.InviteAddRoom(RoomID, usersID);
                 };
             }
             formInviteFriends.Show();
