@@ -513,9 +513,8 @@ namespace DaldaNix
                         group.IsDel = false;
                         if (!isIn)
                         {
-                            Toolbox.Tab tab = null;
                             if (Global.AddRoomGroupForm != null) Global.AddRoomGroupForm.GroupName = group.GroupName;
-                            tab = toolboxRooms.AddGroup(group.GroupName);
+                            Toolbox.Tab tab = toolboxRooms.AddGroup(group.GroupName);
                             tab.Tag = group;
                             tab.FlickerIcons();
                             group.ToolboxTab = tab;
@@ -637,7 +636,6 @@ namespace DaldaNix
 
         private void Client_RecivedFriendBaseInfos(object sender, MsgClientEventArgs e)
         {
-            Random r=new Random();
             List<object> objs = e.Obj as List<object>;
             if (objs != null)
             {

@@ -167,7 +167,6 @@ namespace DaldaNix
         /// </summary>
         private void ToolStrip1_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
-            string path;
             // Matches on the item Name set in InitializeComponent, so renaming a button there
             // breaks its handler. tButAudio and toolStripButton6 have no case.
             switch (e.ClickedItem.Name)
@@ -180,8 +179,7 @@ namespace DaldaNix
                         string[] fileNames = openDialog.FileNames;
                         for (int i = 0; i < fileNames.Length; i++)
                         {
-                            path = fileNames[i];
-                            sendFile(path);
+                            sendFile(fileNames[i]);
                         }
                     }
                     break;

@@ -223,11 +223,10 @@ namespace DaldaNix.Controls
             if (x > r.X && x < r.X + r.Width
                 && y > r.Y && y < r.Y + r.Height)
             {
-                Graphics G;
-                G = cMenu.CreateGraphics();
+                Graphics G = cMenu.CreateGraphics();
                 Bitmap bmp = Resources.c3;
-                Point point2 = new Point(r.X, item.Bounds.Location.Y + r.Y);
-                G.DrawImage(bmp, point2);
+                Point point = new Point(r.X, item.Bounds.Location.Y + r.Y);
+                G.DrawImage(bmp, point);
                 bmp.Dispose();
                 G.Dispose();
 
@@ -260,11 +259,10 @@ namespace DaldaNix.Controls
             if (x > r.X && x < r.X + r.Width
                 && y > r.Y && y < r.Y + r.Height)
             {
-                Graphics G;
-                G = cMenu.CreateGraphics();
+                Graphics G = cMenu.CreateGraphics();
                 Bitmap bmp = Resources.c2;
-                Point point2 = new Point(r.X, item.Bounds.Location.Y + r.Y);
-                G.DrawImage(bmp, point2);
+                Point point = new Point(r.X, item.Bounds.Location.Y + r.Y);
+                G.DrawImage(bmp, point);
                 bmp.Dispose();
                 G.Dispose();
 
@@ -277,14 +275,13 @@ namespace DaldaNix.Controls
             }
             else
             {
-                Graphics G;
-                G = cMenu.CreateGraphics();
-                Point point2 = new Point(r.X, item.Bounds.Location.Y + r.Y);
+                Graphics G = cMenu.CreateGraphics();
+                Point point = new Point(r.X, item.Bounds.Location.Y + r.Y);
                 Bitmap bmp = new Bitmap(20, 20);
-                G.DrawImage(bmp, point2);
+                G.DrawImage(bmp, point);
                 bmp.Dispose();
                 bmp = Resources.c1;
-                G.DrawImage(bmp, point2);
+                G.DrawImage(bmp, point);
                 bmp.Dispose();
                 G.Dispose();
 

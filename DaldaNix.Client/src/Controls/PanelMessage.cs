@@ -111,12 +111,10 @@ namespace DaldaNix.Controls
 
             for (int i = 0; i < 99; i++)//读取系统表情
             {
-                string path;
-                Image image;
                 try
                 {
-                    path = "face\\" + i.ToString() + ".gif";
-                    image = Image.FromFile(path);
+                    string path = "face\\" + i.ToString() + ".gif";
+                    Image image = Image.FromFile(path);
                     image.Tag = i;
                     panelFace.EcSystemFace.Items.Add(new EmotionItem(i.ToString(), i.ToString(), image));
                 }
@@ -196,8 +194,7 @@ namespace DaldaNix.Controls
         {
             try
             {
-                string content = "";
-                content = TextSend.Text;
+                string content = TextSend.Text;
                 if (content.Length == 0 && TextSend.GetImageInfo().Length == 0) return;
                 Message msg = this.GetSendMsg();
                 msg.DateTime = DateTime.Now.ToString();
