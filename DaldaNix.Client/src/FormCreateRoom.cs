@@ -238,8 +238,8 @@ namespace DaldaNix
             outlookPanelEx1.Controls.Add(label3);
             outlookPanelEx1.Controls.Add(label4);
             outlookPanelEx1.Dock = DockStyle.Top;
-            outlookPanelEx1.HeaderColor1 = System.Drawing.Color.FromArgb(((int)(89)), ((int)(135)), ((int)(214)));
-            outlookPanelEx1.HeaderColor2 = System.Drawing.Color.FromArgb(((int)(89)), ((int)(135)), ((int)(214)));
+            outlookPanelEx1.HeaderColor1 = System.Drawing.Color.FromArgb(89, 135, 214);
+            outlookPanelEx1.HeaderColor2 = System.Drawing.Color.FromArgb(89, 135, 214);
             outlookPanelEx1.HeaderText = "群信息";
             outlookPanelEx1.Icon = null;
             outlookPanelEx1.IconTransparentColor = System.Drawing.Color.White;
@@ -410,8 +410,8 @@ namespace DaldaNix
             outlookPanelEx2.BackColor = System.Drawing.SystemColors.ControlLightLight;
             outlookPanelEx2.Controls.Add(inviteFriendAddRoom1);
             outlookPanelEx2.Dock = DockStyle.Fill;
-            outlookPanelEx2.HeaderColor1 = System.Drawing.Color.FromArgb(((int)(89)), ((int)(135)), ((int)(214)));
-            outlookPanelEx2.HeaderColor2 = System.Drawing.Color.FromArgb(((int)(89)), ((int)(135)), ((int)(214)));
+            outlookPanelEx2.HeaderColor1 = System.Drawing.Color.FromArgb(89, 135, 214);
+            outlookPanelEx2.HeaderColor2 = System.Drawing.Color.FromArgb(89, 135, 214);
             outlookPanelEx2.HeaderText = "邀请联系人";
             outlookPanelEx2.Icon = null;
             outlookPanelEx2.IconTransparentColor = System.Drawing.Color.White;

@@ -113,7 +113,7 @@ namespace DaldaNix
                 ListViewItem.ListViewSubItem subItem3 = new ListViewItem.ListViewSubItem(); subItem3.Text = qu.Age.ToString();
                 item.SubItems.Add(subItem3);
                 // Any nonzero ShowType shows the row as online.
-                ListViewItem.ListViewSubItem subItem4 = new ListViewItem.ListViewSubItem(); subItem4.Text = "离线"; if (qu.ShowType > (byte)0) subItem4.Text = "在线";
+                ListViewItem.ListViewSubItem subItem4 = new ListViewItem.ListViewSubItem(); subItem4.Text = "离线"; if (qu.ShowType > 0) subItem4.Text = "在线";
                 item.SubItems.Add(subItem4);
                 item.Tag = qu;
                 this.ListViewUsers.Items.Add(item);
@@ -189,7 +189,7 @@ namespace DaldaNix
                 this.SelectRoom = this.SelectItemRoom.Tag as P.QueryRoom;
                 // AddCondition 2 means the other side refuses every join. The join button shows
                 // only for rooms missing from the local room list.
-                if (Global.GetRoom(this.SelectRoom.RoomID) == null && this.SelectRoom.AddCondition!=(byte)2)
+                if (Global.GetRoom(this.SelectRoom.RoomID) == null && this.SelectRoom.AddCondition!=2)
                     this.tsButAddRoom.Visible = true;
                 else
                     this.tsButAddRoom.Visible = false;
@@ -223,7 +223,7 @@ namespace DaldaNix
                 this.SelectUser = this.SelectItemUser.Tag as P.QueryUser;
                 // AddCondition 2 means the user refuses all friend requests. The add button shows
                 // only for users missing from the local user list.
-                if (Global.GetUser(this.SelectUser.UserID) == null && this.SelectUser.AddCondition!=(byte)2) 
+                if (Global.GetUser(this.SelectUser.UserID) == null && this.SelectUser.AddCondition!=2) 
                     this.tsButAddFriend.Visible = true; 
                 else
                     this.tsButAddFriend.Visible = false;
@@ -254,7 +254,7 @@ namespace DaldaNix
             // The selection comes from the last row the mouse hovered over and is cleared when the
             // pointer leaves the rows.
             if (this.SelectUser == null) return;
-            if (this.SelectUser.AddCondition == (byte)2)
+            if (this.SelectUser.AddCondition == 2)
             {
                 Global.ShowMessage("对方拒绝任何人添加为好友！"); return;
             }
@@ -277,7 +277,7 @@ namespace DaldaNix
         private void tsButAddRoom_Click(object sender, EventArgs e)
         {
             if (this.SelectRoom == null) return;
-            if (this.SelectRoom.AddCondition == (byte)2)
+            if (this.SelectRoom.AddCondition == 2)
             {
                 Global.ShowMessage("对方拒绝任何人加入群！"); return;
             }
