@@ -53,9 +53,9 @@ namespace DaldaNix.Controls
         {
             if (ServerRegistered != null)
             {
-                AVMsg pc = new AVMsg(OprationType.ServerRegistered);
-                pc.RemoteHostID=hostID;
-                this.ServerRegistered(this, pc);
+                AVMsg msg = new AVMsg(OprationType.ServerRegistered);
+                msg.RemoteHostID=hostID;
+                this.ServerRegistered(this, msg);
             }
         }
 
@@ -66,8 +66,8 @@ namespace DaldaNix.Controls
         {
             if (Cancel != null)
             {
-                AVMsg pc = new AVMsg(OprationType.Cancel);
-                this.Cancel(this, pc);
+                AVMsg msg = new AVMsg(OprationType.Cancel);
+                this.Cancel(this, msg);
             }
         }
 
