@@ -41,11 +41,11 @@ namespace DaldaNix
         /// <param name="msg"></param>
         public void AddInviteUserMsg(P.InviteMsg msg)
         {
-            InviteMsgControl tmpMsg = new InviteMsgControl(InviteMsgControl.InviteMsgType.User, msg);
-            this.flowLayoutPanelUser.Controls.Add(tmpMsg);
+            InviteMsgControl control = new InviteMsgControl(InviteMsgControl.InviteMsgType.User, msg);
+            this.flowLayoutPanelUser.Controls.Add(control);
             // The form's minimum and maximum sizes are both 460x400, so the panel stays 452 pixels
             // wide and each entry is 427 pixels, one per row.
-            tmpMsg.Width = flowLayoutPanelUser.Width - 25;
+            control.Width = flowLayoutPanelUser.Width - 25;
         }
 
         /// <summary>
@@ -56,9 +56,9 @@ namespace DaldaNix
         {
             // The room panel keeps the default left-to-right flow, but 427-pixel entries in a
             // 452-pixel panel still wrap to one per row.
-            InviteMsgControl tmpMsg = new InviteMsgControl(InviteMsgControl.InviteMsgType.Room, msg);
-            this.flowLayoutPanelRoom.Controls.Add(tmpMsg);
-            tmpMsg.Width = flowLayoutPanelUser.Width - 25;
+            InviteMsgControl control = new InviteMsgControl(InviteMsgControl.InviteMsgType.Room, msg);
+            this.flowLayoutPanelRoom.Controls.Add(control);
+            control.Width = flowLayoutPanelUser.Width - 25;
         }
 
         /// <summary>
