@@ -76,7 +76,7 @@ namespace DaldaNix
         {
             InitializeComponent();
             this.ToolStrip1.FormBackColor = this.BackColor;
-            this.ToolStrip1.ItemClicked += new ToolStripItemClickedEventHandler(sharpToolStrip1_ItemClicked);
+            this.ToolStrip1.ItemClicked += new ToolStripItemClickedEventHandler(ToolStrip1_ItemClicked);
             IniUsersListBox();
             IniMsgClient();
             this.pLogin.Cancel += (s, e) => Client.Disconnect();
@@ -108,7 +108,7 @@ namespace DaldaNix
             this.Show();
         }
 
-        private void sharpToolStrip1_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
+        private void ToolStrip1_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
         {
             switch (e.ClickedItem.Text)
             {
@@ -147,7 +147,7 @@ namespace DaldaNix
         /// <summary>
         /// 窗体加载事件
         /// </summary>
-        private void Form2_Load(object sender, EventArgs e)
+        private void FormMain_Load(object sender, EventArgs e)
         {
             panelTitle.Visible = false;//标题
             pLogin.Dock = DockStyle.Fill;//布局登录窗口
@@ -231,7 +231,7 @@ namespace DaldaNix
         }
         private void Client_RecivedQueryRooms(object sender, MsgClientEventArgs e)
         {
-            if (queryform != null && !queryform.IsDisposed) queryform.AddQueryRoos(e.Obj as List<P.QueryRoom>);
+            if (queryform != null && !queryform.IsDisposed) queryform.AddQueryRooms(e.Obj as List<P.QueryRoom>);
         }
 
         private void Client_RecivedQueryUsers(object sender, MsgClientEventArgs e)
@@ -513,9 +513,8 @@ namespace DaldaNix
                         group.IsDel = false;
                         if (!isIn)
                         {
-                            Toolbox.Tab tab = null;
                             if (Global.AddRoomGroupForm != null) Global.AddRoomGroupForm.GroupName = group.GroupName;
-                            tab = toolboxRooms.AddGroup(group.GroupName);
+                            Toolbox.Tab tab = toolboxRooms.AddGroup(group.GroupName);
                             tab.Tag = group;
                             tab.FlickerIcons();
                             group.ToolboxTab = tab;
@@ -553,8 +552,8 @@ namespace DaldaNix
                         }
                         room.BaseInfo.RoomID = info.RoomID;
                         room.BaseInfo = info;
-                        Image bigHeadImage = Global.GetHeadImage("Room", ImageSize.size32);
-                        Image smallHeadImage = Global.GetHeadImage("Room", ImageSize.size20);
+                        Image bigHeadImage = Global.GetHeadImage("Room", ImageSize.P32X32);
+                        Image smallHeadImage = Global.GetHeadImage("Room", ImageSize.P20X20);
                         string showText = room.BaseInfo.RoomName;
                         Toolbox.Item item = new Toolbox.Item(showText);
                         item.Image = smallHeadImage;
@@ -637,7 +636,6 @@ namespace DaldaNix
 
         private void Client_RecivedFriendBaseInfos(object sender, MsgClientEventArgs e)
         {
-            Random r=new Random();
             List<object> objs = e.Obj as List<object>;
             if (objs != null)
             {
@@ -663,8 +661,8 @@ namespace DaldaNix
                         string fileName = user.HeadID.ToString();
                         if (!isIn)
                         {
-                            Image bigHeadImage = Global.GetHeadImage(fileName, ImageSize.size32);
-                            Image smallHeadImage = Global.GetHeadImage(fileName, ImageSize.size20);
+                            Image bigHeadImage = Global.GetHeadImage(fileName, ImageSize.P32X32);
+                            Image smallHeadImage = Global.GetHeadImage(fileName, ImageSize.P20X20);
                             string showText = user.RemarkName;
                             if (string.IsNullOrEmpty(showText)) showText = user.UserName;
                             Toolbox.Item item = new Toolbox.Item(showText);
@@ -706,9 +704,9 @@ namespace DaldaNix
                             if (obj is P.UserBlacklist)
                             {
                                 P.UserBlacklist ub = obj as P.UserBlacklist;
-                                Image bigHeadImage = Global.GetHeadImage("0", ImageSize.size32);
+                                Image bigHeadImage = Global.GetHeadImage("0", ImageSize.P32X32);
                                 Toolbox.Item item = new Toolbox.Item(ub.UserID.ToString(), bigHeadImage);
-                                item.NotSelectedImage = Global.GetHeadImage("0", ImageSize.size16);
+                                item.NotSelectedImage = Global.GetHeadImage("0", ImageSize.P16X16);
                                 item.SelectedImage = bigHeadImage;
                                 item.Tag = ub;
                                 toolboxUsers.Categories[tabIndex].Items.Add(item);
@@ -814,7 +812,7 @@ namespace DaldaNix
             }
             else
             {
-                ButStatus.SetShowType(Daldanix.Enum.ShowType.OffLine);
+                ButStatus.SetShowType(Daldanix.Enum.ShowType.Offline);
             }//如果没有登录成功，让暂停按钮隐藏，登录按钮显示
         }
 
@@ -843,8 +841,8 @@ namespace DaldaNix
                 if (toolboxRooms.SelectedItem != null)
                 {
                     Toolbox.Item item = toolboxRooms.SelectedItem;
-                    ExRoom user = item.Tag as ExRoom;
-                    if (user != null) Global.ShowTalkForm(user);
+                    ExRoom room = item.Tag as ExRoom;
+                    if (room != null) Global.ShowTalkForm(room);
                 }
             };
             tabPageEx2.Controls.Add(toolboxRooms);
@@ -864,8 +862,8 @@ namespace DaldaNix
                         e.Cancel = true;
                 }
                 Toolbox.Tab fromTab = e.Item.Owner as Toolbox.Tab;
-                ExGroup group1 = fromTab.Tag is ExGroup ? (ExGroup)fromTab.Tag : new ExGroup();
-                if (group1.GroupID == -10)//如果从黑名单处拖动
+                ExGroup fromGroup = fromTab.Tag is ExGroup ? (ExGroup)fromTab.Tag : new ExGroup();
+                if (fromGroup.GroupID == -10)//如果从黑名单处拖动
                 {
                     if (MessageBox.Show("确定要将用户从黑名单添加为好友吗？", "提示", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button3) != DialogResult.Yes)
                         e.Cancel = true;
@@ -877,7 +875,7 @@ namespace DaldaNix
         /// </summary>
         private void ButStatus_ShowTypeChanged(object sender, EventArgs e)
         {
-            if (ButStatus.ShowType != Daldanix.Enum.ShowType.OffLine)
+            if (ButStatus.ShowType != Daldanix.Enum.ShowType.Offline)
             {
                 if (!Client.IsConnection) Client.ReadyLogin(Global.loginInfo.UserID, Encryption.Decrypt3DES(Global.loginInfo.Password), ButStatus.ShowType);
                 else Client.SetChangeShowType(ButStatus.ShowType);

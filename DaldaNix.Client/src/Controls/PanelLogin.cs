@@ -192,7 +192,7 @@ namespace DaldaNix.Controls
                     item.ImageTransparentColor = Color.FromArgb(0,128,128);
                     item.Text = info.UserID;
                     item.Tag = info;
-                    item.Image = Global.GetHeadImage(info.HeadID, ImageSize._32x32);
+                    item.Image = Global.GetHeadImage(info.HeadID, ImageSize.P32X32);
                     if (info.IsSavePassword)
                         info.Password = Encryption.Decrypt3DES(info.Password);
                     item.Click += new System.EventHandler(item_Click);
@@ -223,11 +223,10 @@ namespace DaldaNix.Controls
             if (x > r.X && x < r.X + r.Width
                 && y > r.Y && y < r.Y + r.Height)
             {
-                Graphics G;
-                G = cMenu.CreateGraphics();
+                Graphics G = cMenu.CreateGraphics();
                 Bitmap bmp = Resources.c3;
-                Point point2 = new Point(r.X, item.Bounds.Location.Y + r.Y);
-                G.DrawImage(bmp, point2);
+                Point point = new Point(r.X, item.Bounds.Location.Y + r.Y);
+                G.DrawImage(bmp, point);
                 bmp.Dispose();
                 G.Dispose();
 
@@ -260,11 +259,10 @@ namespace DaldaNix.Controls
             if (x > r.X && x < r.X + r.Width
                 && y > r.Y && y < r.Y + r.Height)
             {
-                Graphics G;
-                G = cMenu.CreateGraphics();
+                Graphics G = cMenu.CreateGraphics();
                 Bitmap bmp = Resources.c2;
-                Point point2 = new Point(r.X, item.Bounds.Location.Y + r.Y);
-                G.DrawImage(bmp, point2);
+                Point point = new Point(r.X, item.Bounds.Location.Y + r.Y);
+                G.DrawImage(bmp, point);
                 bmp.Dispose();
                 G.Dispose();
 
@@ -277,14 +275,13 @@ namespace DaldaNix.Controls
             }
             else
             {
-                Graphics G;
-                G = cMenu.CreateGraphics();
-                Point point2 = new Point(r.X, item.Bounds.Location.Y + r.Y);
+                Graphics G = cMenu.CreateGraphics();
+                Point point = new Point(r.X, item.Bounds.Location.Y + r.Y);
                 Bitmap bmp = new Bitmap(20, 20);
-                G.DrawImage(bmp, point2);
+                G.DrawImage(bmp, point);
                 bmp.Dispose();
                 bmp = Resources.c1;
-                G.DrawImage(bmp, point2);
+                G.DrawImage(bmp, point);
                 bmp.Dispose();
                 G.Dispose();
 
